@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs in the editor as well as in play mode.
+/// </summary>
+[ExecuteInEditMode]
+public class CYVEVIAEditorPreview : MonoBehaviour
+{
+}

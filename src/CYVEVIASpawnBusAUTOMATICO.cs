@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class CYVEVIASpawnBusAUTOMATICO : MonoBehaviour {
+
+
+	public GameObject carrosPraSpawn; 
+
+
+
+
+
+	/// <summary>
+	/// Uses localPosition as a world position; the two match only when the spawner has no parent.
+	/// </summary>
+	public void SpawnAgora(){
+	
+	//Spawna Carro gerado
+	GameObject CarroGerado=Instantiate(carrosPraSpawn,transform.localPosition,transform.rotation) as GameObject;
+
+	
+	}
+	
+	void OnTriggerEnter(Collider carroQueEntrou){
+		
+	}
+	
+	/// <summary>
+	/// Hides the marker mesh so it shows only as a gizmo. This needs a Renderer on the same object.
+	/// </summary>
+	void Awake () 
+	{
+
+	//desliga mesh do spawner
+	GetComponent<Renderer>().enabled=false;
+
+
+
+	}
+	
+	IEnumerator SpawnAutomatico(float waitTime) {
+		
+		
+		SpawnAgora();
+		
+		yield return new WaitForSeconds(waitTime);
+		
+	}
+	
+	
+	
+	void Start () { 
+	
+		SpawnAgora();
+
+		// Start has already spawned once, and the coroutine spawns again immediately, so two buses
+		// appear at start. Nothing repeats after the wait.
+		StartCoroutine(SpawnAutomatico(3));
+	
+	}
+
+	
+	void OnDrawGizmos() {
+		
+		// Draws a blue cube at this transform's position
+		Gizmos.color = Color.blue;
+		Gizmos.DrawCube(transform.position,new Vector3(2,2,2));
+		
+		
+	}
+}

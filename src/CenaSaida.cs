@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Quits as soon as the scene holding this component starts; in the editor Application.Quit does
+/// nothing.
+/// </summary>
+public class cenasaida : MonoBehaviour {
+	
+
+	// Use this for initialization
+	void Start () {
+		Application.Quit ();
+	}
+}

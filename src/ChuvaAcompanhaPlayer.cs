@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ChuvaAcompanhaPlayer : MonoBehaviour {
+	
+	void Update(){
+	}
+}
