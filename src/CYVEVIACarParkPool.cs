@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Xefier.Threading.Async;
 
 /// <summary>
 /// Static pool of inactive parked cars shared by the scene; its size is set once in Awake from the

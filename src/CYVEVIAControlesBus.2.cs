@@ -1,23 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Obelisco.Entities;
-using Obelisco.Core;
-using Obelisco.Players;
 using EVP;
 
 public partial class CYVEVIAControlesBus : MonoBehaviour
 {
-	// Tipagem de controlador
-	public enum tipoControleCarro
-	{
-		buspy,
-		pantera,
-		kid,
-		kd4q,
-		bronbus
-	}
-	
 	// controles do busao
 	public bool tahParado = true;
 	public int qtdePortasDireitas = 3;
@@ -442,7 +429,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		try{ pecaVolanteF1 = GameObject.Find("meshF1/model/anim_steering_wheel"); } catch{}
 
 		// rodas
-		if(scriptCarroTipo == tipoControleCarro.buspy)
+		if(scriptCarroTipo == tipoControleCarro.EVP5)
 		{
 			try{
 				scriptDirigivel = GetComponent<EVP.VehicleController>();

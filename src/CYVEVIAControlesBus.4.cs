@@ -6,7 +6,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 {
 	private void Start()
 	{
-		if (scriptCarroTipo == tipoControleCarro.UNITY_STANDARD_ASSETS)
+		if (scriptCarroTipo == tipoControleCarro.EVP5)
 		{
 			try
 			{
@@ -126,7 +126,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 
 		try
 		{
-			if (scriptCarroTipo == tipoControleCarro.UNITY_STANDARD_ASSETS)
+			if (scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				scriptMobileControls.DesativaBotoesLigaDesligaMotor();
 				// The flags, gear (NDR = 1) and handbrake are set before LigaDesligaOnibus runs,

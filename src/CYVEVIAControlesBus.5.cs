@@ -1,13 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NVorbis;
-using UnityEngine.Networking;
 using System;
 using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
-using MatsTrafSim2;
 using UnityEngine.Rendering;
-using UnityStandardAssets.Vehicles.Car2;
 
 public partial class CYVEVIAControlesBus : MonoBehaviour
 {

@@ -142,7 +142,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		if (onibusLigado)
 		{
 			TocaSom(ASsomLigandoEletrica);
-			if (scriptCarroTipo == CarroTipo.EVP5)
+			if (scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				LigaDesligaMotorEVP5();
 			}
@@ -150,7 +150,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		else
 		{
 			TocaSom(ASsomDesligandoEletrica);
-			if (scriptCarroTipo == CarroTipo.EVP5)
+			if (scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				LigaDesligaMotorEVP5();
 			}
@@ -168,7 +168,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 	}
 	private void LigaDesligaMotorEVP5()
 	{
-		if (scriptCarroTipo == CarroTipo.EVP5)
+		if (scriptCarroTipo == tipoControleCarro.EVP5)
 		{
 			if (onibusLigado)
 			{
@@ -825,7 +825,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		}
 		else
 		{
-			if (scriptCarroTipo == CarroTipo.EVP5)
+			if (scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				// EVP5 buses take steering from scriptDirigivel; other types use busSteer. Only
 				// the z component of the stored euler angles is written here, so x and y keep
@@ -853,7 +853,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		}
 		try
 		{
-			if (scriptCarroTipo == CarroTipo.EVP5)
+			if (scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
 			}
@@ -904,7 +904,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		// and end poses.
 		try
 		{
-			if (scriptCarroTipo == CarroTipo.EVP5)
+			if (scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
 			}
@@ -1146,7 +1146,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		}
 		// Gear keys apply only to the EVP5 type. The first matching gear key returns, so a single
 		// frame changes at most one gear.
-		if (scriptCarroTipo == CarroTipo.EVP5)
+		if (scriptCarroTipo == tipoControleCarro.EVP5)
 		{
 			if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticNeutral))
 			{

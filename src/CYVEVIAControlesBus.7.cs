@@ -1,5 +1,4 @@
 using UnityEngine;
-using RVP;
 using NAudio.Wave;
 public partial class CYVEVIAControlesBus : MonoBehaviour {
 	
@@ -67,7 +66,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 
 	{
 
-		if(scriptCarroTipo == TipoCarro.RVP)
+		if(scriptCarroTipo == tipoControleCarro.EVP5)
 		{
 			tahParado = speedAbsoluta <= 0.01f;
 
@@ -92,7 +91,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 	void Update ()
 	{
 		//*************************Atualiza a velocidade***********************
-		if(scriptCarroTipo == TipoCarro.RVP)
+		if(scriptCarroTipo == tipoControleCarro.EVP5)
 		{
 			speedAbsoluta = Mathf.Abs(corpoRigido.velocity.magnitude);
 			speedkmh = Mathf.Abs(speedAbsoluta * 3.6f);

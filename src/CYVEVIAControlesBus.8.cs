@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine.UI;
 
 public partial class CYVEVIAControlesBus : MonoBehaviour {
@@ -12,7 +11,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 
 		
 			//processando farol de freio (mais forte)
-				if(scriptCarroTipo==ScriptCarroTipo.Onibus3D)
+				if(scriptCarroTipo==tipoControleCarro.EVP5)
 				{
 					// The stronger brake light turns on for the foot brake, the handbrake toggle
 					// or handbrake input.
@@ -63,7 +62,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 				}
 	
 				//processando farol de ré
-				if(scriptCarroTipo==ScriptCarroTipo.Onibus3D)
+				if(scriptCarroTipo==tipoControleCarro.EVP5)
 				{
 					// Onibus3D uses NDR, where 2 is reverse (set by ClicouMarchaR); other types
 					// use gear -1 on a manual and position 2 on an automatic.
@@ -468,7 +467,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 		// Only Onibus3D ties motorLigado to this toggle; other types leave it alone.
 		onibusLigado = !onibusLigado;
 
-		if(scriptCarroTipo==ScriptCarroTipo.Onibus3D)
+		if(scriptCarroTipo==tipoControleCarro.EVP5)
 		{
 			this.motorLigado = onibusLigado;
 		}
@@ -481,7 +480,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 	{
 		// On Onibus3D the gear changes only while the bus is on. Other types hand the change to
 		// scriptInputVP and ignore its failures.
-		if(scriptCarroTipo==ScriptCarroTipo.Onibus3D)
+		if(scriptCarroTipo==tipoControleCarro.EVP5)
 		{
 			if (onibusLigado)
 			{
@@ -551,7 +550,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 	}
 	public void ClicouMarchaD()
 	{
-		if(scriptCarroTipo==ScriptCarroTipo.Onibus3D)
+		if(scriptCarroTipo==tipoControleCarro.EVP5)
 		{
 			if (onibusLigado)
 			{
@@ -570,7 +569,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 
 	public void ClicouMarchaR()
 	{
-		if(scriptCarroTipo==ScriptCarroTipo.Onibus3D)
+		if(scriptCarroTipo==tipoControleCarro.EVP5)
 		{
 			if (onibusLigado)
 			{

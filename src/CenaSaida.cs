@@ -4,7 +4,7 @@ using UnityEngine;
 /// Quits as soon as the scene holding this component starts; in the editor Application.Quit does
 /// nothing.
 /// </summary>
-public class cenasaida : MonoBehaviour {
+public class CenaSaida : MonoBehaviour {
 	
 
 	// Use this for initialization

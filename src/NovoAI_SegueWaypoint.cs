@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
-using Assets.Scripts.Video.UnityVideoPlayer.Utility;
 
 /// <summary>
 /// Drives one pooled AI car along waypoints, either by moving the transform or with wheel

@@ -1,16 +1,16 @@
 using UnityEngine;
 using System;
 
-public class Randomizer
+namespace Randomizer
 {
-    public class RandomizadorDeListas : MonoBehaviour
+    public static class RandomizadorDeListas
     {
 
         /// <summary>
         /// Fisher–Yates shuffle in place. Each item at i swaps with a random index from i to the
         /// end.
         /// </summary>
-        public static void Randomize<T>(T[] items)
+        public static void Randomize<T>(this T[] items)
         {
 
 

@@ -1,0 +1,325 @@
+// Stand-in for Unity's drawing: shaders, materials, textures, meshes, renderers, lights, cameras,
+// line renderers, render settings and quality settings keep their state; nothing is drawn.
+// Texture2D.LoadImage reads a PNG's or JPEG's size.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Rendering;
+
+namespace UnityEngine
+{
+    public enum RenderingPath { UsePlayerSettings = -1, VertexLit, Forward, DeferredLighting, DeferredShading }
+    public enum LightShadows { None, Hard, Soft }
+    public enum LightType { Spot, Directional, Point, Area }
+    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp }
+    public enum ShadowQuality { Disable, HardOnly, All }
+    public enum ShadowResolution { Low, Medium, High, VeryHigh }
+    public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+        readonly HashSet<string> keywords = new HashSet<string>();
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader; name = source.name; renderQueue = source.renderQueue;
+            properties = new Dictionary<string, object>(source.properties);
+            keywords = new HashSet<string>(source.keywords);
+        }
+        internal Material() { }
+        public Shader shader { get; set; }
+        public int renderQueue { get; set; }
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public Vector2 mainTextureScale { get; set; } = Vector2.one;
+        public Vector2 mainTextureOffset { get; set; }
+        public void SetColor(string property, Color value) => properties[property] = value;
+        public Color GetColor(string property) => properties.TryGetValue(property, out var v) && v is Color c ? c : Color.white;
+        public void SetFloat(string property, float value) => properties[property] = value;
+        public float GetFloat(string property) => properties.TryGetValue(property, out var v) && v is float f ? f : 0;
+        public void SetTexture(string property, Texture value) => properties[property] = value;
+        public Texture GetTexture(string property) => properties.TryGetValue(property, out var v) ? v as Texture : null;
+        public bool HasProperty(string property) => properties.ContainsKey(property);
+        public void EnableKeyword(string keyword) => keywords.Add(keyword);
+        public void DisableKeyword(string keyword) => keywords.Remove(keyword);
+        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+        public FilterMode filterMode { get; set; }
+        public TextureWrapMode wrapMode { get; set; }
+        public int anisoLevel { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+        internal Texture2D() { }
+        public void Apply() { }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24) return false;
+            if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+                height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+                return true;
+            }
+            for (int i = 2; data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length; i += 2 + (data[i + 2] << 8 | data[i + 3]))
+                if (data[i] == 0xFF && data[i + 1] >= 0xC0 && data[i + 1] <= 0xC2)
+                {
+                    height = data[i + 5] << 8 | data[i + 6];
+                    width = data[i + 7] << 8 | data[i + 8];
+                    return true;
+                }
+            return false;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        internal RenderTexture() { }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public int[] triangles { get; set; } = new int[0];
+        public Bounds bounds { get; set; }
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0) { bounds = default; return; }
+            var b = new Bounds(vertices[0], Vector3.zero);
+            foreach (var v in vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+        public void RecalculateNormals() => normals = new Vector3[vertices.Length];
+        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+        public Mesh mesh { get => sharedMesh; set => sharedMesh = value; }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] shared = new Material[0];
+        bool instanced;
+        public bool enabled { get; set; } = true;
+        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
+        public bool receiveShadows { get; set; } = true;
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+        public Material sharedMaterial { get => shared.FirstOrDefault(); set { shared = new[] { value }; instanced = false; } }
+        public Material[] sharedMaterials { get => (Material[])shared.Clone(); set { shared = (Material[])value.Clone(); instanced = false; } }
+        public Material material
+        {
+            get { Instance(); return shared.FirstOrDefault(); }
+            set => sharedMaterial = value;
+        }
+        public Material[] materials
+        {
+            get { Instance(); return (Material[])shared.Clone(); }
+            set { shared = (Material[])value.Clone(); instanced = true; }
+        }
+        void Instance()
+        {
+            if (instanced) return;
+            shared = shared.Select(m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }).ToArray();
+            instanced = true;
+        }
+        public virtual Bounds bounds
+        {
+            get
+            {
+                var mesh = GetComponent<MeshFilter>()?.sharedMesh;
+                if (mesh == null) return new Bounds(transform.position, Vector3.zero);
+                var b = new Bounds(transform.TransformPoint(mesh.bounds.center), Vector3.zero);
+                b.Encapsulate(transform.TransformPoint(mesh.bounds.min));
+                b.Encapsulate(transform.TransformPoint(mesh.bounds.max));
+                return b;
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Mesh sharedMesh { get; set; }
+    }
+
+    public class LineRenderer : Renderer
+    {
+        Vector3[] points = new Vector3[0];
+        public bool useWorldSpace { get; set; } = true;
+        public float startWidth { get; set; } = 1;
+        public float endWidth { get; set; } = 1;
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public int positionCount { get => points.Length; set { var p = points; Array.Resize(ref p, value); points = p; } }
+        public void SetVertexCount(int count) => positionCount = count;
+        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public Vector3 GetPosition(int index) => points[index];
+        public void SetPositions(Vector3[] positions) { positionCount = positions.Length; Array.Copy(positions, points, positions.Length); }
+        public int GetPositions(Vector3[] positions) { Array.Copy(points, positions, Math.Min(points.Length, positions.Length)); return points.Length; }
+    }
+
+    public class Light : Behaviour
+    {
+        public LightType type { get; set; } = LightType.Point;
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1;
+        public float range { get; set; } = 10;
+        public LightShadows shadows { get; set; }
+        public float shadowStrength { get; set; } = 1;
+        public LightmapBakeType lightmapBakeType { get; set; } = LightmapBakeType.Realtime;
+    }
+
+    public enum LightmapBakeType { Realtime = 4, Baked = 2, Mixed = 1 }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
+        public static Camera current => main;
+        public float fieldOfView { get; set; } = 60;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000;
+        public int cullingMask { get; set; } = -1;
+        public float depth { get; set; }
+        public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
+        public RenderingPath actualRenderingPath => renderingPath == RenderingPath.UsePlayerSettings ? RenderingPath.Forward : renderingPath;
+        public bool allowHDR { get; set; } = true;
+        public bool allowMSAA { get; set; } = true;
+        public bool useOcclusionCulling { get; set; } = true;
+        public RenderTexture targetTexture { get; set; }
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; }
+        public float[] layerCullDistances { get; set; } = new float[32];
+        public bool layerCullSpherical { get; set; }
+        public float aspect => (float)Screen.width / Screen.height;
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+    }
+
+    public class Skybox : Behaviour
+    {
+        public Material material { get; set; }
+    }
+
+    public class LODGroup : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class Projector : Behaviour { }
+
+    public static class RenderSettings
+    {
+        public static bool fog { get; set; }
+        public static Color fogColor { get; set; }
+        public static float fogDensity { get; set; } = 0.01f;
+        public static float fogStartDistance { get; set; }
+        public static float fogEndDistance { get; set; } = 300;
+        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+        public static Material skybox { get; set; }
+        public static AmbientMode ambientMode { get; set; } = AmbientMode.Skybox;
+        public static Color ambientLight { get; set; }
+        public static Color ambientSkyColor { get; set; }
+        public static float ambientIntensity { get; set; } = 1;
+        public static Light sun { get; set; }
+        public static float reflectionIntensity { get; set; } = 1;
+    }
+
+    public static class QualitySettings
+    {
+        static int level = 2;
+        public static readonly string[] names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        public static int GetQualityLevel() => level;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => level = Mathf.Clamp(index, 0, names.Length - 1);
+        public static float shadowDistance { get; set; } = 40;
+        public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
+        public static ShadowResolution shadowResolution { get; set; } = ShadowResolution.Medium;
+        public static int shadowCascades { get; set; } = 2;
+        public static int pixelLightCount { get; set; } = 2;
+        public static int antiAliasing { get; set; }
+        public static int vSyncCount { get; set; } = 1;
+        public static float lodBias { get; set; } = 1;
+        public static int masterTextureLimit { get; set; }
+        public static AnisotropicFiltering anisotropicFiltering { get; set; }
+        public static bool softParticles { get; set; }
+        public static bool realtimeReflectionProbes { get; set; }
+        public static bool billboardsFaceCameraPosition { get; set; }
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1280;
+        public static int height { get; private set; } = 720;
+        public static bool fullScreen { get; set; } = true;
+        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static int sleepTimeout { get; set; }
+        public static bool lockCursor { get; set; }
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class DynamicGI
+    {
+        public static void UpdateEnvironment() { }
+    }
+
+    public static class StaticBatchingUtility
+    {
+        public static void Combine(GameObject root) { foreach (var t in root.GetComponentsInChildren<Transform>()) t.gameObject.isStatic = true; }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+}
