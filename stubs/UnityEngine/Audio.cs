@@ -38,6 +38,7 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public int priority { get; set; } = 128;
         public float spatialBlend { get; set; }
+        public float dopplerLevel { get; set; } = 1;
         public float minDistance { get; set; } = 1;
         public float maxDistance { get; set; } = 500;
         public bool isPlaying => playing && enabled && gameObject.activeInHierarchy;
@@ -70,6 +71,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
+        public float emissionRate { get; set; } = 10;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
     }

@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class Host
     {
         /// <summary>Exceptions that the messages threw and the engine logged, as Unity's console would.</summary>
-        public static IReadOnlyList<Exception> Errors => Engine.errors;
+        public static IReadOnlyList<Exception> Errors => PlayerLoop.errors;
         public static IReadOnlyList<string> OpenedUrls => Application.openedUrls;
 
         /// <summary>Sets where Application.persistentDataPath points and reads the saved PlayerPrefs there.</summary>
@@ -25,9 +25,9 @@ namespace UnityEngine
         /// <summary>Destroys everything and starts from an empty scene, time zero and no input.</summary>
         public static void Reset()
         {
-            foreach (var go in Engine.Objects.ToArray()) Engine.DestroyNow(go);
-            Engine.invokes.Clear();
-            Engine.errors.Clear();
+            foreach (var go in PlayerLoop.Objects.ToArray()) PlayerLoop.DestroyNow(go);
+            PlayerLoop.invokes.Clear();
+            PlayerLoop.errors.Clear();
             Resources.assets.Clear();
             SceneManager.builders.Clear();
             Input.held.Clear(); Input.axes.Clear(); Input.touchList = new Touch[0]; Input.EndFrame();
@@ -37,14 +37,14 @@ namespace UnityEngine
         }
 
         /// <summary>Builds objects as a scene holds them: Awake and OnEnable come once all is in place.</summary>
-        public static void Build(Action build) => Engine.Defer(build);
+        public static void Build(Action build) => PlayerLoop.Defer(build);
 
         /// <summary>Builds an asset (a prefab) that is in no scene until it is instantiated.</summary>
         public static GameObject Prefab(Func<GameObject> build)
         {
-            Engine.assetDepth++;
+            PlayerLoop.assetDepth++;
             try { return build(); }
-            finally { Engine.assetDepth--; }
+            finally { PlayerLoop.assetDepth--; }
         }
 
         public static void RegisterScene(string name, Action build) => SceneManager.builders.Add((name, build));
@@ -56,7 +56,7 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 Time.frameDelta = deltaTime;
-                Engine.Frame();
+                PlayerLoop.Frame();
                 Input.EndFrame();
                 Time.time += Time.deltaTime;
                 Time.frameCount++;

@@ -40,17 +40,17 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, null, null, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, null, null, parent);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, position, rotation, parent);
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)PlayerLoop.Clone(original, null, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)PlayerLoop.Clone(original, null, null, parent);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)PlayerLoop.Clone(original, null, null, parent);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)PlayerLoop.Clone(original, position, rotation, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)PlayerLoop.Clone(original, position, rotation, parent);
+        public static Object Instantiate(Object original) => PlayerLoop.Clone(original, null, null, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => PlayerLoop.Clone(original, position, rotation, null);
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+        public static void Destroy(Object obj) => PlayerLoop.Destroy(obj, 0);
+        public static void Destroy(Object obj, float t) => PlayerLoop.Destroy(obj, t);
+        public static void DestroyImmediate(Object obj) => PlayerLoop.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -59,10 +59,10 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Find(typeof(T)).Cast<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => PlayerLoop.Find(typeof(T)).Cast<T>().ToArray();
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Engine.Find(type).ToArray();
+            var found = PlayerLoop.Find(type).ToArray();
             var array = Array.CreateInstance(type, found.Length);
             Array.Copy(found, array, found.Length);
             return (Object[])array;
@@ -73,7 +73,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         public Scene scene { get; internal set; }
-        internal bool active = true;
+        internal bool isActive = true;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool isStatic { get; set; }
@@ -82,22 +82,23 @@ namespace UnityEngine
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
-            Engine.Register(this);
+            PlayerLoop.Register(this);
             components.Add(new Transform { gameObject = this });
             foreach (var t in types) AddComponent(t);
         }
 
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
-        public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeSelf => isActive;
+        [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
+        public bool activeInHierarchy => isActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
-            if (active == value) return;
+            if (isActive == value) return;
             bool was = activeInHierarchy;
-            active = value;
-            if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
+            isActive = value;
+            if (was != activeInHierarchy) PlayerLoop.ActivationChanged(this, !was);
         }
 
         public bool CompareTag(string t) => tag == t;
@@ -108,7 +109,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
-            Engine.Added(c);
+            PlayerLoop.Added(c);
             return c;
         }
 
@@ -119,9 +120,9 @@ namespace UnityEngine
         public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            Engine.Descendants(this, includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+            PlayerLoop.Descendants(this, includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) =>
-            Engine.Descendants(this, includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
+            PlayerLoop.Descendants(this, includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
@@ -131,12 +132,12 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            foreach (var c in components.OfType<MonoBehaviour>().ToArray()) Engine.Message(c, methodName, value == null ? null : new[] { value });
+            foreach (var c in components.OfType<MonoBehaviour>().ToArray()) PlayerLoop.Message(c, methodName, value == null ? null : new[] { value });
         }
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            foreach (var g in Engine.Descendants(this, false).ToArray()) g.SendMessage(methodName, value, options);
+            foreach (var g in PlayerLoop.Descendants(this, false).ToArray()) g.SendMessage(methodName, value, options);
         }
 
         public static GameObject Find(string name)
@@ -144,7 +145,7 @@ namespace UnityEngine
             if (name.Contains('/'))
             {
                 var parts = name.Trim('/').Split('/');
-                foreach (var root in Engine.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy && g.name == parts[0]))
+                foreach (var root in PlayerLoop.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy && g.name == parts[0]))
                 {
                     var t = root.transform.Find(string.Join("/", parts.Skip(1)));
                     if (parts.Length == 1) return root;
@@ -152,11 +153,11 @@ namespace UnityEngine
                 }
                 return null;
             }
-            return Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return PlayerLoop.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+        public static GameObject FindGameObjectWithTag(string tag) => PlayerLoop.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => PlayerLoop.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
@@ -202,7 +203,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (owner != null && owner.activeInHierarchy) Engine.EnabledChanged(this, value);
+                if (owner != null && owner.activeInHierarchy) PlayerLoop.EnabledChanged(this, value);
             }
         }
         public bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
@@ -246,23 +247,23 @@ namespace UnityEngine
 
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            var result = Engine.Message(this, methodName, value == null ? null : new[] { value });
-            return result is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
+            var result = PlayerLoop.Message(this, methodName, value == null ? null : new[] { value });
+            return result is IEnumerator e ? PlayerLoop.StartCoroutine(this, e, methodName) : null;
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.stack.Contains(routine));
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
+        public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.stack.Contains(routine));
+        public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.methodName == methodName);
+        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
 
-        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking() => Engine.invokes.Any(i => i.owner == this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
+        public void Invoke(string methodName, float time) => PlayerLoop.Invoke(this, methodName, time, -1);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.Invoke(this, methodName, time, repeatRate);
+        public void CancelInvoke() => PlayerLoop.invokes.RemoveAll(i => i.owner == this);
+        public void CancelInvoke(string methodName) => PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        public bool IsInvoking() => PlayerLoop.invokes.Any(i => i.owner == this);
+        public bool IsInvoking(string methodName) => PlayerLoop.invokes.Any(i => i.owner == this && i.method == methodName);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

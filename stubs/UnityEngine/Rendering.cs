@@ -46,6 +46,7 @@ namespace UnityEngine
         public void SetColor(string property, Color value) => properties[property] = value;
         public Color GetColor(string property) => properties.TryGetValue(property, out var v) && v is Color c ? c : Color.white;
         public void SetFloat(string property, float value) => properties[property] = value;
+        public void SetInt(string property, int value) => properties[property] = (float)value;
         public float GetFloat(string property) => properties.TryGetValue(property, out var v) && v is float f ? f : 0;
         public void SetTexture(string property, Texture value) => properties[property] = value;
         public Texture GetTexture(string property) => properties.TryGetValue(property, out var v) ? v as Texture : null;
@@ -223,6 +224,15 @@ namespace UnityEngine
         public float[] layerCullDistances { get; set; } = new float[32];
         public bool layerCullSpherical { get; set; }
         public float aspect => (float)Screen.width / Screen.height;
+        float Focal => Screen.height / 2f / (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+        public Vector3 WorldToViewportPoint(Vector3 p)
+        {
+            var local = transform.InverseTransformPoint(p);
+            return local.z == 0 ? new Vector3(0.5f, 0.5f, 0)
+                : new Vector3(0.5f + local.x / local.z * Focal / Screen.width, 0.5f + local.y / local.z * Focal / Screen.height, local.z);
+        }
+        public Ray ScreenPointToRay(Vector3 p) =>
+            new Ray(transform.position, transform.TransformDirection(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, Focal)));
     }
 
     public static class Gizmos
@@ -307,6 +317,34 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
+    public static class ScreenCapture
+    {
+        /// <summary>Writes a blank PNG of the screen's size: nothing is drawn here.</summary>
+        public static void CaptureScreenshot(string filename)
+        {
+            var raw = new System.IO.MemoryStream();
+            using (var z = new System.IO.Compression.ZLibStream(raw, System.IO.Compression.CompressionLevel.Fastest, true))
+                for (int y = 0; y < Screen.height; y++) z.Write(new byte[1 + Screen.width * 3]);
+            using var png = new System.IO.BinaryWriter(System.IO.File.Create(filename));
+            png.Write(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10 });
+            Chunk(png, "IHDR", BigEndian(Screen.width).Concat(BigEndian(Screen.height)).Concat(new byte[] { 8, 2, 0, 0, 0 }).ToArray());
+            Chunk(png, "IDAT", raw.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+        }
+        static byte[] BigEndian(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
+        static void Chunk(System.IO.BinaryWriter w, string type, byte[] data)
+        {
+            var body = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            uint crc = 0xFFFFFFFF;
+            foreach (var b in body)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            w.Write(BigEndian(data.Length)); w.Write(body); w.Write(BigEndian((int)~crc));
+        }
+    }
+
     public static class DynamicGI
     {
         public static void UpdateEnvironment() { }
@@ -322,4 +360,5 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+    public enum BlendMode { Zero = 0, One = 1, SrcAlpha = 5, OneMinusSrcAlpha = 10 }
 }

@@ -29,7 +29,7 @@ namespace UnityEngine
         public static void LogError(object message) => Console.Error.WriteLine(message);
         public static void LogException(Exception e)
         {
-            Engine.errors.Add(e);
+            PlayerLoop.errors.Add(e);
             Console.Error.WriteLine(e);
         }
     }
@@ -51,6 +51,8 @@ namespace UnityEngine
         public static bool isQuitting { get; internal set; }
         public static void Quit() => isQuitting = true;
         public static void OpenURL(string url) => openedUrls.Add(url);
+        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
     }
 
     public static class PlayerPrefs
@@ -105,9 +107,9 @@ namespace UnityEngine
             if (assets.TryGetValue(path, out var found) && type.IsInstanceOfType(found)) return found;
             if (type == typeof(Object) || type == typeof(GameObject))
             {
-                Engine.assetDepth++;
+                PlayerLoop.assetDepth++;
                 try { return new GameObject(Path.GetFileName(path)); }
-                finally { Engine.assetDepth--; }
+                finally { PlayerLoop.assetDepth--; }
             }
             var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = Path.GetFileName(path);

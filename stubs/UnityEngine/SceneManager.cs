@@ -19,7 +19,7 @@ namespace UnityEngine.SceneManagement
         public GameObject[] GetRootGameObjects()
         {
             var d = data;
-            return Engine.Objects.Where(g => g.scene.data == d && g.transform.parent == null).ToArray();
+            return PlayerLoop.Objects.Where(g => g.scene.data == d && g.transform.parent == null).ToArray();
         }
         public static bool operator ==(Scene a, Scene b) => a.data == b.data;
         public static bool operator !=(Scene a, Scene b) => a.data != b.data;
@@ -63,7 +63,7 @@ namespace UnityEngine.SceneManagement
         {
             var op = new AsyncOperation();
             if (scene.data == null || !scenes.Contains(scene.data)) return null;
-            foreach (var go in scene.GetRootGameObjects()) Engine.DestroyNow(go);
+            foreach (var go in scene.GetRootGameObjects()) PlayerLoop.DestroyNow(go);
             scenes.Remove(scene.data);
             scene.data.loaded = false;
             if (active == scene.data) active = scenes.LastOrDefault() ?? new SceneData { name = "", loaded = true };
@@ -88,7 +88,7 @@ namespace UnityEngine.SceneManagement
             var data = new SceneData { name = name };
             if (mode == LoadSceneMode.Single)
             {
-                foreach (var go in Engine.Objects.Where(g => g.transform.parent == null && g.scene != dontDestroy).ToArray()) Engine.DestroyNow(go);
+                foreach (var go in PlayerLoop.Objects.Where(g => g.transform.parent == null && g.scene != dontDestroy).ToArray()) PlayerLoop.DestroyNow(go);
                 foreach (var s in scenes) { s.loaded = false; sceneUnloaded?.Invoke(new Scene { data = s }); }
                 scenes.Clear();
                 active = data;
@@ -97,7 +97,7 @@ namespace UnityEngine.SceneManagement
             scenes.Add(data);
             var build = builders.FirstOrDefault(b => b.name == name).build;
             loading = data;
-            try { Engine.Defer(() => build?.Invoke()); }
+            try { PlayerLoop.Defer(() => build?.Invoke()); }
             finally { loading = null; }
             data.loaded = true;
             sceneLoaded?.Invoke(new Scene { data = data }, mode);

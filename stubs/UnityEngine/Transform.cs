@@ -39,7 +39,7 @@ namespace UnityEngine
                 var ps = newParent == null ? Vector3.one : newParent.lossyScale;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
-            if (wasActive != gameObject.activeInHierarchy) Engine.ActivationChanged(gameObject, !wasActive);
+            if (wasActive != gameObject.activeInHierarchy) PlayerLoop.ActivationChanged(gameObject, !wasActive);
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 

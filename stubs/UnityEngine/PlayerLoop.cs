@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    internal static class Engine
+    internal static class PlayerLoop
     {
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -88,7 +88,7 @@ namespace UnityEngine
         static void Sleep(GameObject go)
         {
             foreach (var child in go.transform.children.ToArray())
-                if (child.gameObject.active) Sleep(child.gameObject);
+                if (child.gameObject.isActive) Sleep(child.gameObject);
             foreach (var c in go.components.ToArray()) SleepComponent(c, true);
         }
 
@@ -282,7 +282,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map)
         {
-            var go = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = source.active, isStatic = source.isStatic };
+            var go = new GameObject(source.name) { tag = source.tag, layer = source.layer, isActive = source.isActive, isStatic = source.isStatic };
             map[source] = go;
             map[source.transform] = go.transform;
             go.transform.CopyLocal(source.transform);
@@ -300,7 +300,7 @@ namespace UnityEngine
 
         static void CopyFields(object from, object to, Dictionary<object, object> map)
         {
-            bool engine = from.GetType().Assembly == typeof(Engine).Assembly;
+            bool engine = from.GetType().Assembly == typeof(PlayerLoop).Assembly;
             for (var t = from.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
