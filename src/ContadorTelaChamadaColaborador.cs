@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Donor notice shown before the map loads. It proceeds after a random wait or on the first click
 /// or key press.
 /// </summary>
-public class contadorTelaChamadaColaborador : MonoBehaviour
+public class ContadorTelaChamadaColaborador : MonoBehaviour
 {
     public Text textoAviso;
     public Slider slider;

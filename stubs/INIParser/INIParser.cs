@@ -26,6 +26,11 @@ public class INIParser
         return value ?? defaultValue;
     }
 
+    public bool IsSectionExists(string section) => data != null && data.Sections.ContainsSection(section);
+
+    public int ReadValue(string section, string key, int defaultValue) =>
+        int.TryParse(ReadValue(section, key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
+
     public double ReadValue(string section, string key, double defaultValue) =>
         double.TryParse(ReadValue(section, key, null), NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
 }

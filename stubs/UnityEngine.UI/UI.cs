@@ -101,5 +101,6 @@ namespace UnityEngine.UI
         public string text { get; set; } = "";
         public bool isFocused { get; private set; }
         public void ActivateInputField() => isFocused = true;
+        public void Select() => isFocused = true;
     }
 }

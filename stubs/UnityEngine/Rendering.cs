@@ -199,6 +199,7 @@ namespace UnityEngine
         public float range { get; set; } = 10;
         public LightShadows shadows { get; set; }
         public float shadowStrength { get; set; } = 1;
+        public int cullingMask { get; set; } = -1;
         public LightmapBakeType lightmapBakeType { get; set; } = LightmapBakeType.Realtime;
     }
 
@@ -309,6 +310,12 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
         public static bool lockCursor { get; set; }
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+
+    public static class SystemInfo
+    {
+        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+        public static int graphicsMemorySize => 0;
     }
 
     public static class SleepTimeout

@@ -10,14 +10,28 @@ public class VPVehicleController : VehicleBase
 {
     public Gearbox.Settings gearbox = new Gearbox.Settings();
     public Engine.ClutchSettings clutch = new Engine.ClutchSettings();
+    public Engine.Settings engine = new Engine.Settings();
+    public Brakes.Settings brakes = new Brakes.Settings();
+    public Steering.Settings steering = new Steering.Settings();
 }
 
 public class VPWheelCollider : MonoBehaviour
 {
     public bool invertedRotation;
+    public Vector3 center;
+    public float mass = 20, radius = 0.5f, suspensionDistance = 0.2f, suspensionAnchor, springRate, damperRate, groundPenetration;
 }
 
-public class VPAudio : MonoBehaviour { }
+public class VPAudio : MonoBehaviour
+{
+    public class Engine
+    {
+        public bool useManySounds;
+        public AudioSource audioSource, audioSource1, audioSource2, audioSource3, audioSource4, audioSource5, audioSource6;
+        public float audioBaseRpm1, audioBaseRpm2, audioBaseRpm3, audioBaseRpm4, audioBaseRpm5, audioBaseRpm6;
+    }
+    public Engine engine = new Engine();
+}
 public class VPTelemetry : MonoBehaviour { }
 public class VPStandardInput : MonoBehaviour { }
 
@@ -70,12 +84,44 @@ namespace VehiclePhysics
     {
         public enum ClutchType { DiskFriction, TorqueConverter }
         public enum IdleControlType { Active, Passive }
-        public class ClutchSettings { public ClutchType type; }
+        public class ClutchSettings
+        {
+            public ClutchType type;
+            public float lockRatioBias, lockRpm, maxTorqueTransfer;
+        }
+        public class Settings
+        {
+            public bool canStall, rpmLimiter;
+            public IdleControlType idleControl;
+            public float frictionTorque, idleRpm, idleRpmCurveBias, idleRpmTorque, inertia, maxFuelPerRev, maxIdleThrottle, maxRpm,
+                peakRpm, peakRpmCurveBias, peakRpmTorque, rotationalFriction, rpmLimiterCutoffTime, rpmLimiterMax, stallBias,
+                stalledFrictionTorque, starterMotorBias, viscousFriction;
+        }
+    }
+
+    public class Brakes
+    {
+        public class Settings { public float brakeBias, handbrakeAxle, handbrakeTorque, maxBrakeTorque; }
+    }
+
+    public class Steering
+    {
+        public class Settings
+        {
+            public bool ackerman;
+            public float maxSteerAngle, toeAngle;
+        }
     }
 
     public class Gearbox
     {
         public enum Type { Manual, Automatic }
-        public class Settings { public Type type; }
+        public class Settings
+        {
+            public Type type;
+            public int automaticStartGear, auto2ndGearMinSpeed;
+            public float automaticGearDownRevs, automaticGearUpRevs, automaticShiftInterval, automaticTransitionTime, manualShiftTime;
+            public float[] forwardGearRatios, reverseGearRatios;
+        }
     }
 }
