@@ -36,6 +36,14 @@ namespace UnityEngine
             Application.openedUrls.Clear();
         }
 
+        /// <summary>Quits as the player does: every object is destroyed and the PlayerPrefs are saved.</summary>
+        public static void Quit()
+        {
+            Application.isQuitting = true;
+            foreach (var go in PlayerLoop.Objects.ToArray()) if (go.transform.parent == null) PlayerLoop.DestroyNow(go);
+            PlayerPrefs.Save();
+        }
+
         /// <summary>Builds objects as a scene holds them: Awake and OnEnable come once all is in place.</summary>
         public static void Build(Action build) => PlayerLoop.Defer(build);
 
