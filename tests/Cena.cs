@@ -6,7 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty engine and its own persistent data folder, with no saved setting.
+/// Each test starts from an empty engine and its own persistent data folder, with no saved setting,
+/// and with the main menu as scene 0, where the screens return.
 /// </summary>
 public abstract class Cena : IDisposable
 {
@@ -16,6 +17,7 @@ public abstract class Cena : IDisposable
     {
         Host.Reset();
         Host.SetPersistentDataPath(pasta);
+        Host.RegisterScene(MenuPrincipal.Cena, MenuPrincipal.Monta);
     }
 
     public void Dispose()
@@ -24,10 +26,22 @@ public abstract class Cena : IDisposable
         Directory.Delete(pasta, true);
     }
 
-    protected static T Com<T>(string nome, Transform pai = null) where T : Component
+    /// <summary>
+    /// Builds a screen as its scene holds it: the script on an object with a child for each UI
+    /// field; monta sets the scene's own data before Awake runs.
+    /// </summary>
+    protected static T Tela<T>(Action<T> monta = null) where T : MonoBehaviour
     {
-        var go = new GameObject(nome);
-        if (pai != null) go.transform.SetParent(pai, false);
-        return go.AddComponent<T>();
+        T tela = null;
+        Host.Build(() =>
+        {
+            tela = new GameObject(typeof(T).Name).AddComponent<T>();
+            MenuPrincipal.Liga(tela);
+            monta?.Invoke(tela);
+        });
+        Host.Step();
+        return tela;
     }
+
+    protected static string CenaAtiva => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }

@@ -158,8 +158,8 @@ namespace UnityEngine
             }
             Each("LateUpdate");
             Resume(co => co.waitingOn is WaitForEndOfFrame);
-            SceneManager.ProcessLoads();
             foreach (var d in doomed.Where(d => d.at <= Time.time).ToArray()) { doomed.Remove(d); DestroyNow(d.obj); }
+            SceneManager.ProcessLoads();
         }
 
         static IEnumerable<MonoBehaviour> Live() =>
