@@ -107,7 +107,7 @@ public class CYVEVIATile : MonoBehaviour
             GerenciaTiles.Loga("Posição da cena " + nomeCenaDetalhes + " encaixada: " + objCenaCarregada.transform.position);
             Xefier.Threading.Asynchronous.Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
             DynamicGI.UpdateEnvironment();
-            objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true;
+            try { objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true; } catch { }
             GerenciaTiles.Loga("Carregou: " + nomeCenaDetalhes);
 
         }

@@ -195,7 +195,7 @@ public class CYVEVIATile_Trigger : MonoBehaviour
             GerenciaTiles.Loga("Posição da cena " + nomeDaCena + " encaixada: " + objCenaCarregada.transform.position);
             Xefier.Threading.Asynchronous.Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
             DynamicGI.UpdateEnvironment();
-            objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true;
+            try { objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true; } catch { }
             GerenciaTiles.Loga("Carregou: " + nomeDaCena);
 
 

@@ -12,5 +12,8 @@ public class LoadConfigsAndMap : MonoBehaviour
 
     void Start()
     {
+        onibus = PlayerPrefs.GetString("bus", "pbc");
+        mapa = PlayerPrefs.GetString("mapa", "MOBILE1_cidade");
+        entrypoint = PlayerPrefs.GetString("entrypoint", string.Empty);
     }
 }

@@ -585,7 +585,7 @@ public class MEPCONTROL : MonoBehaviour
 	{
 		try
 		{
-			RenderSettings.fog = false;  //Fog é gerenciado pelo Enviro caso esteja usando ele
+			RenderSettings.fog = usarFog && !UsarEnviro();  //Fog é gerenciado pelo Enviro caso esteja usando ele
 			
 			if(TemLuzReal())
 			{

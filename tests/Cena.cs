@@ -43,5 +43,19 @@ public abstract class Cena : IDisposable
         return tela;
     }
 
+    /// <summary>The start of a PNG file, as far as its size: enough for Texture2D.LoadImage here.</summary>
+    protected static byte[] Png(int largura, int altura)
+    {
+        var png = new byte[33];
+        new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52 }.CopyTo(png, 0);
+        for (int i = 0; i < 4; i++)
+        {
+            png[16 + i] = (byte)(largura >> (24 - 8 * i));
+            png[20 + i] = (byte)(altura >> (24 - 8 * i));
+        }
+        png[24] = 8; png[25] = 2;
+        return png;
+    }
+
     protected static string CenaAtiva => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }

@@ -116,6 +116,8 @@ namespace UnityEngine
             blank.name = Path.GetFileName(path);
             return blank;
         }
+        public static T[] LoadAll<T>(string folder) where T : Object =>
+            assets.Where(a => a.Key.StartsWith(folder.TrimEnd('/') + "/") && a.Value is T).Select(a => (T)a.Value).ToArray();
         public static ResourceRequest LoadAsync(string path) => new ResourceRequest { asset = Load(path), isDone = true };
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
     }
