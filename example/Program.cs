@@ -78,15 +78,17 @@ public static class MenuPrincipal
     }
 
     /// <summary>
-    /// Points each public UI or GameObject field of the script at a new child object named after
-    /// the field, as the scene's references do; a Text gets its scene text when one is given.
+    /// Points each public GameObject field, and each field of an engine component such as a Text,
+    /// of the script at a new child object named after the field, as the scene's references do; a
+    /// Text gets its scene text when one is given.
     /// </summary>
     public static void Liga(MonoBehaviour script, Dictionary<string, string> textosDaCena = null)
     {
         foreach (FieldInfo campo in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             bool ehObjeto = campo.FieldType == typeof(GameObject);
-            if (!ehObjeto && !typeof(Component).IsAssignableFrom(campo.FieldType) || campo.GetValue(script) as UnityEngine.Object)
+            bool ehDaUnity = typeof(Component).IsAssignableFrom(campo.FieldType) && campo.FieldType.Assembly == typeof(Component).Assembly;
+            if (!ehObjeto && !ehDaUnity || campo.GetValue(script) as UnityEngine.Object)
                 continue;
             var filho = new GameObject(campo.Name);
             filho.transform.SetParent(script.transform, false);

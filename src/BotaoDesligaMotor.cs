@@ -57,12 +57,11 @@ public class BotaoDesligaMotor : MonoBehaviour
     }
 
     /// <summary>
-    /// Pressing stop also sets the start flag to true, so both flags read as pressed while this
-    /// button is held.
+    /// Pressing stop clears the start flag, so only the stop flag reads as pressed.
     /// </summary>
     public void PressEvent(BaseEventData eventData)
     {
-        BotaoLigaMotor.botaoLigaMotorTahApertado = true;
+        BotaoLigaMotor.botaoLigaMotorTahApertado = false;
         botaoDesligaMotorTahApertado = true;
     }
     /// <summary>

@@ -188,7 +188,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		try{camEspEsq.SetActive(usarEspelhoEsq);}catch{}
 		try{camEspDir.SetActive(usarEspelhoDir);}catch{}
 		try{camEspMeio.SetActive(usarEspelhoMeio);}catch{}
-		float f = PlayerPrefs.GetFloat("distanciaVisivel",300f);
+		float f = PlayerPrefs.GetInt("distanciaVisivel",300);
 		float n = f*0.7f;
 		if (PlayerPrefs.GetInt("otimizarEspelhos",1)==1){n = f*0.5f;}
 		try{camEspEsq.GetComponent<Camera>().farClipPlane = n;}catch{}

@@ -1659,7 +1659,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
         // Mirror cameras draw to 70% of the player's view distance, or 50% when mirror
         // optimisation is on. The default of 300 gives 210 or 150.
-        float distanciaVisivel = PlayerPrefs.GetFloat("distanciaVisivel", 300);
+        float distanciaVisivel = PlayerPrefs.GetInt("distanciaVisivel", 300);
         float distanciaVisivelEspelho = distanciaVisivel * 0.7f;
         bool otimizarEspelhos = PlayerPrefs.GetInt("otimizarEspelhos", 0) == 1;
         if (otimizarEspelhos) {

@@ -57,5 +57,14 @@ public abstract class Cena : IDisposable
         return png;
     }
 
+    /// <summary>Presses and releases an input button, and runs a frame after the release.</summary>
+    protected static void Aperta(string botao)
+    {
+        Host.SetButton(botao, true);
+        Host.Step();
+        Host.SetButton(botao, false);
+        Host.Step(2);
+    }
+
     protected static string CenaAtiva => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }
