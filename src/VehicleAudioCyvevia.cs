@@ -4,8 +4,8 @@ namespace EVP
 {
 	/// <summary>
 	/// Som do motor do ônibus EVP. Simula a marcha e a rotação pela velocidade: cada marcha cobre
-	/// uma faixa igual até a velocidade máxima, e a rotação sobe da marcha lenta até maxRpm dentro
-	/// da faixa. m_gear vale -1 em ré, 0 parado e 1 em diante nas marchas à frente.
+	/// uma faixa igual até velocidadeMaxima (m/s), e a rotação sobe da marcha lenta até maxRpm
+	/// dentro da faixa. m_gear vale -1 em ré, 0 parado e 1 em diante nas marchas à frente.
 	/// </summary>
 	public class VehicleAudioCyvevia : MonoBehaviour
 	{
@@ -15,6 +15,7 @@ namespace EVP
 			public float idleRpm = 600f;
 			public float maxRpm = 2500f;
 			public int marchas = 6;
+			public float velocidadeMaxima = 25f;
 			public AudioClip somMotor;
 			public float pitchMinimo = 0.6f;
 			public float pitchMaximo = 1.6f;
@@ -44,7 +45,7 @@ namespace EVP
 			if (vehicle == null)
 				return;
 			float velocidade = vehicle.speed;
-			float faixa = Mathf.Max(vehicle.maxSpeedForward, 0.1f) / engine.marchas;
+			float faixa = engine.velocidadeMaxima / engine.marchas;
 			float naMarcha;
 			if (velocidade < -0.1f)
 			{

@@ -1,51 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-public class DirigirTests : Cena
+public class DirigirTests : CenaDoOnibus
 {
-    CYVEVIAControlesBus bus;
-    CyveviaMobileControls controles;
-
-    void MontaOnibus(CYVEVIAControlesBus.tipoControleCarro tipo)
-    {
-        Host.Build(() =>
-        {
-            var onibus = new GameObject("onibus") { tag = "Player" };
-            var corpo = onibus.AddComponent<Rigidbody>();
-            onibus.AddComponent<BoxCollider>();
-            if (tipo == CYVEVIAControlesBus.tipoControleCarro.EVP5)
-            {
-                onibus.AddComponent<EVP.VehicleController>();
-                onibus.AddComponent<EVP.VehicleAudioCyvevia>();
-                onibus.AddComponent<EVP.VehicleStandardInputCyvevia>();
-            }
-            else
-            {
-                onibus.AddComponent<VPVehicleController>();
-                onibus.AddComponent<VPAudio>();
-                onibus.AddComponent<VPStandardInputCyvevia>();
-            }
-            bus = onibus.AddComponent<CYVEVIAControlesBus>();
-            bus.corpoRigido = corpo;
-            bus.scriptCarroTipo = tipo;
-            MenuPrincipal.Liga(bus);
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
-            camera.AddComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>();
-            camera.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
-            var orbita = camera.AddComponent<MouseOrbitCSHARP>();
-            orbita.Target = onibus.transform;
-            orbita.PosicaoCamF1 = bus.posicaoCamF1;
-            controles = new GameObject("Canvas").AddComponent<CyveviaMobileControls>();
-            MenuPrincipal.Liga(controles);
-            controles.busaoJogador = onibus;
-            controles.scriptControlesBus = bus;
-            controles.scriptMouseOrbit = orbita;
-            bus.scriptMobileControls = controles;
-        });
-        Host.Step();
-    }
-
     [Fact]
     public void TecladoDirigeOOnibusEVP()
     {
@@ -130,5 +87,109 @@ public class DirigirTests : Cena
         Assert.False(bus.motorLigado);
         Assert.False(BotaoLigaMotor.botaoLigaMotorTahApertado);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ControlesDeToqueVolanteAceleradorFreioEBuzina()
+    {
+        PlayerPrefs.SetInt("tipoControleIdSalvo", 2);
+        GameObject acelerador = null, freio = null, buzina = null;
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5, () =>
+        {
+            bus.somBuzina = AudioClip.Create("buzina", 100, 1, 22050, false);
+            controles.objVolante.AddComponent<UnityEngine.UI.Image>();
+            controles.objVolante.AddComponent<SteeringWheel>();
+            controles.objVolante.transform.position = new Vector3(100, 100, 0);
+            acelerador = controles.objAcelerador;
+            acelerador.AddComponent<UnityEngine.UI.Image>();
+            acelerador.AddComponent<Accelerator>();
+            freio = controles.objFreio;
+            freio.AddComponent<Brake>();
+            buzina = new GameObject("buzina", typeof(Buzina));
+        });
+        Host.Step();
+        var veiculo = bus.GetComponent<EVP.VehicleController>();
+
+        Host.SetMousePosition(new Vector3(200, 100, 0));
+        Host.Pointer(controles.objVolante, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.SetMousePosition(new Vector3(100, 0, 0));
+        Host.Pointer(acelerador, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.Pointer(buzina, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.Step(80);
+        Assert.Equal(0.25f, veiculo.steerInput, 3);
+        Assert.Equal(1, veiculo.throttleInput);
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.clip == bus.somBuzina && a.isPlaying);
+
+        Host.Pointer(controles.objVolante, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Pointer(acelerador, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Pointer(buzina, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Pointer(freio, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.Step(30);
+        Assert.Equal(0, veiculo.steerInput, 3);
+        Assert.Equal(0, veiculo.throttleInput);
+        Assert.Equal(1, veiculo.brakeInput);
+        Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.clip == bus.somBuzina && a.isPlaying);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CambioManualDeixaSoAFisicaVPP()
+    {
+        MEPCONTROL.usarBusManual = true;
+        try
+        {
+            GameObject onibus = null;
+            Host.Build(() =>
+            {
+                onibus = new GameObject("onibus", typeof(Rigidbody), typeof(EVP.VehicleController), typeof(EVP.VehicleAudioCyvevia),
+                    typeof(EVP.VehicleStandardInputCyvevia), typeof(VPVehicleController), typeof(VPStandardInputCyvevia));
+                onibus.AddComponent<CYVEVIAControlesBus>().enabled = false;
+                var alterna = onibus.AddComponent<AlternaAutoManualRT>();
+                alterna.rodasEVP = new GameObject("rodasEVP");
+                alterna.rodasVPP = new GameObject("rodasVPP");
+            });
+            Host.Step();
+            var controlesBus = onibus.GetComponent<CYVEVIAControlesBus>();
+            Assert.True(controlesBus.ehCambioManual);
+            Assert.Equal(CYVEVIAControlesBus.tipoControleCarro.VPPRO, controlesBus.scriptCarroTipo);
+            Assert.Null(onibus.GetComponent<EVP.VehicleController>());
+            Assert.Null(GameObject.Find("rodasEVP"));
+            Assert.NotNull(onibus.GetComponent<VPVehicleController>());
+            Assert.Null(onibus.GetComponent<AlternaAutoManualRT>());
+        }
+        finally
+        {
+            MEPCONTROL.usarBusManual = false;
+        }
+    }
+
+    [Fact]
+    public void ForcaDoMotorSegueAMarchaPelaVelocidade()
+    {
+        EVP.VehicleController veiculo = null;
+        Host.Build(() =>
+        {
+            var onibus = new GameObject("onibus", typeof(Rigidbody));
+            veiculo = onibus.AddComponent<EVP.VehicleController>();
+            veiculo.maxSpeedForward = 30;
+            veiculo.maxDriveForce = 6000;
+            onibus.AddComponent<EVP.VehicleAudioCyvevia>();
+            onibus.AddComponent<CyveviaEVP5AlteraForcaBusao>();
+        });
+        Host.Step();
+        var audio = veiculo.GetComponent<EVP.VehicleAudioCyvevia>();
+        Assert.Equal(0, audio.m_gear);
+        Assert.Equal(6000, veiculo.maxDriveForce);
+
+        veiculo.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 2);
+        Host.Step();
+        Assert.Equal(1, audio.m_gear);
+        float forcaPrimeira = veiculo.maxDriveForce;
+
+        veiculo.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 18);
+        Host.Step();
+        Assert.Equal(5, audio.m_gear);
+        Assert.True(veiculo.maxDriveForce < forcaPrimeira);
+        Assert.True(audio.simulatedEngineRpm > audio.engine.idleRpm);
     }
 }

@@ -107,6 +107,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
+            PlayerLoop.InitSerialized(c);
             c.gameObject = this;
             components.Add(c);
             PlayerLoop.Added(c);

@@ -311,6 +311,22 @@ namespace UnityEngine
                 }
         }
 
+        // Unity's serializer hands a new script empty arrays, lists and strings, and instances of
+        // its serializable classes, where the fields are still null.
+        internal static void InitSerialized(object target)
+        {
+            if (target.GetType().Assembly == typeof(PlayerLoop).Assembly) return;
+            for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null || !Serializable(f.FieldType)) continue;
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                    var value = f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType, true);
+                    f.SetValue(target, value);
+                    if (!f.FieldType.IsArray && !(value is IList) && !(value is string)) InitSerialized(value);
+                }
+        }
+
         static bool Serializable(Type t) =>
             t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)
             || (t.IsArray && Serializable(t.GetElementType()))
