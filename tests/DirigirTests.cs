@@ -7,8 +7,17 @@ public class DirigirTests : CenaDoOnibus
     public void TecladoDirigeOOnibusEVP()
     {
         PlayerPrefs.SetInt("tipoControleIdSalvo", 4);
-        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5);
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5, () =>
+        {
+            bus.pntVelocidadeMeio.transform.localRotation = Quaternion.Euler(0, 0, -90);
+            bus.pntVelocidadeMax.transform.localRotation = Quaternion.Euler(0, 0, -180);
+        });
         var veiculo = bus.GetComponent<EVP.VehicleController>();
+        bus.corpoRigido.velocity = bus.transform.forward * veiculo.maxSpeedForward / 2;
+        Host.Step();
+        Assert.Equal(Quaternion.Euler(0, 0, -90), bus.transformPntVelocidade.localRotation);
+        Assert.Equal(50, bus.speedkmh, 0);
+        bus.corpoRigido.velocity = Vector3.zero;
         Assert.True(bus.onibusLigado);
         Assert.Equal(1, bus.NDR);
 
