@@ -34,5 +34,16 @@ public class AguaTests : Cena
 
         PlayerPrefs.SetInt("agua", 2);
         Assert.False(Agua());
+        Assert.True(AguaPC());
+        PlayerPrefs.SetInt("agua", 1);
+        Assert.False(AguaPC());
+    }
+
+    static GameObject AguaPC()
+    {
+        GameObject agua = null;
+        Host.Build(() => agua = new GameObject("aguaPC", typeof(CyveviaDesativaAguaPC)));
+        Host.Step();
+        return agua;
     }
 }
