@@ -22,6 +22,7 @@ void at(){
 }
 
 void Start () {
+    StartCoroutine(ProcessaAtivacao());
 }
 
 /// <summary>

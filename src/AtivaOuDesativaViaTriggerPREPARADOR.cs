@@ -8,7 +8,7 @@ public class AtivaOuDesativaViaTriggerPREPARADOR : MonoBehaviour {
 
 float distanciaDoTrigger = 100f;
 
-void inicioOuawake () {
+void Start () {
 	GameObject goAtivador = new GameObject();
 		// Layer 30 is used so the new parent does not take part in raycasts.
 		goAtivador.layer = 30; //ignora raycast

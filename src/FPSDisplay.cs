@@ -73,6 +73,12 @@ public class FPSDisplay : MonoBehaviour
             // estimate is 1.6 ms, which shows as 625 fps.
             fps = (int)(1.0f / deltaTime);
 
+            if (jaAchouCtrlBus == false)
+            {
+                ctrlBus = FindObjectOfType<CYVEVIAControlesBus>();
+                jaAchouCtrlBus = ctrlBus != null;
+            }
+
             //Agora pega os valores da velocidade também
             if (jaAchouCtrlBus == true)
             {

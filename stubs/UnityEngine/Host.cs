@@ -40,6 +40,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Application.isQuitting = true;
+            foreach (var script in Object.FindObjectsOfType<MonoBehaviour>()) PlayerLoop.Message(script, "OnApplicationQuit", null);
             foreach (var go in PlayerLoop.Objects.ToArray()) if (go.transform.parent == null) PlayerLoop.DestroyNow(go);
             PlayerPrefs.Save();
         }

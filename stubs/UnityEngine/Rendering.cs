@@ -326,9 +326,13 @@ namespace UnityEngine
 
     public static class ScreenCapture
     {
-        /// <summary>Writes a blank PNG of the screen's size: nothing is drawn here.</summary>
+        /// <summary>
+        /// Writes a blank PNG of the screen's size: nothing is drawn here. As on a phone, a relative
+        /// name is taken under the persistent data path.
+        /// </summary>
         public static void CaptureScreenshot(string filename)
         {
+            filename = System.IO.Path.Combine(Application.persistentDataPath, filename);
             var raw = new System.IO.MemoryStream();
             using (var z = new System.IO.Compression.ZLibStream(raw, System.IO.Compression.CompressionLevel.Fastest, true))
                 for (int y = 0; y < Screen.height; y++) z.Write(new byte[1 + Screen.width * 3]);
