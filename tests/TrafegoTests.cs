@@ -1,0 +1,92 @@
+using UnityEngine;
+using Xunit;
+
+public class TrafegoTests : Cena
+{
+    static readonly string[] carros =
+    {
+        "Compact_1A", "Compact_2A", "Compact_2B", "Coupe_1A", "Coupe_1B", "Coupe_1C", "Coupe_2A", "Interceptor_1A", "Taxi_1B", "Sedan_1A",
+        "Ambulance_1A", "PickUp_1A", "Interceptor_2A", "Van_1A", "Sedan_2A", "Sedan_3A", "Sedan_4A", "Firetruck_1A", "Sedan_4B", "PickupVan",
+    };
+
+    static GameObject Veiculo(string nome, bool onibus) => Host.Prefab(() =>
+    {
+        var veiculo = new GameObject(nome) { tag = "AIBus" };
+        veiculo.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
+        veiculo.AddComponent<AudioSource>();
+        var ai = veiculo.AddComponent<NovoAI_SegueWaypoint>();
+        ai.posicaoDosRaycast = new GameObject("sensor").transform;
+        ai.posicaoDosRaycast.SetParent(veiculo.transform);
+        ai.posicaoDosRaycast.localPosition = new Vector3(0, 0, 2.5f);
+        if (onibus) veiculo.AddComponent<MEPAI_Bus>();
+        return veiculo;
+    });
+
+    protected static void RegistraVeiculos()
+    {
+        var carro = Veiculo("carro", false);
+        foreach (var nome in carros) Host.RegisterResource("carrosAI/" + nome, carro);
+        Host.RegisterResource("busAI/PBCAI", Veiculo("onibusAI", true));
+    }
+
+    static WaiPointCYVEVIA[] Caminho(Vector3 inicio, Vector3 passo, int pontos)
+    {
+        var caminho = new WaiPointCYVEVIA[pontos];
+        for (int i = pontos - 1; i >= 0; i--)
+        {
+            caminho[i] = new GameObject("wp" + i).AddComponent<WaiPointCYVEVIA>();
+            caminho[i].transform.position = inicio + passo * i;
+            if (i < pontos - 1) caminho[i].nextWayPoint = caminho[i + 1].transform;
+        }
+        return caminho;
+    }
+
+    [Fact]
+    public void CarrosEOnibusSaemDoPoolSeguemOCaminhoParamNoSinalEVoltam()
+    {
+        PlayerPrefs.SetInt("maxCars", 2);
+        PlayerPrefs.SetInt("maxPeds", 0);
+        PlayerPrefs.SetInt("maxBuses", 1);
+        RegistraVeiculos();
+        GameObject vermelho = null;
+        Host.Build(() =>
+        {
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            camera.AddComponent<MEPAI_Traffic_System_Controller>();
+            Caminho(new Vector3(0, 0, 300), new Vector3(0, 0, 20), 5)[0].isSpawner = true;
+            Caminho(new Vector3(-300, 0, 0), new Vector3(-20, 0, 0), 3)[0].isCustomSpawner = true;
+            var semaforo = new GameObject("semaforo").AddComponent<MEPAI_TrafficLights>();
+            vermelho = new GameObject("vermelho") { tag = "CYVEVIAForceAIStop" };
+            vermelho.AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
+            vermelho.transform.position = new Vector3(0, 0, 330);
+            semaforo.Phases = new[] { vermelho, new GameObject("verde") };
+            semaforo.eachPhaseTimer = new[] { 12, 12 };
+        });
+        Host.Step(255);
+        Assert.Single(MEPAI_Traffic_System_Controller.poolCar);
+        Assert.Empty(MEPAI_Traffic_System_Controller.poolBuses);
+        var onibus = Object.FindObjectOfType<MEPAI_Bus>();
+        Assert.Equal("TESTE", onibus.destinoLetreiro);
+        var carro = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => !c.GetComponent<MEPAI_Bus>());
+
+        Host.Step(200);
+        Assert.InRange(carro.transform.position.z, 320, 329);
+        Host.Step(100);
+        Assert.InRange(carro.transform.position.z, 320, 329);
+
+        Host.Step(200);
+        Assert.False(vermelho.activeSelf);
+        Assert.True(carro.transform.position.z > 335);
+
+        bool voltou = false, onibusVoltou = false;
+        for (int f = 0; f < 400; f++)
+        {
+            Host.Step();
+            voltou |= MEPAI_Traffic_System_Controller.poolCar.Contains(carro.gameObject) && !carro.gameObject.activeSelf;
+            onibusVoltou |= MEPAI_Traffic_System_Controller.poolBuses.Contains(onibus.gameObject) && !onibus.gameObject.activeSelf;
+        }
+        Assert.True(voltou);
+        Assert.True(onibusVoltou);
+    }
+}
