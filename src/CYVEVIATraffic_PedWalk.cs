@@ -84,10 +84,7 @@ public class CYVEVIATraffic_PedWalk : MonoBehaviour
                 {
                     temPedestre = true;
                     functionState = 1f;
-                    // Calling the iterator without StartCoroutine runs none of its body, so this
-                    // line alone does not slow the walker; the slowing comes from the
-                    // StartCoroutine call further down.
-                    Slow();
+                    StartCoroutine(Slow());
                 }
          
 
@@ -105,7 +102,7 @@ public class CYVEVIATraffic_PedWalk : MonoBehaviour
                 {
                     temPedestre = true;
                     functionState = 1f;
-                    Slow();
+                    StartCoroutine(Slow());
                 }
 
             }

@@ -74,7 +74,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
         {
         }
     }
-    void onEnable()
+    void OnEnable()
     {
         // Repeats the distance check every 7 to 15 seconds, with the first delay and the period
         // drawn separately, so pooled peds do not all check on the same frame.

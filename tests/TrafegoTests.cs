@@ -89,4 +89,67 @@ public class TrafegoTests : Cena
         Assert.True(voltou);
         Assert.True(onibusVoltou);
     }
+
+    [Fact]
+    public void CarroParaPeloOnibusDoJogadorNaFrente()
+    {
+        PlayerPrefs.SetInt("maxCars", 2);
+        RegistraVeiculos();
+        NovoAI_SegueWaypoint carro = null;
+        Host.Build(() =>
+        {
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            camera.AddComponent<MEPAI_Traffic_System_Controller>();
+            var caminho = Caminho(new Vector3(0, 0, 10), new Vector3(0, 0, 40), 3);
+            var jogador = new GameObject("onibus") { tag = "Player" };
+            jogador.AddComponent<BoxCollider>().size = new Vector3(3, 3, 12);
+            jogador.transform.position = new Vector3(0, 0, 40);
+        });
+        Host.Step();
+        MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 10), Quaternion.identity, GameObject.Find("wp1").transform);
+        carro = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => c.gameObject.activeSelf);
+        Host.Step(300);
+        Assert.InRange(carro.transform.position.z, 25, 31.5f);
+        Assert.True(carro.ativaLuzFreio);
+
+        GameObject.Find("onibus").SetActive(false);
+        Host.Step(100);
+        Assert.True(carro.transform.position.z > 40);
+    }
+
+    [Fact]
+    public void CarrosEstacionadosOcupamAsVagasPelaPorcentagem()
+    {
+        PlayerPrefs.SetInt("porcentagemCarrosEstacionados", 10);
+        var estacionado = Host.Prefab(() => new GameObject("estacionado", typeof(BoxCollider)));
+        foreach (var nome in new[] { "Compact_1A", "Compact_2A", "Compact_2B", "Coupe_1A", "Coupe_1B", "Coupe_1C", "Coupe_2A", "Interceptor_1A", "Interceptor_2A", "Van_1A", "Sedan_1A", "Sedan_2A", "Sedan_3A", "Sedan_4A", "Sedan_4B", "Taxi_1B" })
+            Host.RegisterResource("parkedCars/" + nome, estacionado);
+        Host.Build(() =>
+        {
+            new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+            new GameObject("estacionamento", typeof(CYVEVIACarParkPool));
+            var tile = new GameObject("0x0").AddComponent<CYVEVIATile>();
+            tile.jaEncaixouOTile = true;
+            for (int i = 0; i < 200; i++)
+            {
+                var vaga = new GameObject("vaga" + i, typeof(CYVEVIACarPark));
+                vaga.transform.SetParent(tile.transform);
+                vaga.transform.position = new Vector3(i, 0, 350);
+            }
+        });
+        int carros = CYVEVIACarParkPool.maxParkedCars;
+        Assert.Equal(carros, CYVEVIACarParkPool.poolParkedCars.Count);
+        Assert.InRange(carros, 29, 30);
+        Host.Step(150);
+        int vagas = Object.FindObjectsOfType<CYVEVIACarPark>().Length;
+        Assert.InRange(vagas, 5, 40);
+        int carrosNasVagas = System.Array.FindAll(Object.FindObjectsOfType<BoxCollider>(), c => c.name == "estacionado(Clone)").Length;
+        Assert.Equal(System.Math.Min(vagas, carros), carrosNasVagas);
+        Assert.Equal(carros - carrosNasVagas, CYVEVIACarParkPool.poolParkedCars.Count);
+
+        Camera.main.transform.position = new Vector3(0, 0, 2000);
+        Host.Step(400);
+        Assert.Equal(carros, CYVEVIACarParkPool.poolParkedCars.Count);
+    }
 }

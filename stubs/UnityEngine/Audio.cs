@@ -56,16 +56,16 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1;
         public static int StringToHash(string name) => name.GetHashCode();
-        public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetBool(int id, bool value) => parameters[id.ToString()] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetFloat(int id, float value) => parameters[id.ToString()] = value;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0;
+        public void SetBool(string name, bool value) => parameters[StringToHash(name)] = value;
+        public void SetBool(int id, bool value) => parameters[id] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is bool b && b;
+        public void SetFloat(string name, float value) => parameters[StringToHash(name)] = value;
+        public void SetFloat(int id, float value) => parameters[id] = value;
+        public float GetFloat(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0;
     }
 
     public class ParticleSystem : Component

@@ -1,0 +1,83 @@
+using UnityEngine;
+using Xunit;
+
+public class PedestresTests : Cena
+{
+    [Fact]
+    public void PedestresSurgemAndamOCaminhoESaoTiradosLonge()
+    {
+        PlayerPrefs.SetInt("maxCars", 0);
+        PlayerPrefs.SetInt("maxPeds", 2);
+        PlayerPrefs.SetInt("maxBuses", 0);
+        var pedestre = Host.Prefab(() =>
+        {
+            var ped = new GameObject("ped", typeof(Animator), typeof(CapsuleCollider), typeof(PedsCYVEVIASegueWayPoint), typeof(Passageiros));
+            new GameObject("corpo", typeof(SkinnedMeshRenderer)).transform.SetParent(ped.transform);
+            return ped;
+        });
+        foreach (var nome in new[] { "Civilian_Female01", "Civilian_Male03", "Civilian_Male04", "Security_officer_Male01" })
+            Host.RegisterResource("pedsAI/" + nome, pedestre);
+        Host.Build(() =>
+        {
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            camera.AddComponent<MEPAI_Traffic_System_Controller>();
+            WaiPointPeds proximo = null;
+            for (int i = 2; i >= 0; i--)
+            {
+                var ponto = new GameObject("calcada" + i).AddComponent<WaiPointPeds>();
+                ponto.transform.position = new Vector3(0, 0, 200 + 2 * i);
+                ponto.nextWayPoint = proximo?.transform;
+                ponto.isSpawner = i == 0;
+                proximo = ponto;
+            }
+        });
+        Host.Step();
+        Assert.Equal(2, MEPAI_Traffic_System_Controller.poolPeople.Count);
+        Assert.Null(MEPAI_Traffic_System_Controller.poolPeople[0].GetComponent<Passageiros>());
+
+        PedsCYVEVIASegueWayPointSoPedestre andando = null;
+        for (int f = 0; f < 2000 && andando == null; f++)
+        {
+            Host.Step();
+            andando = System.Array.Find(Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>(), p => p.transform.position.z > 200.5f);
+        }
+        Assert.NotNull(andando);
+        Assert.Equal(1, andando.GetComponent<Animator>().GetFloat("Speed"));
+        Host.Step(300);
+        Assert.False(andando.gameObject.activeSelf);
+        Assert.Contains(andando.gameObject, MEPAI_Traffic_System_Controller.poolPeople);
+
+        var longe = GameObject.Find("calcada2").transform;
+        longe.position = new Vector3(0, 0, 600);
+        MEPAI_Traffic_System_Controller.CYVEVIASpawnPedAgora(new Vector3(0, 0, 590), Quaternion.identity, ref longe);
+        var distante = System.Array.Find(Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>(), p => p.transform.position.z > 500);
+        Assert.NotNull(distante);
+        Host.Step(400);
+        Assert.False(distante.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void PedestreDaRuaParaComOJogadorNaFrente()
+    {
+        CYVEVIATraffic_PedWalk pedestre = null;
+        GameObject jogador = null;
+        Host.Build(() =>
+        {
+            pedestre = new GameObject("pedestre", typeof(Animator)).AddComponent<CYVEVIATraffic_PedWalk>();
+            pedestre.posicaoDosRaycast = new GameObject("olhos").transform;
+            pedestre.posicaoDosRaycast.SetParent(pedestre.transform);
+            pedestre.waypoint = new GameObject("esquina").transform;
+            pedestre.waypoint.position = new Vector3(0, 0, 500);
+            jogador = new GameObject("onibus") { tag = "Player" };
+            jogador.AddComponent<BoxCollider>().size = new Vector3(4, 2, 1);
+            jogador.transform.position = new Vector3(0, 0, 30);
+        });
+        Host.Step(300);
+        Assert.InRange(pedestre.transform.position.z, 20, 29.5f);
+
+        jogador.SetActive(false);
+        Host.Step(100);
+        Assert.True(pedestre.transform.position.z > 35);
+    }
+}
