@@ -73,6 +73,7 @@ public class PortasBusNOVO : MonoBehaviour
                 {
                     // A missing index, such as a bus with fewer doors, throws and is ignored. The
                     // same applies to every toggle below.
+                    PortasEsquerdas[0].SetPodeAnimar();
                     PortasEsquerdas[0].tahAberta = !PortasEsquerdas[0].tahAberta;
                 }
                 catch
@@ -83,6 +84,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasDireitas[0].SetPodeAnimar();
                     PortasDireitas[0].tahAberta = !PortasDireitas[0].tahAberta;
                 }
                 catch
@@ -99,6 +101,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasEsquerdas[1].SetPodeAnimar();
                     PortasEsquerdas[1].tahAberta = !PortasEsquerdas[1].tahAberta;
                 }
                 catch
@@ -109,6 +112,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasDireitas[1].SetPodeAnimar();
                     PortasDireitas[1].tahAberta = !PortasDireitas[1].tahAberta;
                 }
                 catch
@@ -123,6 +127,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasEsquerdas[2].SetPodeAnimar();
                     PortasEsquerdas[2].tahAberta = !PortasEsquerdas[2].tahAberta;
                 }
                 catch
@@ -133,6 +138,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasDireitas[2].SetPodeAnimar();
                     PortasDireitas[2].tahAberta = !PortasDireitas[2].tahAberta;
                 }
                 catch
@@ -147,6 +153,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasEsquerdas[3].SetPodeAnimar();
                     PortasEsquerdas[3].tahAberta = !PortasEsquerdas[3].tahAberta;
                 }
                 catch
@@ -157,6 +164,7 @@ public class PortasBusNOVO : MonoBehaviour
             {
                 try
                 {
+                    PortasDireitas[3].SetPodeAnimar();
                     PortasDireitas[3].tahAberta = !PortasDireitas[3].tahAberta;
                 }
                 catch
