@@ -1,0 +1,133 @@
+using System.IO;
+using NAudio.Wave;
+using UnityEngine;
+using Xunit;
+
+public class ModsTests : Cena
+{
+    const string Cubo = "o casco\nv 0 0 0\nv 2 0 0\nv 2 3 0\nv 0 3 0\nv 0 0 10\nv 2 0 10\nv 2 3 10\nv 0 3 10\nf 1 2 3 4\nf 5 6 7 8\n";
+    const string Roda = "o roda\nv 0 0 0\nv 0 1 0\nv 0 1 1\nf 1 2 3\n";
+
+    void Escreve(string arquivo, string texto)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(pasta, arquivo)));
+        File.WriteAllText(Path.Combine(pasta, arquivo), texto);
+    }
+
+    static GameObject Onibus(string nome, params System.Type[] tipos) => Host.Prefab(() =>
+    {
+        var onibus = new GameObject(nome, tipos);
+        onibus.AddComponent<CYVEVIAControlesBus>().enabled = false;
+        var motorista = new GameObject("Motorista").transform;
+        motorista.SetParent(new GameObject("CabecaMotorista").transform);
+        motorista.parent.SetParent(new GameObject("CamPos").transform);
+        motorista.parent.parent.SetParent(onibus.transform);
+        return onibus;
+    });
+
+    [Fact]
+    public void OnibusDeModMontadoDosArquivosEDirigidoPeloControle()
+    {
+        Escreve("mod/1/modmepbus.ini", "busModels=_models.ini\nbusPhysics=_physics.ini\n");
+        Escreve("mod/1/_models.ini", "; modelos\nmodelBase=casco.obj\nmodelWheelFL=roda.obj\nmodelWheelFL_centerPosX=-1\nmodelWheelRL=roda.obj\nmodelWheelRL_centerPosZ=-6\n");
+        Escreve("mod/1/_physics.ini", "rigidbody_mass=9000\nmepcontrol_torque=3000.7\naxle1_wheelRadius=0.6\nboxCollider_sizeZ=12\n");
+        Escreve("mod/1/casco.obj", Cubo);
+        Escreve("mod/1/roda.obj", Roda);
+        Host.RegisterResource("BUSBASETESTE", Onibus("onibusMod", typeof(Rigidbody), typeof(BoxCollider), typeof(VeiculoSimples)));
+        MEPCONTROL controle = null;
+        GameObject antigo = null;
+        Host.Build(() =>
+        {
+            antigo = new GameObject("antigo", typeof(VeiculoSimples));
+            antigo.AddComponent<CYVEVIAControlesBus>().enabled = false;
+            var camera = new GameObject("Main Camera", typeof(Camera), typeof(CarregaBusao)) { tag = "MainCamera" };
+            camera.AddComponent<MouseOrbitCSHARP>().Target = antigo.transform;
+            controle = camera.AddComponent<MEPCONTROL>();
+            controle.entryPoint = new GameObject("garagem").transform;
+            controle.entryPoint.position = new Vector3(100, 0, 50);
+        });
+        Host.Step();
+        controle.CarregaModNumero("1");
+        Host.Step();
+
+        var novo = GameObject.Find("onibusMod(Clone)");
+        Assert.Equal(new Vector3(100, 0, 50), novo.transform.position);
+        Assert.Same(novo.transform, Camera.main.GetComponent<MouseOrbitCSHARP>().Target);
+        Assert.False(antigo.GetComponent<VeiculoSimples>().enabled);
+        Assert.Equal(9000, novo.GetComponent<Rigidbody>().mass);
+        Assert.Equal(12, novo.GetComponent<BoxCollider>().size.z);
+        Assert.Equal(8, novo.transform.Find("casco/casco").GetComponent<MeshFilter>().sharedMesh.vertices.Length);
+        var veiculo = novo.GetComponent<VeiculoSimples>();
+        Assert.Equal(3000, veiculo.torque);
+        Assert.Equal(0.6f, veiculo.ColisorRodas[0].radius);
+        Assert.Equal(new Vector3(99, 0, 50), veiculo.ColisorRodas[0].transform.position);
+        Assert.Equal(veiculo.MeshRodas[2].parent.position, veiculo.ColisorRodas[2].transform.position);
+
+        try
+        {
+            CyveviaMobileControls.inputAcelerador = 1;
+            CyveviaMobileControls.inputVolante = -0.5f;
+            Host.Step();
+            Assert.Equal(3000, veiculo.ColisorRodas[2].motorTorque);
+            Assert.Equal(-17.5f, veiculo.ColisorRodas[0].steerAngle);
+        }
+        finally
+        {
+            CyveviaMobileControls.inputAcelerador = 0;
+            CyveviaMobileControls.inputVolante = 0;
+        }
+    }
+
+    [Fact]
+    public void OnibusDeModV1ComRodasSomECambio()
+    {
+        Escreve("buses/meubus", "[config]\nbaseDir=meubus_arquivos\nmodels1=modelos.ini\nwheels1=rodas.ini\nsounds1=sons.ini\nengine1auto=cambio.ini\n[mod]\nname=Meu Bus\n[data]\nnumAxles1=2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n");
+        Escreve("buses/meubus_arquivos/modelos.ini", "[part1_3ds]\nmodel1=casco.3ds\nmodel1_posY=1\n");
+        Escreve("buses/meubus_arquivos/casco.3ds", "3ds");
+        Escreve("buses/meubus_arquivos/rodas.ini", "[leftwheel1]\nposX=-2\nposY=1\nposZ=3\nmass=80\nradius=0.55\n");
+        Escreve("buses/meubus_arquivos/sons.ini", "[sounds]\nuse_multiple_sounds=0\n[engine_unique]\nfile=motor.wav\nmax_distance=90\n");
+        Escreve("buses/meubus_arquivos/cambio.ini", "[engine]\nmax_rpm=2800\n[automatic_gearbox]\nnum_forward_ratios=3\nfwd_ratio_1=3.5\nfwd_ratio_2=2\nfwd_ratio_3=1\n");
+        using (var wav = new WaveFileWriter(Path.Combine(pasta, "buses/meubus_arquivos/motor.wav"), new WaveFormat(8000, 16, 1)))
+            wav.WriteSamples(new short[800], 0, 800);
+
+        Host.RegisterResource("baseBusMod4x2", Onibus("base4x2", typeof(Rigidbody), typeof(BoxCollider), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(TrocaItinerario)));
+        var baseMod = (GameObject)Resources.Load("baseBusMod4x2");
+        Host.Prefab(() =>
+        {
+            MenuPrincipal.Liga(baseMod.AddComponent<SetupModsCyveviaBus>());
+            var som = baseMod.AddComponent<VPAudio>();
+            som.engine.audioSource = new GameObject("motor", typeof(AudioSource)).GetComponent<AudioSource>();
+            som.engine.audioSource.transform.SetParent(baseMod.transform);
+            return baseMod;
+        });
+        Host.RegisterResource("UniFBXCyvevia", Host.Prefab(() => new GameObject("UniFBX", typeof(UniFBXImport))));
+        CarregaModBusV1 carregador = null;
+        Host.Build(() => carregador = new GameObject("carregador").AddComponent<CarregaModBusV1>());
+
+        var onibus = carregador.LoadBusModV1("meubus", "minha.ini");
+        Assert.Equal("meubus", onibus.name);
+        Assert.Equal(12000, onibus.GetComponent<Rigidbody>().mass);
+        Assert.Equal(new Vector3(2.5f, 3, 12), onibus.GetComponent<BoxCollider>().size);
+        Assert.Equal(new Vector3(0, 1, 0), onibus.transform.Find("Meu Bus").localPosition);
+        var roda = onibus.GetComponent<SetupModsCyveviaBus>().clLeftWheel1;
+        Assert.Equal((80f, 0.55f), (roda.mass, roda.radius));
+        Assert.Equal(new Vector3(-2, 1, 3), roda.transform.localPosition);
+        var motor = onibus.GetComponent<VPAudio>().engine.audioSource;
+        Assert.Equal((800, 8000, 90f), (motor.clip.samples, motor.clip.frequency, motor.maxDistance));
+        var controlador = onibus.GetComponent<VPVehicleController>();
+        Assert.Equal(new[] { 3.5f, 2f, 1f }, controlador.gearbox.forwardGearRatios);
+        Assert.Equal(2800, controlador.engine.maxRpm);
+        Assert.True(onibus.GetComponent<CYVEVIAControlesBus>().ehMod);
+
+        try
+        {
+            CyveviaMobileControls.inputAcelerador = 1;
+            Host.Step();
+            Assert.Equal(10000, controlador.data.Get(VehiclePhysics.Channel.Input, VehiclePhysics.InputData.Throttle));
+        }
+        finally
+        {
+            CyveviaMobileControls.inputAcelerador = 0;
+        }
+    }
+}
