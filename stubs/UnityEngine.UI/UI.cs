@@ -14,13 +14,10 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : Graphic
     {
-        public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1;
     }
 
     public class Selectable : MonoBehaviour
@@ -28,11 +25,7 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
     }
 
-    public class Button : Selectable
-    {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
 
     public class Toggle : Selectable
     {
@@ -53,13 +46,12 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1;
-        public bool wholeNumbers { get; set; }
         public float value
         {
             get => current;
             set
             {
-                var v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
+                var v = Mathf.Clamp(value, minValue, maxValue);
                 if (current == v) return;
                 current = v;
                 onValueChanged.Invoke(v);

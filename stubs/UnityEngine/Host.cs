@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         /// <summary>Exceptions that the messages threw and the engine logged, as Unity's console would.</summary>
         public static IReadOnlyList<Exception> Errors => PlayerLoop.errors;
-        public static IReadOnlyList<string> OpenedUrls => Application.openedUrls;
 
         /// <summary>Sets where Application.persistentDataPath points and reads the saved PlayerPrefs there.</summary>
         public static void SetPersistentDataPath(string folder)
@@ -30,7 +29,7 @@ namespace UnityEngine
             PlayerLoop.errors.Clear();
             Resources.assets.Clear();
             SceneManager.builders.Clear();
-            Input.held.Clear(); Input.axes.Clear(); Input.touchList = new Touch[0]; Input.EndFrame();
+            Input.held.Clear(); Input.axes.Clear(); Input.EndFrame();
             Time.time = 0; Time.frameCount = 0; Time.timeScale = 1;
             Application.isQuitting = false;
             Application.openedUrls.Clear();
@@ -78,7 +77,6 @@ namespace UnityEngine
         public static void SetAxis(string name, float value) => Input.axes[name] = value;
         public static void SetMousePosition(Vector3 position) => Input.mousePosition = position;
         public static void SetAcceleration(Vector3 value) => Input.acceleration = value;
-        public static void SetTouches(params Touch[] touches) => Input.touchList = touches;
         static void Set(string name, bool held) { if (held) Input.held.Add(name); else Input.held.Remove(name); }
 
         /// <summary>A pointer press (PointerDown) or release (PointerUp) on a UI object's EventTrigger.</summary>

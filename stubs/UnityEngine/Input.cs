@@ -5,22 +5,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-    }
-
     public static class Input
     {
         internal static readonly HashSet<string> held = new HashSet<string>();
         static HashSet<string> before = new HashSet<string>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        internal static Touch[] touchList = new Touch[0];
 
         internal static void EndFrame() => before = new HashSet<string>(held);
         static string Key(KeyCode key) => "key:" + key;
@@ -33,21 +22,13 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => held.Contains(Key(name)) && !before.Contains(Key(name));
         public static bool GetKeyUp(string name) => !held.Contains(Key(name)) && before.Contains(Key(name));
         public static bool GetButton(string name) => held.Contains("button:" + name);
-        public static bool GetButtonDown(string name) => held.Contains("button:" + name) && !before.Contains("button:" + name);
         public static bool GetButtonUp(string name) => !held.Contains("button:" + name) && before.Contains("button:" + name);
         public static bool GetMouseButton(int button) => held.Contains("mouse:" + button);
         public static bool GetMouseButtonDown(int button) => held.Contains("mouse:" + button) && !before.Contains("mouse:" + button);
-        public static bool GetMouseButtonUp(int button) => !held.Contains("mouse:" + button) && before.Contains("mouse:" + button);
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
         public static float GetAxisRaw(string name) => axes.TryGetValue(name, out var v) ? (v > 0 ? 1 : v < 0 ? -1 : 0) : 0;
-        public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown => held.Except(before).Any();
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get; internal set; }
-        public static Touch[] touches => touchList;
-        public static int touchCount => touchList.Length;
-        public static Touch GetTouch(int index) => touchList[index];
-        public static bool multiTouchEnabled { get; set; } = true;
     }
 
     static class KeyNames

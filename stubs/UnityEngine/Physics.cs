@@ -8,9 +8,6 @@ namespace UnityEngine
 {
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
-    [System.Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
     public class Collider : Component
     {
@@ -92,8 +89,6 @@ namespace UnityEngine
 
     public class PhysicMaterial : Object
     {
-        public float dynamicFriction { get; set; }
-        public float staticFriction { get; set; }
     }
 
     public struct WheelFrictionCurve
@@ -108,20 +103,6 @@ namespace UnityEngine
     public struct JointSpring
     {
         public float spring, damper, targetPosition;
-    }
-
-    public struct JointLimits
-    {
-        public float min { get; set; }
-        public float max { get; set; }
-    }
-
-    public struct WheelHit
-    {
-        public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public float forwardSlip { get; set; }
-        public float sidewaysSlip { get; set; }
     }
 
     public class WheelCollider : Collider
@@ -139,10 +120,7 @@ namespace UnityEngine
         public float brakeTorque { get; set; }
         public float steerAngle { get; set; }
         public float rpm { get; internal set; }
-        public bool isGrounded => false;
-        public bool GetGroundHit(out WheelHit hit) { hit = default; return false; }
         public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.TransformPoint(center); quat = transform.rotation; }
-        public void ConfigureVehicleSubsteps(float speedThreshold, int stepsBelowThreshold, int stepsAboveThreshold) { }
     }
 
     public class Rigidbody : Component
@@ -154,13 +132,7 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
-        public bool detectCollisions { get; set; } = true;
         public Vector3 centerOfMass { get; set; }
-        public Vector3 inertiaTensor { get; set; } = Vector3.one;
-        public float maxAngularVelocity { get; set; } = 7;
-        public RigidbodyConstraints constraints { get; set; }
-        public RigidbodyInterpolation interpolation { get; set; }
-        public CollisionDetectionMode collisionDetectionMode { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -168,27 +140,16 @@ namespace UnityEngine
             if (mode == ForceMode.VelocityChange) velocity += force;
             else if (mode == ForceMode.Impulse) velocity += force / mass;
         }
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
-        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
-        public void MovePosition(Vector3 p) => transform.position = p;
-        public void MoveRotation(Quaternion q) => transform.rotation = q;
         public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
-        public Vector3 GetPointVelocity(Vector3 worldPoint) => velocity;
     }
 
     public class Joint : Component
     {
-        public Rigidbody connectedBody { get; set; }
     }
 
     public class HingeJoint : Joint
     {
-        public bool useLimits { get; set; }
-        public bool useSpring { get; set; }
-        public bool useMotor { get; set; }
-        public JointLimits limits { get; set; }
         public JointSpring spring { get; set; }
         public float angle { get; set; }
     }
@@ -199,7 +160,6 @@ namespace UnityEngine
         public GameObject gameObject => collider?.gameObject;
         public Transform transform => collider?.transform;
         public Rigidbody rigidbody => collider?.attachedRigidbody;
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit
@@ -224,8 +184,6 @@ namespace UnityEngine
             names.Add(name);
             return names.Count - 1;
         }
-        public static string LayerToName(int layer) => layer < names.Count ? names[layer] : "";
-        public static int GetMask(params string[] layerNames) => layerNames.Aggregate(0, (m, n) => m | 1 << NameToLayer(n));
     }
 
     public static class Physics
@@ -259,18 +217,7 @@ namespace UnityEngine
             hitInfo = Cast(ray, 0, maxDistance, layerMask, q).OrderBy(h => h.distance).FirstOrDefault();
             return hitInfo.collider != null;
         }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Cast(new Ray(origin, direction), 0, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal).ToArray();
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            hitInfo = Cast(new Ray(origin, direction), radius, maxDistance, layerMask, q).OrderBy(h => h.distance).FirstOrDefault();
-            return hitInfo.collider != null;
-        }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
             Colliders(layerMask, q).Where(c => (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default, int layerMask = AllLayers) =>
-            Colliders(layerMask, QueryTriggerInteraction.UseGlobal).Where(c => c.bounds.Intersects(new Bounds(center, halfExtents * 2))).ToArray();
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
     }
 }

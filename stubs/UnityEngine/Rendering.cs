@@ -10,15 +10,8 @@ namespace UnityEngine
 {
     public enum RenderingPath { UsePlayerSettings = -1, VertexLit, Forward, DeferredLighting, DeferredShading }
     public enum LightShadows { None, Hard, Soft }
-    public enum LightType { Spot, Directional, Point, Area }
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
     public enum ShadowQuality { Disable, HardOnly, All }
-    public enum ShadowResolution { Low, Medium, High, VeryHigh }
-    public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
 
     public class Shader : Object
     {
@@ -41,7 +34,6 @@ namespace UnityEngine
         public int renderQueue { get; set; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public Vector2 mainTextureOffset { get; set; }
         public void SetColor(string property, Color value) => properties[property] = value;
         public Color GetColor(string property) => properties.TryGetValue(property, out var v) && v is Color c ? c : Color.white;
@@ -50,19 +42,14 @@ namespace UnityEngine
         public float GetFloat(string property) => properties.TryGetValue(property, out var v) && v is float f ? f : 0;
         public void SetTexture(string property, Texture value) => properties[property] = value;
         public Texture GetTexture(string property) => properties.TryGetValue(property, out var v) ? v as Texture : null;
-        public bool HasProperty(string property) => properties.ContainsKey(property);
         public void EnableKeyword(string keyword) => keywords.Add(keyword);
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
     }
 
     public class Texture : Object
     {
         public int width { get; protected set; }
         public int height { get; protected set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; }
     }
 
     public class Texture2D : Texture
@@ -136,9 +123,7 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
         public Material sharedMaterial { get => shared.FirstOrDefault(); set { shared = new[] { value }; instanced = false; } }
-        public Material[] sharedMaterials { get => (Material[])shared.Clone(); set { shared = (Material[])value.Clone(); instanced = false; } }
         public Material material
         {
             get { Instance(); return shared.FirstOrDefault(); }
@@ -181,36 +166,27 @@ namespace UnityEngine
         public bool useWorldSpace { get; set; } = true;
         public float startWidth { get; set; } = 1;
         public float endWidth { get; set; } = 1;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
         public int positionCount { get => points.Length; set { var p = points; Array.Resize(ref p, value); points = p; } }
         public void SetVertexCount(int count) => positionCount = count;
-        public void SetPosition(int index, Vector3 position) => points[index] = position;
         public Vector3 GetPosition(int index) => points[index];
         public void SetPositions(Vector3[] positions) { positionCount = positions.Length; Array.Copy(positions, points, positions.Length); }
-        public int GetPositions(Vector3[] positions) { Array.Copy(points, positions, Math.Min(points.Length, positions.Length)); return points.Length; }
     }
 
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1;
         public float range { get; set; } = 10;
         public LightShadows shadows { get; set; }
-        public float shadowStrength { get; set; } = 1;
         public int cullingMask { get; set; } = -1;
-        public LightmapBakeType lightmapBakeType { get; set; } = LightmapBakeType.Realtime;
     }
 
-    public enum LightmapBakeType { Realtime = 4, Baked = 2, Mixed = 1 }
 
     public class Camera : Behaviour
     {
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
         public static Camera current => main;
         public float fieldOfView { get; set; } = 60;
-        public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000;
         public int cullingMask { get; set; } = -1;
         public float depth { get; set; }
@@ -218,13 +194,7 @@ namespace UnityEngine
         public RenderingPath actualRenderingPath => renderingPath == RenderingPath.UsePlayerSettings ? RenderingPath.Forward : renderingPath;
         public bool allowHDR { get; set; } = true;
         public bool allowMSAA { get; set; } = true;
-        public bool useOcclusionCulling { get; set; } = true;
         public RenderTexture targetTexture { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; }
-        public float[] layerCullDistances { get; set; } = new float[32];
-        public bool layerCullSpherical { get; set; }
-        public float aspect => (float)Screen.width / Screen.height;
         float Focal => Screen.height / 2f / (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
@@ -249,28 +219,15 @@ namespace UnityEngine
         public Material material { get; set; }
     }
 
-    public class LODGroup : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
 
-    public class Projector : Behaviour { }
 
     public static class RenderSettings
     {
         public static bool fog { get; set; }
-        public static Color fogColor { get; set; }
-        public static float fogDensity { get; set; } = 0.01f;
-        public static float fogStartDistance { get; set; }
-        public static float fogEndDistance { get; set; } = 300;
-        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
         public static Material skybox { get; set; }
         public static AmbientMode ambientMode { get; set; } = AmbientMode.Skybox;
-        public static Color ambientLight { get; set; }
         public static Color ambientSkyColor { get; set; }
-        public static float ambientIntensity { get; set; } = 1;
         public static Light sun { get; set; }
-        public static float reflectionIntensity { get; set; } = 1;
     }
 
     public static class QualitySettings
@@ -281,24 +238,12 @@ namespace UnityEngine
         public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => level = Mathf.Clamp(index, 0, names.Length - 1);
         public static float shadowDistance { get; set; } = 40;
         public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
-        public static ShadowResolution shadowResolution { get; set; } = ShadowResolution.Medium;
-        public static int shadowCascades { get; set; } = 2;
-        public static int pixelLightCount { get; set; } = 2;
-        public static int antiAliasing { get; set; }
-        public static int vSyncCount { get; set; } = 1;
-        public static float lodBias { get; set; } = 1;
-        public static int masterTextureLimit { get; set; }
-        public static AnisotropicFiltering anisotropicFiltering { get; set; }
-        public static bool softParticles { get; set; }
-        public static bool realtimeReflectionProbes { get; set; }
-        public static bool billboardsFaceCameraPosition { get; set; }
     }
 
     public struct Resolution
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
     }
 
     public static class Screen
@@ -306,7 +251,7 @@ namespace UnityEngine
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
         public static bool fullScreen { get; set; } = true;
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
         public static int sleepTimeout { get; set; }
         public static bool lockCursor { get; set; }
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
@@ -321,7 +266,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class ScreenCapture

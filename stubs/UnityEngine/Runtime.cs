@@ -15,10 +15,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static float deltaTime => frameDelta * timeScale;
-        public static float unscaledDeltaTime => frameDelta;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float realtimeSinceStartup => time;
-        public static float timeSinceLevelLoad => time - SceneManagement.SceneManager.loadedAt;
         public static int frameCount { get; internal set; }
     }
 
@@ -26,7 +23,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
         public static void Log(object message, Object context) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.Error.WriteLine(message);
         public static void LogException(Exception e)
         {
@@ -35,7 +31,6 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer, LinuxPlayer }
     public enum SystemLanguage { English, Portuguese, Spanish, Unknown }
 
     public static class Application
@@ -43,10 +38,7 @@ namespace UnityEngine
         internal static string dataFolder = Path.Combine(Path.GetTempPath(), "unity-stand-in");
         internal static readonly List<string> openedUrls = new List<string>();
         public static string persistentDataPath => dataFolder;
-        public static string dataPath => dataFolder;
         public static string version => "1.0";
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android;
         public static SystemLanguage systemLanguage => SystemLanguage.Portuguese;
         public static int targetFrameRate { get; set; } = -1;
         public static bool isQuitting { get; internal set; }
@@ -87,8 +79,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
-        public static void DeleteAll() => values.Clear();
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -124,13 +114,11 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        internal Action onDone;
         public bool isDone { get; internal set; }
         public float progress => isDone ? 1 : allowSceneActivation ? 0 : 0.9f;
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { isDone = true; completed?.Invoke(this); }
+        internal void Finish() => isDone = true;
     }
 
     public class ResourceRequest : AsyncOperation

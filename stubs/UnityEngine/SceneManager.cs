@@ -15,7 +15,6 @@ namespace UnityEngine.SceneManagement
         public string name => data?.name;
         public int buildIndex { get { var d = data; return d == null ? -1 : SceneManager.builders.FindIndex(b => b.name == d.name); } }
         public bool isLoaded => data != null && data.loaded;
-        public bool IsValid() => data != null;
         public GameObject[] GetRootGameObjects()
         {
             var d = data;
@@ -41,13 +40,9 @@ namespace UnityEngine.SceneManagement
         internal static float loadedAt;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
-        public static int sceneCount => scenes.Count + 1;
         public static Scene GetActiveScene() => new Scene { data = active };
-        public static bool SetActiveScene(Scene scene) { if (scene.data == null) return false; active = scene.data; return true; }
         public static Scene GetSceneByName(string name) => new Scene { data = scenes.Concat(new[] { active }).FirstOrDefault(s => s.name == name) };
-        public static Scene GetSceneAt(int index) => new Scene { data = scenes.Concat(new[] { active }).Distinct().ElementAt(index) };
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => pending.Add((sceneName, mode, null));
         public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(builders[index].name, mode);
@@ -67,7 +62,6 @@ namespace UnityEngine.SceneManagement
             scenes.Remove(scene.data);
             scene.data.loaded = false;
             if (active == scene.data) active = scenes.LastOrDefault() ?? new SceneData { name = "", loaded = true };
-            sceneUnloaded?.Invoke(scene);
             op.Finish();
             return op;
         }
@@ -89,7 +83,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var go in PlayerLoop.Objects.Where(g => g.transform.parent == null && g.scene != dontDestroy).ToArray()) PlayerLoop.DestroyNow(go);
-                foreach (var s in scenes) { s.loaded = false; sceneUnloaded?.Invoke(new Scene { data = s }); }
+                foreach (var s in scenes) s.loaded = false;
                 scenes.Clear();
                 active = data;
                 loadedAt = Time.time;
