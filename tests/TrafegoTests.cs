@@ -69,23 +69,27 @@ public class TrafegoTests : Cena
         var onibus = Object.FindObjectOfType<MEPAI_Bus>();
         Assert.Equal("TESTE", onibus.destinoLetreiro);
         var carro = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => !c.GetComponent<MEPAI_Bus>());
+        bool voltou = false, onibusVoltou = false;
+        void Passos(int quantos)
+        {
+            for (int f = 0; f < quantos; f++)
+            {
+                Host.Step();
+                voltou |= MEPAI_Traffic_System_Controller.poolCar.Contains(carro.gameObject) && !carro.gameObject.activeSelf;
+                onibusVoltou |= MEPAI_Traffic_System_Controller.poolBuses.Contains(onibus.gameObject) && !onibus.gameObject.activeSelf;
+            }
+        }
 
-        Host.Step(200);
+        Passos(200);
         Assert.InRange(carro.transform.position.z, 320, 329);
-        Host.Step(100);
+        Passos(100);
         Assert.InRange(carro.transform.position.z, 320, 329);
 
-        Host.Step(200);
+        Passos(200);
         Assert.False(vermelho.activeSelf);
         Assert.True(carro.transform.position.z > 335);
 
-        bool voltou = false, onibusVoltou = false;
-        for (int f = 0; f < 400; f++)
-        {
-            Host.Step();
-            voltou |= MEPAI_Traffic_System_Controller.poolCar.Contains(carro.gameObject) && !carro.gameObject.activeSelf;
-            onibusVoltou |= MEPAI_Traffic_System_Controller.poolBuses.Contains(onibus.gameObject) && !onibus.gameObject.activeSelf;
-        }
+        Passos(400);
         Assert.True(voltou);
         Assert.True(onibusVoltou);
     }
