@@ -75,7 +75,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 		else
 		{
 
-			// Here the speed comes from a divided integer, so an exact zero test works. The RVP
+			// Here the speed comes from a divided integer, so an exact zero test works. The EVP5
 			// branch reads a physics velocity, which rarely reaches exactly zero, so it uses a
 			// 0.01 threshold instead.
 			tahParado = (speedAbsoluta == 0);
@@ -107,7 +107,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 		}
 		else
 		{
-			// Non-RVP input arrives as scaled integers. Speed and engine speed are divided by
+			// Non-EVP5 input arrives as scaled integers. Speed and engine speed are divided by
 			// 1000, and pedals and steering by 10000. For example, a raw speed of 12500 gives 12.5
 			// m/s, which is 45 km/h.
 			speedAbsoluta = Mathf.Abs(vpBase.data.Get(1, 0)/1000f);

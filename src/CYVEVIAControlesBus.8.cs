@@ -64,7 +64,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 				//processando farol de ré
 				if(scriptCarroTipo==tipoControleCarro.EVP5)
 				{
-					// Onibus3D uses NDR, where 2 is reverse (set by ClicouMarchaR); other types
+					// EVP5 uses NDR, where 2 is reverse (set by ClicouMarchaR); other types
 					// use gear -1 on a manual and position 2 on an automatic.
 					luzDeReAtivada = (NDR == 2);
 				}
@@ -464,7 +464,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 	public void ClicouLigaDesligaOnibus()
 	{
 
-		// Only Onibus3D ties motorLigado to this toggle; other types leave it alone.
+		// Only EVP5 ties motorLigado to this toggle; other types leave it alone.
 		onibusLigado = !onibusLigado;
 
 		if(scriptCarroTipo==tipoControleCarro.EVP5)
@@ -478,7 +478,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 
 	public void ClicouMarchaN()
 	{
-		// On Onibus3D the gear changes only while the bus is on. Other types hand the change to
+		// On EVP5 the gear changes only while the bus is on. Other types hand the change to
 		// scriptInputVP and ignore its failures.
 		if(scriptCarroTipo==tipoControleCarro.EVP5)
 		{
