@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input: keys, buttons and axes by name, mouse, touches and acceleration, all
+// Stand-in for Unity's Input: keys, buttons and axes by name, mouse and acceleration, all
 // set by the host through Host; a key or button is "down" in the first frame it is held.
 using System.Collections.Generic;
 using System.Linq;

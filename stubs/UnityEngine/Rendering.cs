@@ -85,12 +85,7 @@ namespace UnityEngine
         internal RenderTexture() { }
     }
 
-    public class Sprite : Object
-    {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
-    }
+    public class Sprite : Object { }
 
     public class Mesh : Object
     {
