@@ -80,4 +80,27 @@ public class PedestresTests : Cena
         Host.Step(100);
         Assert.True(pedestre.transform.position.z > 35);
     }
+
+    [Fact]
+    public void PassageiroEsperandoLongeESaiDeCena()
+    {
+        PlayerPrefs.SetInt("maxCars", 0);
+        PlayerPrefs.SetInt("maxPeds", 0);
+        PlayerPrefs.SetInt("maxBuses", 0);
+        GameObject longe = null, perto = null;
+        Host.Build(() =>
+        {
+            new GameObject("Main Camera", typeof(Camera), typeof(MEPAI_Traffic_System_Controller)) { tag = "MainCamera" };
+            foreach (var distancia in new[] { 1000, 100 })
+            {
+                var ped = new GameObject("ped" + distancia, typeof(Animator), typeof(Passageiros));
+                ped.AddComponent<PedsCYVEVIASegueWayPoint>().ehPedNoPonto = true;
+                ped.transform.position = new Vector3(0, 0, distancia);
+                if (distancia > 500) longe = ped; else perto = ped;
+            }
+        });
+        Host.Step(800);
+        Assert.False(longe);
+        Assert.True(perto);
+    }
 }
