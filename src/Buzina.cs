@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 /// <summary>
@@ -11,25 +10,7 @@ public class Buzina : MonoBehaviour
 
     void Start()
     {
-        EventTrigger trigger = gameObject.GetComponent<EventTrigger>();
-        if (trigger == null)
-        {
-            trigger = gameObject.AddComponent<EventTrigger>();
-        }
-        if (trigger.triggers == null)
-        {
-            trigger.triggers = new List<EventTrigger.Entry>();
-        }
-
-        EventTrigger.Entry entry = new EventTrigger.Entry();
-        entry.eventID = EventTriggerType.PointerDown;
-        entry.callback.AddListener(PressEvent);
-        trigger.triggers.Add(entry);
-
-        entry = new EventTrigger.Entry();
-        entry.eventID = EventTriggerType.PointerUp;
-        entry.callback.AddListener(ReleaseEvent);
-        trigger.triggers.Add(entry);
+        CyveviaUtils.AdicionaEventosDeToque(gameObject, PressEvent, ReleaseEvent);
     }
 
     public void PressEvent(BaseEventData eventData)

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 [ExecuteInEditMode]
 public class CyveviaUtils : MonoBehaviour
@@ -31,5 +34,32 @@ public class CyveviaUtils : MonoBehaviour
         intermediateValueBuf = newVal;
 
         return newVal;
+    }
+
+    /// <summary>
+    /// Liga o apertar e o soltar de um botão de toque, somando às entradas que o EventTrigger do
+    /// botão já tiver.
+    /// </summary>
+    public static void AdicionaEventosDeToque(GameObject botao, UnityAction<BaseEventData> aperta, UnityAction<BaseEventData> solta)
+    {
+        EventTrigger trigger = botao.GetComponent<EventTrigger>();
+        if (trigger == null)
+        {
+            trigger = botao.AddComponent<EventTrigger>();
+        }
+        if (trigger.triggers == null)
+        {
+            trigger.triggers = new List<EventTrigger.Entry>();
+        }
+
+        EventTrigger.Entry entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerDown;
+        entry.callback.AddListener(aperta);
+        trigger.triggers.Add(entry);
+
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener(solta);
+        trigger.triggers.Add(entry);
     }
 }
