@@ -80,8 +80,7 @@ public class CamerasTests : CenaDoOnibus
                 motorista.parent.SetParent(new GameObject("CamPos").transform);
                 motorista.parent.parent.SetParent(onibus[i].transform);
             }
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            var camera = CameraPrincipal();
             orbita = camera.AddComponent<MouseOrbitCSHARP>();
             var troca = camera.AddComponent<CYVEVIACameraTrocaVeiculo>();
             troca.ListaDeOnibus = onibus;

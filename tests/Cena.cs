@@ -66,5 +66,13 @@ public abstract class Cena : IDisposable
         Host.Step(2);
     }
 
+    /// <summary>The scene's main camera, tagged MainCamera, with the given components beside its Camera.</summary>
+    protected static GameObject CameraPrincipal(params Type[] componentes)
+    {
+        var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+        foreach (var componente in componentes) camera.AddComponent(componente);
+        return camera;
+    }
+
     protected static string CenaAtiva => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }

@@ -34,8 +34,7 @@ public abstract class CenaDoOnibus : Cena
             MenuPrincipal.Liga(bus);
             foreach (var espelho in new[] { bus.camEspEsq, bus.camEspDir, bus.camEspMeio })
                 espelho.AddComponent<Camera>();
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            var camera = CameraPrincipal();
             camera.AddComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>();
             camera.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
             var orbita = camera.AddComponent<MouseOrbitCSHARP>();

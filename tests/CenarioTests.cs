@@ -3,13 +3,6 @@ using Xunit;
 
 public class CenarioTests : Cena
 {
-    static Transform CameraPrincipal()
-    {
-        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        camera.AddComponent<Camera>();
-        return camera.transform;
-    }
-
     [Fact]
     public void ObjetosERenderersLigamPertoEDesligamLonge()
     {
@@ -18,7 +11,7 @@ public class CenarioTests : Cena
         MeshRenderer telhado = null;
         Host.Build(() =>
         {
-            camera = CameraPrincipal();
+            camera = CameraPrincipal().transform;
             casa = new GameObject("casa", typeof(AtivaOuDesativaViaTriggerPREPARADOR));
             telhado = new GameObject("telhado").AddComponent<MeshRenderer>();
             telhado.transform.SetParent(casa.transform);
@@ -73,7 +66,7 @@ public class CenarioTests : Cena
         RandoBaseCenario trecho = null;
         Host.Build(() =>
         {
-            camera = CameraPrincipal();
+            camera = CameraPrincipal().transform;
             var predio = Host.Prefab(() => new GameObject("predio"));
             trecho = new GameObject("trecho").AddComponent<RandoBaseCenario>();
             trecho.pontoInicio = new GameObject("inicio").transform;
@@ -126,7 +119,7 @@ public class CenarioTests : Cena
         Host.RegisterResource("props/estatua", Host.Prefab(() => new GameObject("estatua")));
         Host.Build(() =>
         {
-            camera = CameraPrincipal();
+            camera = CameraPrincipal().transform;
             prop = new GameObject("pracinha").AddComponent<InstanciaObjAsync>();
             prop.resourcePath = "props/estatua";
             prop.transform.position = new Vector3(10, 0, 0);

@@ -15,8 +15,7 @@ public class ClimaTests : Cena
         {
             Host.Build(() =>
             {
-                var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-                camera.AddComponent<Camera>();
+                var camera = CameraPrincipal();
                 camera.AddComponent<MEPCONTROL>();
                 var materiais = new GameObject("chuva").AddComponent<CyveviaChuvaMaterialsManager>();
                 materiais.shaderChuvaTipo1 = Shader.Find("Chuva");

@@ -16,8 +16,7 @@ public class FerramentasTests : Cena
         CyveviaConsole console = null;
         Host.Build(() =>
         {
-            camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            camera = CameraPrincipal();
             console = new GameObject("console", typeof(InputField)).AddComponent<CyveviaConsole>();
         });
         CyveviaCanvasPC.consoleAtivo = true;
@@ -53,8 +52,7 @@ public class FerramentasTests : Cena
             CYVEVIAControlesBus onibus = null;
             Host.Build(() =>
             {
-                var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-                camera.AddComponent<Camera>();
+                var camera = CameraPrincipal();
                 camera.AddComponent<FloatingOrigin>();
                 onibus = new GameObject("onibus").AddComponent<CYVEVIAControlesBus>();
                 onibus.enabled = false;
@@ -84,7 +82,7 @@ public class FerramentasTests : Cena
         Host.Build(() =>
         {
             new GameObject("screenshots", typeof(TakeScreenshot));
-            new GameObject("Main Camera", typeof(Camera)).AddComponent<MEPCONTROL>();
+            CameraPrincipal(typeof(MEPCONTROL));
         });
         Host.Step();
         Host.SetKey(KeyCode.F9, true);

@@ -32,8 +32,7 @@ public class MapaTests : Cena
             var sol = new GameObject("sol").AddComponent<Light>();
             var lua = new GameObject("lua").AddComponent<Light>();
             lua.color = Color.blue;
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            var camera = CameraPrincipal();
             camera.AddComponent<GerenciaTiles>();
             var controle = camera.AddComponent<MEPCONTROL>();
             controle.lampadaSol = sol;

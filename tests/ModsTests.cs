@@ -40,7 +40,7 @@ public class ModsTests : Cena
         {
             antigo = new GameObject("antigo", typeof(VeiculoSimples));
             antigo.AddComponent<CYVEVIAControlesBus>().enabled = false;
-            var camera = new GameObject("Main Camera", typeof(Camera), typeof(CarregaBusao)) { tag = "MainCamera" };
+            var camera = CameraPrincipal(typeof(CarregaBusao));
             camera.AddComponent<MouseOrbitCSHARP>().Target = antigo.transform;
             controle = camera.AddComponent<MEPCONTROL>();
             controle.entryPoint = new GameObject("garagem").transform;

@@ -19,8 +19,7 @@ public class PedestresTests : Cena
             Host.RegisterResource("pedsAI/" + nome, pedestre);
         Host.Build(() =>
         {
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            var camera = CameraPrincipal();
             camera.AddComponent<MEPAI_Traffic_System_Controller>();
             WaiPointPeds proximo = null;
             for (int i = 2; i >= 0; i--)
@@ -90,7 +89,7 @@ public class PedestresTests : Cena
         GameObject longe = null, perto = null;
         Host.Build(() =>
         {
-            new GameObject("Main Camera", typeof(Camera), typeof(MEPAI_Traffic_System_Controller)) { tag = "MainCamera" };
+            CameraPrincipal(typeof(MEPAI_Traffic_System_Controller));
             foreach (var distancia in new[] { 1000, 100 })
             {
                 var ped = new GameObject("ped" + distancia, typeof(Animator), typeof(Passageiros));

@@ -51,8 +51,7 @@ public class TrafegoTests : Cena
         GameObject vermelho = null;
         Host.Build(() =>
         {
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            var camera = CameraPrincipal();
             camera.AddComponent<MEPAI_Traffic_System_Controller>();
             Caminho(new Vector3(0, 0, 300), new Vector3(0, 0, 20), 5)[0].isSpawner = true;
             Caminho(new Vector3(-300, 0, 0), new Vector3(-20, 0, 0), 3)[0].isCustomSpawner = true;
@@ -102,8 +101,7 @@ public class TrafegoTests : Cena
         NovoAI_SegueWaypoint carro = null;
         Host.Build(() =>
         {
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
+            var camera = CameraPrincipal();
             camera.AddComponent<MEPAI_Traffic_System_Controller>();
             var caminho = Caminho(new Vector3(0, 0, 10), new Vector3(0, 0, 40), 3);
             var jogador = new GameObject("onibus") { tag = "Player" };
@@ -131,7 +129,7 @@ public class TrafegoTests : Cena
             Host.RegisterResource("parkedCars/" + nome, estacionado);
         Host.Build(() =>
         {
-            new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+            CameraPrincipal();
             new GameObject("estacionamento", typeof(CYVEVIACarParkPool));
             var tile = new GameObject("0x0").AddComponent<CYVEVIATile>();
             tile.jaEncaixouOTile = true;
