@@ -18,8 +18,8 @@ public class CyveviaCanvasCarregaBusEMapa : MonoBehaviour
 	public static string entrypoint = string.Empty;
 
 	/// <summary>
-	/// Loads selection from PlayerPrefs; the skin file is always himalaia.png inside the saved
-	/// folder.
+	/// Loads selection from PlayerPrefs, then saves what the lists show, as if each shown option
+	/// had been picked.
 	/// </summary>
 	private void Start()
 	{
@@ -28,6 +28,9 @@ public class CyveviaCanvasCarregaBusEMapa : MonoBehaviour
 		arquivoSkin = pastaBusSkin + "himalaia.png";
 		mapa = PlayerPrefs.GetString("mapa", "CORREDORSP1");
 		entrypoint = PlayerPrefs.GetString("entrypoint", string.Empty);
+		TrocaBus();
+		TrocaSkin();
+		TrocaMapa();
 	}
 
 	static string Escolhido(Dropdown lista)
@@ -96,7 +99,7 @@ public class CyveviaCanvasCarregaBusEMapa : MonoBehaviour
 			nomes.Add(entrypointFilho.name);
 		dropEntrypoints.ClearOptions();
 		dropEntrypoints.AddOptions(nomes);
-		dropEntrypoints.value = escolhido;
+		dropEntrypoints.SetValueWithoutNotify(escolhido);
 		entrypoint = Escolhido(dropEntrypoints);
 		PlayerPrefs.SetString("entrypoint", entrypoint);
 	}

@@ -14,8 +14,10 @@ public class EscolhaTests : Cena
         return new Renderer[] { peca };
     }
 
+    /// <summary>The choice screen with each list's onValueChanged wired to its handler, as the scene wires it.</summary>
     CyveviaCanvasCarregaBusEMapa Escolha()
     {
+        Host.RegisterResource("onibus/vip4/skins/branco", new Texture2D(2, 2) { name = "branco" });
         Host.RegisterResource("onibus/pbc/skins/himalaia", new Texture2D(4, 4) { name = "himalaia" });
         Host.RegisterResource("onibus/pbc/skins/azul", new Texture2D(8, 8) { name = "azul" });
         Directory.CreateDirectory(pasta + "/skins/pbc");
@@ -24,6 +26,10 @@ public class EscolhaTests : Cena
         {
             t.dropOnibus.AddOptions(new List<string> { "vip4", "pbc" });
             t.dropMapas.AddOptions(new List<string> { "CORREDORSP1", "Aricanduva" });
+            t.dropOnibus.onValueChanged.AddListener(_ => t.TrocaBus());
+            t.dropSkins.onValueChanged.AddListener(_ => t.TrocaSkin());
+            t.dropMapas.onValueChanged.AddListener(_ => t.TrocaMapa());
+            t.dropEntrypoints.onValueChanged.AddListener(_ => t.PopulateEntryPointList());
             var entrypoints = new GameObject("Entrypoints").AddComponent<rootEntrypoints>();
             foreach (var nome in new[] { "Terminal", "Garagem" })
             {
@@ -35,19 +41,32 @@ public class EscolhaTests : Cena
     }
 
     [Fact]
+    public void AbrirATelaSalvaOQueElaMostraEMantemAsOpcoesDoMenu()
+    {
+        var escolha = Escolha();
+        Assert.Equal(new[] { "branco" }, escolha.dropSkins.options.Select(o => o.text));
+        Assert.Equal(new[] { "Terminal", "Garagem" }, escolha.dropEntrypoints.options.Select(o => o.text));
+        Assert.Equal(("vip4", "branco", "CORREDORSP1", "Terminal"), (PlayerPrefs.GetString("bus"), PlayerPrefs.GetString("skin"),
+            PlayerPrefs.GetString("mapa"), PlayerPrefs.GetString("entrypoint")));
+        Assert.Empty(Host.Errors);
+
+        PlayerPrefs.SetInt("distanciaVisivel", 999);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        Host.Step();
+        Assert.Equal(999, PlayerPrefs.GetInt("distanciaVisivel"));
+    }
+
+    [Fact]
     public void OnibusSkinMapaEEntrypointEscolhidosChegamAoJogo()
     {
         var escolha = Escolha();
         escolha.dropOnibus.value = 1;
-        escolha.TrocaBus();
         Assert.Equal(new[] { "himalaia", "azul", "minha.png" }, escolha.dropSkins.options.Select(o => o.text));
         escolha.dropSkins.value = 2;
-        escolha.TrocaSkin();
         escolha.dropMapas.value = 1;
-        escolha.TrocaMapa();
         escolha.dropEntrypoints.value = 1;
-        escolha.PopulateEntryPointList();
 
+        Assert.Equal(new[] { "Terminal", "Garagem" }, escolha.dropEntrypoints.options.Select(o => o.text));
         Assert.Equal("pbc", PlayerPrefs.GetString("bus"));
         Assert.Equal("onibus/pbc/skins/", PlayerPrefs.GetString("pastaBusSkin"));
         Assert.Equal("minha.png", PlayerPrefs.GetString("skinDaPasta"));
@@ -68,23 +87,11 @@ public class EscolhaTests : Cena
     {
         var escolha = Escolha();
         escolha.dropOnibus.value = 1;
-        escolha.TrocaBus();
         escolha.dropSkins.value = 1;
-        escolha.TrocaSkin();
         Assert.Equal("azul", PlayerPrefs.GetString("skin"));
         Assert.Equal("onibus/pbc/skins/azul", CyveviaCanvasCarregaBusEMapa.arquivoSkin);
 
         var pintura = Tela<carregaSkin>(s => s.pecasPraMudarSkin = Pecas(s.gameObject));
         Assert.Equal("azul", pintura.pecasPraMudarSkin[0].material.mainTexture.name);
-    }
-
-    [Fact]
-    public void OnibusEscolhidoMantemAsOpcoesDoMenu()
-    {
-        Escolha().TrocaBus();
-        PlayerPrefs.SetInt("distanciaVisivel", 999);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
-        Host.Step();
-        Assert.Equal(999, PlayerPrefs.GetInt("distanciaVisivel"));
     }
 }

@@ -83,6 +83,7 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
+        public void SetValueWithoutNotify(int input) { current = options.Count == 0 ? 0 : Mathf.Clamp(input, 0, options.Count - 1); RefreshShownValue(); }
         public void AddOptions(List<string> texts) { foreach (var t in texts) options.Add(new OptionData(t)); RefreshShownValue(); }
         public void ClearOptions() { options.Clear(); current = 0; RefreshShownValue(); }
         public void RefreshShownValue() { if (captionText != null) captionText.text = options.Count > 0 ? options[Mathf.Clamp(current, 0, options.Count - 1)].text : ""; }
