@@ -161,8 +161,9 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		}
 
 			scriptVoz = (VozesPassageiros)FindObjectOfType(typeof(VozesPassageiros));
-			// temScriptVoz is true only when a VozesPassageiros exists in the scene.
-			if (scriptVoz == null)
+			// temScriptVoz is true only when a VozesPassageiros exists in the scene and the passengers
+			// may talk to the driver.
+			if (scriptVoz == null || PlayerPrefs.GetInt("somPassageirosComMotorista", 0) == 0)
 			{
 				temScriptVoz = false;
 			}

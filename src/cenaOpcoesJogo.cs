@@ -76,9 +76,7 @@ public class cenaOpcoesJogo : MonoBehaviour {
         retrovisorMeio.isOn = false;
         onibusEstacionados.isOn = false;
         otimizar3DInterno.isOn = true;
-        // Reset turns this off although Awake treats a missing otimizarEspelhos key as on, so
-        // reset and first-run values differ for this toggle.
-        otimizarEspelhos.isOn = false;
+        otimizarEspelhos.isOn = true;
         travaDasPortas.isOn = true;
         cabecaMove.isOn = true;
     }

@@ -26,11 +26,13 @@ public class OpcoesJogoTests : Cena
         Assert.Equal(MenuPrincipal.Cena, CenaAtiva);
 
         tela = Tela<cenaOpcoesJogo>();
+        tela.otimizarEspelhos.isOn = false;
         tela.ResetaOpcoes();
         Assert.Equal("10", tela.maxPedestres.text);
         Assert.Equal("90", tela.porcentagemCarrosEst.text);
         Assert.False(tela.onibusEstacionados.isOn);
         Assert.True(tela.travaDasPortas.isOn);
+        Assert.True(tela.otimizarEspelhos.isOn);
     }
 
     [Fact]

@@ -38,8 +38,8 @@ public class PassageirosTests : CenaDoOnibus
         return ponto;
     }
 
-    [Fact]
-    public void PassageirosEmbarcamPassamACatracaSentamEDescemNoutroPonto()
+    /// <summary>The bus with its doors, turnstile and seats, and two stops; passengers come from the pool.</summary>
+    (CYVEVIABusStop, CYVEVIABusStop, CYVEVIACtrlPortasPeds) OnibusEPontos()
     {
         foreach (var (chave, valor) in new[] { ("maxCars", 0), ("maxPeds", 0), ("maxBuses", 0) }) PlayerPrefs.SetInt(chave, valor);
         MEPCONTROL.porcentagemPassageiros = 1;
@@ -88,6 +88,14 @@ public class PassageirosTests : CenaDoOnibus
             naPorta.scriptDaPortaDeSaida = saida;
             Ponto("calcada", caminhoSaida, new Vector3(3, 0, -3)).gameObject.AddComponent<PathBus>().releaseParent = true;
         });
+        return (primeiro, segundo, portas);
+    }
+
+    [Fact]
+    public void PassageirosEmbarcamPassamACatracaSentamEDescemNoutroPonto()
+    {
+        PlayerPrefs.SetInt("somPassageirosComMotorista", 1);
+        var (primeiro, segundo, portas) = OnibusEPontos();
         float massaVazio = bus.corpoRigido.mass;
         var colisorDoOnibus = bus.GetComponent<Collider>();
         Host.Trigger(primeiro.gameObject, colisorDoOnibus);
@@ -126,6 +134,22 @@ public class PassageirosTests : CenaDoOnibus
         Assert.False(descendo);
         Assert.Equal(1, bus.qtdePassageirosNoBusao);
         Assert.Contains("falou Despedida", GerenciaTiles.textoStatusTiles);
+    }
+
+    [Fact]
+    public void SemConversaComOMotoristaOsPassageirosNaoFalam()
+    {
+        var (primeiro, _, portas) = OnibusEPontos();
+        Host.Trigger(primeiro.gameObject, bus.GetComponent<Collider>());
+        Host.Step(100);
+        var passageiros = Object.FindObjectsOfType<Passageiros>();
+        portas.AbreFechaPortaDir1();
+        for (int f = 0; f < 1000; f++)
+        {
+            Host.Step();
+            Assert.All(passageiros, p => Assert.Empty(p.GetComponentsInChildren<AudioSource>()));
+        }
+        Assert.Equal(2, bus.qtdePassageirosNoBusao);
     }
 
     [Fact]
