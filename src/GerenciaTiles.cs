@@ -110,7 +110,7 @@ public class GerenciaTiles : MonoBehaviour
         }
         else
         {
-            // On this path the counter is never lowered, so every tile-trigger load keeps waiting.
+            GerenciaTiles.contadorCenasCarregando--;
             Debug.LogError("falhou " + nomeDaCena + " - Nao achou o obj dela!");
         }
     }

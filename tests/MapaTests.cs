@@ -47,6 +47,7 @@ public class MapaTests : Cena
         });
         Host.RegisterScene("Aricanduva_-1x0", () => Tile("-1x0", -1, false));
         Host.RegisterScene("Aricanduva_1x0", () => Tile("1x0", 1));
+        Host.RegisterScene("LoadScreen", () => MenuPrincipal.Liga(new GameObject("LoadScreen").AddComponent<TraduzCenaLoading>()));
     }
 
     [Fact]
@@ -59,8 +60,13 @@ public class MapaTests : Cena
         foreach (var (chave, valor) in new[] { ("resolucao", 2), ("distanciaVisivel", 400), ("jogarANoite", 1), ("usarFog", 1), ("usarAntialiasing", 1), ("usarEfeitos", 1) })
             PlayerPrefs.SetInt(chave, valor);
         PlayerPrefs.SetString("mapa", "Aricanduva");
+        PlayerPrefs.SetString("bus", "pbc");
 
-        ProtonConstantes.carregaMapaAgora();
+        SceneManager.LoadScene(0);
+        Host.Step();
+        Object.FindObjectOfType<CYVEVIACanvasStart>().IniciarJogoSalvo();
+        Host.Step();
+        Assert.Equal("v1.0 (Android)", Object.FindObjectOfType<TraduzCenaLoading>().textoStatus.text);
         Host.Step(5);
         Assert.Equal("Aricanduva", CenaAtiva);
         var camera = Camera.main;
@@ -90,6 +96,21 @@ public class MapaTests : Cena
         Host.Step(30, 1f);
         Assert.False(SceneManager.GetSceneByName("Aricanduva_0x0").isLoaded);
         Assert.True(SceneManager.GetSceneByName("Aricanduva_1x0").isLoaded);
+    }
+
+    [Fact]
+    public void TileInicialQueFalhaNaoTravaOsSeguintes()
+    {
+        RegistraMapa();
+        PlayerPrefs.SetString("mapa", "Aricanduva");
+        PlayerPrefs.SetString("tileQueTemOEntryPoint", "9x9");
+        ProtonConstantes.carregaMapaAgora();
+        Host.Step(5);
+        CYVEVIATile_Trigger borda = null;
+        Host.Build(() => borda = Borda(Tile("0x0", 0), 6));
+        Host.Trigger(borda.gameObject, new GameObject("bus") { tag = "Player" }.AddComponent<BoxCollider>(), "Stay");
+        Host.Step(5);
+        Assert.Equal(new Vector3(3000, 0, 0), GameObject.Find("1x0").transform.position);
     }
 
     [Fact]

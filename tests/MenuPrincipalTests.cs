@@ -36,7 +36,7 @@ public class MenuPrincipalTests : Cena
 
         var telas = new (System.Action<CYVEVIACanvasStart> botao, string cena)[]
         {
-            (m => m.IniciarJogo(), "LOAD1_cenaEscolhaOnibus"), (m => m.IniciarJogoSalvo(), "MOBILE1_cidade"),
+            (m => m.IniciarJogo(), "LOAD1_cenaEscolhaOnibus"), (m => m.IniciarJogoSalvo(), "LoadScreen"),
             (m => m.botaoIniciarJogoMods(), "LOAD1_cenaEscolhaOnibusMod"), (m => m.botaoMods(), "cenaMods"),
             (m => m.clicouOpcoesSom(), "op som"), (m => m.clicouOpcoesJogo(), "op jogo"), (m => m.clicouOpcoesGraficos(), "op graficos"),
             (m => m.botaoExtras(), "op extras"), (m => m.botaoExtras2(), "op extras 2"), (m => m.clicouTelaSenha(), "cenaSenha"),
