@@ -97,7 +97,7 @@ public static class MenuPrincipal
                 campo.SetValue(script, filho);
                 continue;
             }
-            Component elemento = filho.AddComponent(campo.FieldType);
+            Component elemento = campo.FieldType == typeof(Transform) ? filho.transform : filho.AddComponent(campo.FieldType);
             if (elemento is Text texto && textosDaCena != null && textosDaCena.TryGetValue(campo.Name, out string t))
                 texto.text = t;
             campo.SetValue(script, elemento);

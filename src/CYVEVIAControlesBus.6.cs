@@ -118,7 +118,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 	}
 	/// <summary>
 	/// The turn signals and hazards are cleared inside DesligaTodasAsSetas first. The light flags
-	/// are then only set to false, without refreshing materials or lamp objects.
+	/// are then set to false and the beams and interior lights put out with them.
 	/// </summary>
 	private void DesligaTodasAsLuzes()
 	{
@@ -132,6 +132,11 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		luzInterna1Ativada = false;
 		luzInterna2Ativada = false;
 		luzInterna3Ativada = false;
+		LigaDesligaFarolAlto();
+		LigaDesligaFarolBaixo();
+		LigaDesligaLuzInterna(1);
+		LigaDesligaLuzInterna(2);
+		LigaDesligaLuzInterna(3);
 	}
 	/// <summary>
 	/// Expects onibusLigado to be toggled already, since it reads the new state. Turning the bus

@@ -547,6 +547,10 @@ public class CyveviaMobileControls : MonoBehaviour
         AtivaPausa(taPausado);
         ehPraMostrarMapaGPS = true;
         objTextoFPS.SetActive(MEPCONTROL.mostrarInfo);
+        ehCambioManual = MEPCONTROL.usarBusManual;
+        AtualizaCambios();
+        CyveviaUtils.AdicionaEventosDeToque(objCtrlSetaEsq, e => inputVolanteTemp = -1f, e => inputVolanteTemp = 0f);
+        CyveviaUtils.AdicionaEventosDeToque(objCtrlSetaDir, e => inputVolanteTemp = 1f, e => inputVolanteTemp = 0f);
 
         AplicaRotacaoSol(objSliderRotSol.value);
         AplicaIntensidadeIluminacao(objSliderIluminacao.value);

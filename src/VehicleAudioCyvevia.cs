@@ -26,17 +26,18 @@ namespace EVP
 		public float simulatedEngineRpm;
 
 		private VehicleController vehicle;
+		private CYVEVIAControlesBus onibus;
 		private AudioSource fonteMotor;
 
 		void OnEnable()
 		{
 			vehicle = GetComponent<VehicleController>();
+			onibus = GetComponent<CYVEVIAControlesBus>();
 			if (engine.somMotor != null && fonteMotor == null)
 			{
 				fonteMotor = gameObject.AddComponent<AudioSource>();
 				fonteMotor.clip = engine.somMotor;
 				fonteMotor.loop = true;
-				fonteMotor.Play();
 			}
 		}
 
@@ -62,10 +63,17 @@ namespace EVP
 				m_gear = Mathf.Clamp(Mathf.FloorToInt(velocidade / faixa) + 1, 1, engine.marchas);
 				naMarcha = Mathf.Clamp01((velocidade - (m_gear - 1) * faixa) / faixa);
 			}
-			simulatedEngineRpm = Mathf.Lerp(engine.idleRpm, engine.maxRpm, naMarcha);
+			// Com o motor do ônibus desligado a rotação é 0 e o motor fica em silêncio.
+			bool motorLigado = onibus == null || onibus.motorLigado;
+			simulatedEngineRpm = motorLigado ? Mathf.Lerp(engine.idleRpm, engine.maxRpm, naMarcha) : 0f;
 
-			if (fonteMotor != null)
-				fonteMotor.pitch = Mathf.Lerp(engine.pitchMinimo, engine.pitchMaximo, simulatedEngineRpm / engine.maxRpm);
+			if (fonteMotor == null)
+				return;
+			if (motorLigado != fonteMotor.isPlaying)
+			{
+				if (motorLigado) fonteMotor.Play(); else fonteMotor.Stop();
+			}
+			fonteMotor.pitch = Mathf.Lerp(engine.pitchMinimo, engine.pitchMaximo, simulatedEngineRpm / engine.maxRpm);
 		}
 	}
 }

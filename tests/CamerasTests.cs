@@ -13,6 +13,11 @@ public class CamerasTests : CenaDoOnibus
         Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camInterna, MouseOrbitCSHARP.CYVEVIA_SelCamera);
         Assert.Equal(bus.posicaoCamF1.position, camera.transform.position);
         Assert.True(MEPCONTROL.ehCameraInterna);
+        bus.transform.position = new Vector3(40, 0, 30);
+        bus.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Host.Step();
+        Assert.Equal(bus.transform.TransformPoint(new Vector3(-1, 2, 5)), camera.transform.position);
+        bus.transform.rotation = Quaternion.identity;
 
         Aperta(CyveviaInputConstants.strCamera1);
         Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camSalao, MouseOrbitCSHARP.CYVEVIA_SelCamera);

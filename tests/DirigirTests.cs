@@ -11,7 +11,9 @@ public class DirigirTests : CenaDoOnibus
         {
             bus.pntVelocidadeMeio.transform.localRotation = Quaternion.Euler(0, 0, -90);
             bus.pntVelocidadeMax.transform.localRotation = Quaternion.Euler(0, 0, -180);
+            bus.GetComponent<EVP.VehicleAudioCyvevia>().engine.somMotor = AudioClip.Create("motor", 22050, 1, 22050, false);
         });
+        var somMotor = bus.GetComponent<EVP.VehicleAudioCyvevia>();
         var veiculo = bus.GetComponent<EVP.VehicleController>();
         bus.corpoRigido.velocity = bus.transform.forward * veiculo.maxSpeedForward / 2;
         Host.Step();
@@ -45,13 +47,21 @@ public class DirigirTests : CenaDoOnibus
         Assert.True(bus.luzDeFreioMaisForteAtivada);
 
         Aperta(CyveviaInputConstants.strHighBeam);
+        Aperta(CyveviaInputConstants.strLowBeam);
+        Aperta(CyveviaInputConstants.strInternalLights1);
         Aperta(CyveviaInputConstants.strLeftBlinker);
         Assert.True(bus.farolAltoAceso);
         Assert.True(bus.setaEsquerdaAtivada);
+        Assert.True(bus.objluzFarolAlto.activeSelf && bus.objluzFarolBaixo.activeSelf && bus.objLuzInternaUnicaMobile.activeSelf);
+        Assert.True(somMotor.GetComponent<AudioSource>().isPlaying);
+        Assert.True(somMotor.simulatedEngineRpm > 0);
 
         Aperta(CyveviaInputConstants.strTurnOnElectric);
         Assert.False(bus.onibusLigado);
         Assert.False(bus.farolAltoAceso);
+        Assert.False(bus.objluzFarolAlto.activeSelf || bus.objluzFarolBaixo.activeSelf || bus.objLuzInternaUnicaMobile.activeSelf);
+        Assert.False(somMotor.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(0, somMotor.simulatedEngineRpm);
         Host.SetKey(KeyCode.W, true);
         Host.Step(2);
         Assert.Equal(0, veiculo.throttleInput);
@@ -62,8 +72,10 @@ public class DirigirTests : CenaDoOnibus
     public void BotoesDoMotorEMarchasManuaisNoOnibusVPP()
     {
         PlayerPrefs.SetInt("tipoControleIdSalvo", 4);
-        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.VPPRO);
-        controles.ehCambioManual = true;
+        PlayerPrefs.SetInt("usarCambioManual", 1);
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.VPPRO, () => Camera.main.gameObject.AddComponent<MEPCONTROL>());
+        Assert.True(controles.btManual1.activeSelf && controles.btManualR.activeSelf);
+        Assert.False(controles.botaoMarchaD.activeSelf);
         controles.scriptInputVPP = bus.GetComponent<VPStandardInputCyvevia>();
         Host.Build(() =>
         {
@@ -138,6 +150,25 @@ public class DirigirTests : CenaDoOnibus
         Assert.Equal(0, veiculo.throttleInput);
         Assert.Equal(1, veiculo.brakeInput);
         Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.clip == bus.somBuzina && a.isPlaying);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SetasNaTelaViramEnquantoApertadas()
+    {
+        PlayerPrefs.SetInt("tipoControleIdSalvo", 3);
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5);
+        var veiculo = bus.GetComponent<EVP.VehicleController>();
+        Host.Pointer(controles.objCtrlSetaEsq, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.Step(30);
+        Assert.True(veiculo.steerInput < -0.5f);
+        Host.Pointer(controles.objCtrlSetaEsq, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Pointer(controles.objCtrlSetaDir, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.Step(60);
+        Assert.True(veiculo.steerInput > 0.5f);
+        Host.Pointer(controles.objCtrlSetaDir, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Step(60);
+        Assert.Equal(0, veiculo.steerInput, 2);
         Assert.Empty(Host.Errors);
     }
 

@@ -101,6 +101,11 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
+            if (type == typeof(Transform))
+            {
+                Debug.LogError("Can't add a second Transform to " + name);
+                return null;
+            }
             var c = (Component)Activator.CreateInstance(type, true);
             PlayerLoop.InitSerialized(c);
             c.gameObject = this;
