@@ -20,10 +20,6 @@ public class CarregaBusao : MonoBehaviour {
         // If the settings file is missing or entryPoint is null, the coroutine ends without
         // yielding anything, and the current bus keeps its scripts enabled.
         if (File.Exists(pathDoBusMod) && entryPoint) {
-            //Desligando os scripts do busão atual.
-            GetComponent<MouseOrbitCSHARP>().Target.GetComponent<VeiculoSimples>().enabled = false;
-            GetComponent<MouseOrbitCSHARP>().Target.GetComponent<CYVEVIAControlesBus>().enabled = false;
-
             //Sistema de carregamento.
             //Carregando o ônibus base.    
             GameObject busaoModCarregado = Instantiate(Resources.Load("BUSBASETESTE"), entryPoint.transform.position , entryPoint.transform.rotation) as GameObject;
@@ -121,9 +117,10 @@ public class CarregaBusao : MonoBehaviour {
                                                        iniModels.Get("modelWheelFL_centerPosZ", 0f));
                 //Posição Certa no Objeto.
                 GameObject NovaPosicaoFL = new GameObject();
-                // The pivot is parented first, so its localPosition is taken relative to the bus.
-                // The ini centre values are offsets from the bus origin.
-                NovaPosicaoFL.transform.parent = busaoModCarregado.transform;
+                // The pivot is parented first, without keeping its world pose, so it turns with the
+                // bus and its localPosition is taken relative to the bus. The ini centre values are
+                // offsets from the bus origin.
+                NovaPosicaoFL.transform.SetParent(busaoModCarregado.transform, false);
                 NovaPosicaoFL.transform.localPosition = posicaoDerRodaFL;
 
                 //Nova Roda Frente Esquerda Mesh = Busao.
@@ -135,7 +132,7 @@ public class CarregaBusao : MonoBehaviour {
 
                 //Nova Frente Esquerda na Busao.
                 GameObject NovaWheelColliderFL = new GameObject();
-                NovaWheelColliderFL.transform.parent = busaoModCarregado.transform;
+                NovaWheelColliderFL.transform.SetParent(busaoModCarregado.transform, false);
                 // The collider sits at the same local point as the mesh pivot, so the visual wheel
                 // and the physics wheel share a centre.
                 NovaWheelColliderFL.transform.localPosition = posicaoDerRodaFL;
@@ -160,7 +157,7 @@ public class CarregaBusao : MonoBehaviour {
                                                        iniModels.Get("modelWheelFR_centerPosZ", 0f));
                 //Posição Certa no Objeto.
                 GameObject NovaPosicaoFR = new GameObject();
-                NovaPosicaoFR.transform.parent = busaoModCarregado.transform;
+                NovaPosicaoFR.transform.SetParent(busaoModCarregado.transform, false);
                 NovaPosicaoFR.transform.localPosition = posicaoDerRodaFR;
 
                 //Nova Roda Frente Direita Mesh = Busao.
@@ -169,7 +166,7 @@ public class CarregaBusao : MonoBehaviour {
 
                 //Nova Frente Direita na Busao,
                 GameObject NovaWheelColliderFR = new GameObject();
-                NovaWheelColliderFR.transform.parent = busaoModCarregado.transform;
+                NovaWheelColliderFR.transform.SetParent(busaoModCarregado.transform, false);
                 NovaWheelColliderFR.transform.localPosition = posicaoDerRodaFR;
                 NovaWheelColliderFR.AddComponent<WheelCollider>();
                 //Nova Roda frente direitooo Collider = Busao.
@@ -192,7 +189,7 @@ public class CarregaBusao : MonoBehaviour {
                                                        iniModels.Get("modelWheelRL_centerPosZ", 0f));
                 //Posição Certa no Objeto.
                 GameObject NovaPosicaoRL = new GameObject();
-                NovaPosicaoRL.transform.parent = busaoModCarregado.transform;
+                NovaPosicaoRL.transform.SetParent(busaoModCarregado.transform, false);
                 NovaPosicaoRL.transform.localPosition = posicaoDerRodaRL;
 
                 //Nova Roda Traseira Esquerda Mesh = Busao.
@@ -201,7 +198,7 @@ public class CarregaBusao : MonoBehaviour {
 
                 //Nova Traseira Esquerda no Busao.
                 GameObject NovaWheelColliderRL = new GameObject();
-                NovaWheelColliderRL.transform.parent = busaoModCarregado.transform;
+                NovaWheelColliderRL.transform.SetParent(busaoModCarregado.transform, false);
                 NovaWheelColliderRL.transform.localPosition = posicaoDerRodaRL;
                 NovaWheelColliderRL.AddComponent<WheelCollider>();
                 //Nova Roda Traseira Esquerda Collider = Busao.
@@ -224,7 +221,7 @@ public class CarregaBusao : MonoBehaviour {
                                                        iniModels.Get("modelWheelRR_centerPosZ", 0f));
                 //Posição Certa no Objeto.
                 GameObject NovaPosicaoRR = new GameObject();
-                NovaPosicaoRR.transform.parent = busaoModCarregado.transform;
+                NovaPosicaoRR.transform.SetParent(busaoModCarregado.transform, false);
                 NovaPosicaoRR.transform.localPosition = posicaoDerRodaRR;
 
                 //Nova Roda Traseira Direita Mesh = Busao.
@@ -233,7 +230,7 @@ public class CarregaBusao : MonoBehaviour {
 
                 //Nova Traseira Direita no Busao.
                 GameObject NovaWheelColliderRR = new GameObject();
-                NovaWheelColliderRR.transform.parent = busaoModCarregado.transform;
+                NovaWheelColliderRR.transform.SetParent(busaoModCarregado.transform, false);
                 NovaWheelColliderRR.transform.localPosition = posicaoDerRodaRR;
                 NovaWheelColliderRR.AddComponent<WheelCollider>();
                 //Nova Roda Traseira Direita Collider = Busao.
@@ -748,6 +745,28 @@ public class CarregaBusao : MonoBehaviour {
                 AjeitaPosicao(modelInternalGlass3, entryPoint, rotacaoDosModelos, busaoModCarregado);
                 AplicaTransparenciaNoObj(modelInternalGlass3, iniModels.Get("modelInternalGlass3_alpha", 1f));  
             }
+            EntregaOControle(busaoModCarregado);
+
+            //Até aqui, sempre bom.
+            busaoModCarregado.GetComponent<VeiculoSimples>().enabled = true;
+            //Forcando o Garbage Collector.
+            System.GC.Collect();
+            // This is the only yield, and it sits at the very end. All loading happens in a single
+            // frame.
+            yield return new WaitForSeconds(0f); 
+	    }
+    }
+    /// <summary>
+    /// Hands the player's controls from the current bus to the new one: the current bus's scripts
+    /// are disabled, the camera and the touch canvas take the new bus and it takes the canvas, its
+    /// lit materials are derived again from the objects the loader set, and its
+    /// CYVEVIAControlesBus is enabled.
+    /// </summary>
+    public void EntregaOControle(GameObject busaoModCarregado) {
+            //Desligando os scripts do busão atual.
+            GetComponent<MouseOrbitCSHARP>().Target.GetComponent<VeiculoSimples>().enabled = false;
+            GetComponent<MouseOrbitCSHARP>().Target.GetComponent<CYVEVIAControlesBus>().enabled = false;
+
             // This path must exist in the BUSBASETESTE prefab. Otherwise Find returns null and the
             // camera move below throws.
             Transform posicaoDaCamNoBusaoNovo = busaoModCarregado.transform.Find("CamPos/CabecaMotorista/Motorista");
@@ -758,16 +777,13 @@ public class CarregaBusao : MonoBehaviour {
             // through the one on this object.
             Camera.main.GetComponent<MouseOrbitCSHARP>().Target = busaoModCarregado.transform;
             Camera.main.GetComponent<MouseOrbitCSHARP>().PosicaoCamF1 = posicaoDaCamNoBusaoNovo.transform;
+            CyveviaMobileControls controles = FindObjectOfType<CyveviaMobileControls>();
+            controles.busaoJogador = busaoModCarregado;
+            controles.scriptControlesBus = busaoModCarregado.GetComponent<CYVEVIAControlesBus>();
+            controles.scriptControlesBus.scriptMobileControls = controles;
 
-            //Até aqui, sempre bom.
-            busaoModCarregado.GetComponent<VeiculoSimples>().enabled = true;
-            scriptControleDoBusaoNovo.enabled = true;
-            //Forcando o Garbage Collector.
-            System.GC.Collect();
-            // This is the only yield, and it sits at the very end. All loading happens in a single
-            // frame.
-            yield return new WaitForSeconds(0f); 
-	    }
+            busaoModCarregado.SendMessage("AtualizaVariaveisDosObjetos");
+            controles.scriptControlesBus.enabled = true;
     }
     #region Funções privadas
     /// FUNÇÕES PRIVADAS

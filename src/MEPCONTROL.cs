@@ -403,6 +403,16 @@ public class MEPCONTROL : MonoBehaviour
 		StartCoroutine(GetComponent<CarregaBusao>().CarregaBusaoAgora(arquivoBusInfo, caminhoBusao, entryPoint));
 		
 	}
+
+	public void CarregaModV1(string idDoBus)
+	{
+		GameObject busaoModV1 = GetComponent<CarregaModBusV1>().LoadBusModV1(idDoBus, PlayerPrefs.GetString("skinDaPasta"));
+		if (busaoModV1 == null)
+			return;
+		busaoModV1.transform.position = entryPoint.position;
+		busaoModV1.transform.rotation = entryPoint.rotation;
+		GetComponent<CarregaBusao>().EntregaOControle(busaoModV1);
+	}
 	
 	public void PCMtoFraco()
 	{

@@ -20,7 +20,7 @@ public class VPStandardInputCyvevia : MonoBehaviour
 
 	void Update()
 	{
-		if (target == null)
+		if (target == null || scriptControlesBus != null && !scriptControlesBus.enabled)
 			return;
 		target.data.Set(Channel.Input, InputData.Steer, (int)(Mathf.Clamp(CyveviaMobileControls.inputVolante, -1f, 1f) * 10000));
 		target.data.Set(Channel.Input, InputData.Throttle, (int)(Mathf.Clamp01(CyveviaMobileControls.inputAcelerador) * 10000));

@@ -21,7 +21,7 @@ namespace EVP
 
 		void FixedUpdate()
 		{
-			if (target == null)
+			if (target == null || scriptControlesBus != null && !scriptControlesBus.enabled)
 				return;
 			float sentido = 1f;
 			if (scriptControlesBus != null)

@@ -5,7 +5,8 @@ using UnityEngine;
 /// esquerda, 3 traseira direita). Lê os comandos de CyveviaMobileControls: o torque vai para as
 /// rodas traseiras, o volante esterça as dianteiras e o freio age nas quatro. A estabilidade
 /// empurra o chassi para baixo com estabilidadeForca e corta a derrapagem lateral em proporção a
-/// estabilidadeXvel. As rodas visíveis seguem a pose dos colisores.
+/// estabilidadeXvel. As rodas visíveis giram com a pose dos colisores em torno do pivô do centro
+/// da roda, o pai de cada MeshRodas.
 /// </summary>
 public class VeiculoSimples : MonoBehaviour
 {
@@ -46,7 +47,7 @@ public class VeiculoSimples : MonoBehaviour
 				Vector3 posicao;
 				Quaternion rotacao;
 				roda.GetWorldPose(out posicao, out rotacao);
-				MeshRodas[i].rotation = rotacao;
+				MeshRodas[i].parent.rotation = rotacao;
 			}
 		}
 

@@ -3,7 +3,7 @@ using NAudio.Wave;
 using UnityEngine;
 using Xunit;
 
-public class ModsTests : Cena
+public class ModsTests : CenaDoOnibus
 {
     const string Cubo = "o casco\nv 0 0 0\nv 2 0 0\nv 2 3 0\nv 0 3 0\nv 0 0 10\nv 2 0 10\nv 2 3 10\nv 0 3 10\nf 1 2 3 4\nf 5 6 7 8\n";
     const string Roda = "o roda\nv 0 0 0\nv 0 1 0\nv 0 1 1\nf 1 2 3\n";
@@ -14,68 +14,98 @@ public class ModsTests : Cena
         File.WriteAllText(Path.Combine(pasta, arquivo), texto);
     }
 
-    static GameObject Onibus(string nome, params System.Type[] tipos) => Host.Prefab(() =>
+    /// <summary>A mod's base bus, as the player's one is built, with the driver's camera point.</summary>
+    static GameObject BaseDoMod(string nome, CYVEVIAControlesBus.tipoControleCarro tipo, params System.Type[] tipos) => Host.Prefab(() =>
     {
-        var onibus = new GameObject(nome, tipos);
-        onibus.AddComponent<CYVEVIAControlesBus>().enabled = false;
+        var onibus = Onibus(nome, tipo);
+        onibus.enabled = false;
+        foreach (var t in tipos) onibus.gameObject.AddComponent(t);
         var motorista = new GameObject("Motorista").transform;
         motorista.SetParent(new GameObject("CabecaMotorista").transform);
         motorista.parent.SetParent(new GameObject("CamPos").transform);
         motorista.parent.parent.SetParent(onibus.transform);
-        return onibus;
+        return onibus.gameObject;
     });
+
+    /// <summary>
+    /// The map with the player's bus, the main camera with MEPCONTROL and the mod loaders, the touch
+    /// arrows and accelerator, and an entry point turned 90 degrees.
+    /// </summary>
+    MEPCONTROL Mapa()
+    {
+        PlayerPrefs.SetInt("tipoControleIdSalvo", 3);
+        MEPCONTROL controle = null;
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5, () =>
+        {
+            bus.gameObject.AddComponent<VeiculoSimples>();
+            var camera = Camera.main.gameObject;
+            camera.AddComponent<CarregaBusao>();
+            camera.AddComponent<CarregaModBusV1>();
+            controle = camera.AddComponent<MEPCONTROL>();
+            controle.entryPoint = new GameObject("garagem").transform;
+            controle.entryPoint.position = new Vector3(100, 0, 50);
+            controle.entryPoint.rotation = Quaternion.Euler(0, 90, 0);
+            controles.objAcelerador.AddComponent<UnityEngine.UI.Image>();
+            controles.objAcelerador.AddComponent<Accelerator>();
+        });
+        return controle;
+    }
+
+    /// <summary>The touch accelerator, left arrow and left blinker act on the new bus and not the old.</summary>
+    void ToqueAgeNoNovo(GameObject novo, System.Action comAceleradorApertado)
+    {
+        Assert.Empty(Host.Errors);
+        Assert.Equal(Quaternion.Euler(0, 90, 0), novo.transform.rotation);
+        Assert.Same(novo.transform, Camera.main.GetComponent<MouseOrbitCSHARP>().Target);
+        var novoControle = novo.GetComponent<CYVEVIAControlesBus>();
+        Host.Pointer(controles.objAcelerador, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Host.Pointer(controles.objCtrlSetaEsq, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        controles.ToqueSetaEsquerda();
+        Host.Step(80);
+        comAceleradorApertado();
+        Assert.Equal(0, bus.GetComponent<EVP.VehicleController>().throttleInput);
+        Assert.True(novoControle.setaEsquerdaAtivada);
+        Assert.False(bus.setaEsquerdaAtivada);
+        Host.Pointer(controles.objAcelerador, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Pointer(controles.objCtrlSetaEsq, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Host.Step(60);
+        Assert.Empty(Host.Errors);
+    }
 
     [Fact]
     public void OnibusDeModMontadoDosArquivosEDirigidoPeloControle()
     {
         Escreve("mod/1/modmepbus.ini", "busModels=_models.ini\nbusPhysics=_physics.ini\n");
-        Escreve("mod/1/_models.ini", "; modelos\nmodelBase=casco.obj\nmodelWheelFL=roda.obj\nmodelWheelFL_centerPosX=-1\nmodelWheelRL=roda.obj\nmodelWheelRL_centerPosZ=-6\n");
+        Escreve("mod/1/_models.ini", "; modelos\nmodelBase=casco.obj\nmodelWheelFL=roda.obj\nmodelWheelFL_centerPosX=-1\nmodelWheelRL=roda.obj\nmodelWheelRL_centerPosZ=-6\nmodelLowBeam=roda.obj\n");
         Escreve("mod/1/_physics.ini", "rigidbody_mass=9000\nmepcontrol_torque=3000.7\naxle1_wheelRadius=0.6\nboxCollider_sizeZ=12\n");
         Escreve("mod/1/casco.obj", Cubo);
         Escreve("mod/1/roda.obj", Roda);
-        Host.RegisterResource("BUSBASETESTE", Onibus("onibusMod", typeof(Rigidbody), typeof(BoxCollider), typeof(VeiculoSimples)));
-        MEPCONTROL controle = null;
-        GameObject antigo = null;
-        Host.Build(() =>
-        {
-            antigo = new GameObject("antigo", typeof(VeiculoSimples));
-            antigo.AddComponent<CYVEVIAControlesBus>().enabled = false;
-            var camera = CameraPrincipal(typeof(CarregaBusao));
-            camera.AddComponent<MouseOrbitCSHARP>().Target = antigo.transform;
-            controle = camera.AddComponent<MEPCONTROL>();
-            controle.entryPoint = new GameObject("garagem").transform;
-            controle.entryPoint.position = new Vector3(100, 0, 50);
-        });
-        Host.Step();
+        Host.RegisterResource("BUSBASETESTE", BaseDoMod("onibusMod", CYVEVIAControlesBus.tipoControleCarro.EVP5, typeof(VeiculoSimples)));
+        var controle = Mapa();
         controle.CarregaModNumero("1");
         Host.Step();
 
         var novo = GameObject.Find("onibusMod(Clone)");
         Assert.Equal(new Vector3(100, 0, 50), novo.transform.position);
-        Assert.Same(novo.transform, Camera.main.GetComponent<MouseOrbitCSHARP>().Target);
-        Assert.False(antigo.GetComponent<VeiculoSimples>().enabled);
+        Assert.False(bus.GetComponent<VeiculoSimples>().enabled);
         Assert.Equal(9000, novo.GetComponent<Rigidbody>().mass);
         Assert.Equal(12, novo.GetComponent<BoxCollider>().size.z);
         Assert.Equal(8, novo.transform.Find("casco/casco").GetComponent<MeshFilter>().sharedMesh.vertices.Length);
         var veiculo = novo.GetComponent<VeiculoSimples>();
         Assert.Equal(3000, veiculo.torque);
         Assert.Equal(0.6f, veiculo.ColisorRodas[0].radius);
-        Assert.Equal(new Vector3(99, 0, 50), veiculo.ColisorRodas[0].transform.position);
-        Assert.Equal(veiculo.MeshRodas[2].parent.position, veiculo.ColisorRodas[2].transform.position);
+        Assert.Equal(novo.transform.TransformPoint(new Vector3(-1, 0, 0)), veiculo.ColisorRodas[0].transform.position);
+        Assert.Equal(novo.transform.forward, veiculo.ColisorRodas[2].transform.forward);
 
-        try
+        ToqueAgeNoNovo(novo, () =>
         {
-            CyveviaMobileControls.inputAcelerador = 1;
-            CyveviaMobileControls.inputVolante = -0.5f;
-            Host.Step();
             Assert.Equal(3000, veiculo.ColisorRodas[2].motorTorque);
-            Assert.Equal(-17.5f, veiculo.ColisorRodas[0].steerAngle);
-        }
-        finally
-        {
-            CyveviaMobileControls.inputAcelerador = 0;
-            CyveviaMobileControls.inputVolante = 0;
-        }
+            Assert.True(veiculo.ColisorRodas[0].steerAngle < -30);
+            Assert.Equal(veiculo.ColisorRodas[0].transform.position, veiculo.MeshRodas[0].TransformPoint(new Vector3(-1, 0, 0)));
+            Assert.Equal(veiculo.ColisorRodas[2].transform.position, veiculo.MeshRodas[2].TransformPoint(new Vector3(0, 0, -6)));
+        });
+        Aperta(CyveviaInputConstants.strLowBeam);
+        Assert.Equal(1.5f, novo.GetComponent<CYVEVIAControlesBus>().texObjLuzFarolBaixo.GetComponent<Renderer>().material.GetFloat("_EmissionScaleUI"));
     }
 
     [Fact]
@@ -90,22 +120,21 @@ public class ModsTests : Cena
         using (var wav = new WaveFileWriter(Path.Combine(pasta, "buses/meubus_arquivos/motor.wav"), new WaveFormat(8000, 16, 1)))
             wav.WriteSamples(new short[800], 0, 800);
 
-        Host.RegisterResource("baseBusMod4x2", Onibus("base4x2", typeof(Rigidbody), typeof(BoxCollider), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(TrocaItinerario)));
+        Host.RegisterResource("baseBusMod4x2", BaseDoMod("base4x2", CYVEVIAControlesBus.tipoControleCarro.VPPRO, typeof(TrocaItinerario)));
         var baseMod = (GameObject)Resources.Load("baseBusMod4x2");
         Host.Prefab(() =>
         {
             MenuPrincipal.Liga(baseMod.AddComponent<SetupModsCyveviaBus>());
-            var som = baseMod.AddComponent<VPAudio>();
+            var som = baseMod.GetComponent<VPAudio>();
             som.engine.audioSource = new GameObject("motor", typeof(AudioSource)).GetComponent<AudioSource>();
             som.engine.audioSource.transform.SetParent(baseMod.transform);
             return baseMod;
         });
         Host.RegisterResource("UniFBXCyvevia", Host.Prefab(() => new GameObject("UniFBX", typeof(UniFBXImport))));
-        CarregaModBusV1 carregador = null;
-        Host.Build(() => carregador = new GameObject("carregador").AddComponent<CarregaModBusV1>());
+        Mapa().CarregaModV1("meubus");
 
-        var onibus = carregador.LoadBusModV1("meubus", "minha.ini");
-        Assert.Equal("meubus", onibus.name);
+        var onibus = GameObject.Find("meubus");
+        Assert.Equal(new Vector3(100, 0, 50), onibus.transform.position);
         Assert.Equal(12000, onibus.GetComponent<Rigidbody>().mass);
         Assert.Equal(new Vector3(2.5f, 3, 12), onibus.GetComponent<BoxCollider>().size);
         Assert.Equal(new Vector3(0, 1, 0), onibus.transform.Find("Meu Bus").localPosition);
@@ -119,15 +148,7 @@ public class ModsTests : Cena
         Assert.Equal(2800, controlador.engine.maxRpm);
         Assert.True(onibus.GetComponent<CYVEVIAControlesBus>().ehMod);
 
-        try
-        {
-            CyveviaMobileControls.inputAcelerador = 1;
-            Host.Step();
-            Assert.Equal(10000, controlador.data.Get(VehiclePhysics.Channel.Input, VehiclePhysics.InputData.Throttle));
-        }
-        finally
-        {
-            CyveviaMobileControls.inputAcelerador = 0;
-        }
+        Aperta(CyveviaInputConstants.strTurnOnElectric);
+        ToqueAgeNoNovo(onibus, () => Assert.Equal(10000, controlador.data.Get(VehiclePhysics.Channel.Input, VehiclePhysics.InputData.Throttle)));
     }
 }

@@ -132,7 +132,7 @@ public class PassageirosTests : CenaDoOnibus
         portas.AbreFechaPortaDir2();
         Host.Step(300);
         Assert.False(descendo);
-        Assert.Equal(1, bus.qtdePassageirosNoBusao);
+        Assert.Equal(System.Array.FindAll(passageiros, p => p).Length, bus.qtdePassageirosNoBusao);
         Assert.Contains("falou Despedida", GerenciaTiles.textoStatusTiles);
     }
 

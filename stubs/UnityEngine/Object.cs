@@ -180,7 +180,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
+        [SerializeField] bool isEnabled = true;
         public bool enabled
         {
             get => isEnabled;
