@@ -12,12 +12,12 @@ public class CYVEVIASpawnBusAUTOMATICO : MonoBehaviour {
 
 
 	/// <summary>
-	/// Uses localPosition as a world position; the two match only when the spawner has no parent.
+	/// Places the bus at this marker's world position.
 	/// </summary>
 	public void SpawnAgora(){
 	
 	//Spawna Carro gerado
-	GameObject CarroGerado=Instantiate(carrosPraSpawn,transform.localPosition,transform.rotation) as GameObject;
+	GameObject CarroGerado=Instantiate(carrosPraSpawn,transform.position,transform.rotation) as GameObject;
 
 	
 	}
@@ -52,10 +52,7 @@ public class CYVEVIASpawnBusAUTOMATICO : MonoBehaviour {
 	
 	void Start () { 
 	
-		SpawnAgora();
-
-		// Start has already spawned once, and the coroutine spawns again immediately, so two buses
-		// appear at start. Nothing repeats after the wait.
+		// The coroutine spawns one bus at once; nothing repeats after the wait.
 		StartCoroutine(SpawnAutomatico(3));
 	
 	}

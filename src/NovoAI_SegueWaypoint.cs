@@ -149,7 +149,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 				// A car that starts inside another car without a crash set up is removed instead
 				// of being left stuck inside it.
 				killedBecauseItWasOverlapping = true;
-				MEPAI_Traffic_System_Controller.RemoveCar (this.gameObject);
+				PedePraMatar ();
 			}
 
 		}
@@ -213,6 +213,16 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 
 		aiUsesPhysics = MEPAI_Traffic_System_Controller.useRealisticMovement;
 		UpdateCollidersAndWheelColliders (aiUsesPhysics);
+	}
+
+	/// <summary>
+	/// Asks the controller to take this car back, once until it leaves the pool again.
+	/// </summary>
+	void PedePraMatar(){
+		if (jaPediuPraMatar)
+			return;
+		jaPediuPraMatar = true;
+		MEPAI_Traffic_System_Controller.RemoveCar (this.gameObject);
 	}
 
 	void OnDisable(){
@@ -312,7 +322,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 				if(distanciaDoPlayer > MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn){
 					// Cars beyond the animation distance and also past the spawn range are sent
 					// back to the controller.
-					MEPAI_Traffic_System_Controller.RemoveCar (this.gameObject);
+					PedePraMatar ();
 				}
 			}
 
@@ -333,7 +343,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 			}
 
 		} else {
-			MEPAI_Traffic_System_Controller.RemoveCar (this.gameObject);
+			PedePraMatar ();
 		}
 
 		if (animarLuzesAIs) {
@@ -594,7 +604,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 						checaNovosParametrosWaypointAgora = true;
 					} else {
 						// Carro bateu num waypoint que nao tem proximo waypoint. REMOVIDO
-						MEPAI_Traffic_System_Controller.RemoveCar (transform.gameObject);
+						PedePraMatar ();
 					}
 				}
 
@@ -735,7 +745,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 
 			} else {
 				// Carro bateu num waypoint que nao tem proximo waypoint. REMOVIDO
-				MEPAI_Traffic_System_Controller.RemoveCar(transform.gameObject);
+				PedePraMatar ();
 			}
 		}catch {
 

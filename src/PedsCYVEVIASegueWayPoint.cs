@@ -198,11 +198,11 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 
     /// <summary>
     /// Removes the ped once it is farther from the camera than the spawn limit. A passenger who has
-    /// already boarded is never removed here.
+    /// already boarded, and a seated driver (seated and not waiting at a stop), are never removed here.
     /// </summary>
     void MataPedestre()
     {
-        if (scriptPassageiro.jaEntrou)
+        if (tahSentado && !ehPedNoPonto || scriptPassageiro.jaEntrou)
         {
             return;
         }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Pedestrian path point. It can create a ped spawner. Its end-joining looks up WaiPointCYVEVIA
-/// components near it, not WaiPointPeds.
+/// Pedestrian path point. It can create a ped spawner. Its ends join the WaiPointPeds paths whose
+/// ends overlap them.
 /// </summary>
 public class WaiPointPeds : MonoBehaviour
 {
@@ -31,7 +31,7 @@ public class WaiPointPeds : MonoBehaviour
                     {
                         try
                         {
-                            nextWayPoint = c[i].GetComponent<WaiPointCYVEVIA>().nextWayPoint;
+                            nextWayPoint = c[i].GetComponent<WaiPointPeds>().nextWayPoint;
                         }
                         catch
                         {
@@ -52,7 +52,7 @@ public class WaiPointPeds : MonoBehaviour
             {
                 try
                 {
-                 WaiPointCYVEVIA scriptDoPathSobreposto = c[i].GetComponent<WaiPointCYVEVIA>();
+                 WaiPointPeds scriptDoPathSobreposto = c[i].GetComponent<WaiPointPeds>();
                  if (!scriptDoPathSobreposto.nextWayPoint && scriptDoPathSobreposto.ehFinal)
                  {
                      scriptDoPathSobreposto.nextWayPoint = nextWayPoint;

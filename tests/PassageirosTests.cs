@@ -11,7 +11,8 @@ public class PassageirosTests : CenaDoOnibus
         return ponto;
     }
 
-    static GameObject Passageiro() => Host.Prefab(() =>
+    /// <summary>A passenger as the pool's prefabs hold it: the walker, Passageiros and its two triggers.</summary>
+    internal static GameObject Passageiro() => Host.Prefab(() =>
     {
         var pessoa = new GameObject("passageiro", typeof(Animator), typeof(CapsuleCollider)) { tag = "CYVEVIAPeds" };
         var andante = pessoa.AddComponent<PedsCYVEVIASegueWayPoint>();

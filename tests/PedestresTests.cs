@@ -9,12 +9,7 @@ public class PedestresTests : Cena
         PlayerPrefs.SetInt("maxCars", 0);
         PlayerPrefs.SetInt("maxPeds", 2);
         PlayerPrefs.SetInt("maxBuses", 0);
-        var pedestre = Host.Prefab(() =>
-        {
-            var ped = new GameObject("ped", typeof(Animator), typeof(CapsuleCollider), typeof(PedsCYVEVIASegueWayPoint), typeof(Passageiros));
-            new GameObject("corpo", typeof(SkinnedMeshRenderer)).transform.SetParent(ped.transform);
-            return ped;
-        });
+        var pedestre = PassageirosTests.Passageiro();
         foreach (var nome in new[] { "Civilian_Female01", "Civilian_Male03", "Civilian_Male04", "Security_officer_Male01" })
             Host.RegisterResource("pedsAI/" + nome, pedestre);
         Host.Build(() =>
@@ -54,6 +49,7 @@ public class PedestresTests : Cena
         Assert.NotNull(distante);
         Host.Step(400);
         Assert.False(distante.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -92,8 +88,8 @@ public class PedestresTests : Cena
             CameraPrincipal(typeof(MEPAI_Traffic_System_Controller));
             foreach (var distancia in new[] { 1000, 100 })
             {
-                var ped = new GameObject("ped" + distancia, typeof(Animator), typeof(Passageiros));
-                ped.AddComponent<PedsCYVEVIASegueWayPoint>().ehPedNoPonto = true;
+                var ped = Object.Instantiate(PassageirosTests.Passageiro());
+                ped.GetComponent<PedsCYVEVIASegueWayPoint>().ehPedNoPonto = true;
                 ped.transform.position = new Vector3(0, 0, distancia);
                 if (distancia > 500) longe = ped; else perto = ped;
             }
@@ -101,5 +97,47 @@ public class PedestresTests : Cena
         Host.Step(800);
         Assert.False(longe);
         Assert.True(perto);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CaminhosDePedestreQueSeTocamSeJuntamEFaixaDeCarroNao()
+    {
+        WaiPointPeds fim = null, inicio = null;
+        WaiPointCYVEVIA fimDaFaixa = null;
+        Host.Build(() =>
+        {
+            fim = new GameObject("fim").AddComponent<WaiPointPeds>();
+            fim.ehFinal = true;
+            inicio = new GameObject("inicio").AddComponent<WaiPointPeds>();
+            inicio.ehInicio = true;
+            inicio.transform.position = new Vector3(0, 0, 0.5f);
+            inicio.nextWayPoint = new GameObject("depois").transform;
+            fimDaFaixa = new GameObject("fimDaFaixa").AddComponent<WaiPointCYVEVIA>();
+            fimDaFaixa.ehFinal = true;
+            fimDaFaixa.transform.position = new Vector3(0, 0, -0.5f);
+        });
+        Host.Step(200);
+        Assert.Same(inicio.nextWayPoint, fim.nextWayPoint);
+        Assert.Null(fimDaFaixa.nextWayPoint);
+    }
+
+    [Fact]
+    public void MotoristaSentadoNoOnibusLongeFicaNoBanco()
+    {
+        Host.RegisterResource("pedsAI/Model_M_Salesman", Host.Prefab(() =>
+            new GameObject("motorista", typeof(Animator), typeof(Rigidbody), typeof(PedsCYVEVIASegueWayPoint))));
+        Transform banco = null;
+        Host.Build(() =>
+        {
+            CameraPrincipal(typeof(MEPAI_Traffic_System_Controller)).transform.position = new Vector3(1000, 0, 0);
+            banco = new GameObject("banco", typeof(spawnMotorista)).transform;
+            banco.position = new Vector3(1000, 0, 370);
+        });
+        Host.Step(1000);
+        var motorista = banco.GetComponentInChildren<PedsCYVEVIASegueWayPoint>();
+        Assert.True(motorista.gameObject.activeSelf);
+        Assert.True(motorista.tahSentado);
+        Assert.Empty(Host.Errors);
     }
 }

@@ -94,6 +94,45 @@ public class TrafegoTests : Cena
     }
 
     [Fact]
+    public void CarroNoFimDoCaminhoVoltaUmaVezProPool()
+    {
+        PlayerPrefs.SetInt("maxCars", 1);
+        PlayerPrefs.SetInt("maxPeds", 0);
+        PlayerPrefs.SetInt("maxBuses", 0);
+        RegistraVeiculos();
+        Host.Build(() =>
+        {
+            CameraPrincipal(typeof(MEPAI_Traffic_System_Controller)).transform.position = new Vector3(0, 0, 1000);
+            Caminho(new Vector3(0, 0, 990), new Vector3(0, 0, 20), 2);
+        });
+        Host.Step();
+        MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 990), Quaternion.identity, GameObject.Find("wp1").transform);
+        Assert.Empty(MEPAI_Traffic_System_Controller.poolCar);
+        Host.Step(300);
+        Assert.Single(MEPAI_Traffic_System_Controller.poolCar);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void MarcadorDeOnibusNumTileColocaUmOnibusNoSeuLugar()
+    {
+        var onibusAI = Host.Prefab(() => new GameObject("onibusAI", typeof(MEPAI_Bus)));
+        Host.Build(() =>
+        {
+            var tile = new GameObject("1x0");
+            tile.transform.position = new Vector3(3000, 0, 0);
+            var marcador = new GameObject("marcador", typeof(MeshRenderer)).AddComponent<CYVEVIASpawnBusAUTOMATICO>();
+            marcador.transform.SetParent(tile.transform, false);
+            marcador.transform.localPosition = new Vector3(10, 0, 5);
+            marcador.carrosPraSpawn = onibusAI;
+        });
+        Host.Step(2);
+        var onibus = Object.FindObjectsOfType<MEPAI_Bus>();
+        Assert.Single(onibus);
+        Assert.Equal(new Vector3(3010, 0, 5), onibus[0].transform.position);
+    }
+
+    [Fact]
     public void CarroParaPeloOnibusDoJogadorNaFrente()
     {
         PlayerPrefs.SetInt("maxCars", 2);
