@@ -711,6 +711,7 @@ public static GameObject GetCarFromPool()
 			 // only after all older pooled ones. RemoveAt(0) shifts the whole list on each take.
 			 GameObject _obj = (GameObject)poolCar[0]; //Obtenho o Carro na posicao 0
 			 poolCar.RemoveAt(0); //Remove da pool
+			 currentCars++;
 
 		 return _obj;	
 
@@ -728,6 +729,7 @@ public static GameObject GetPeopleFromPool()
 			
 			 GameObject _obj = (GameObject)poolPeople[0]; //Obtenho o Pedestre na posicao 0
 			 poolPeople.RemoveAt(0); //Remove da pool
+			 currentPeds++;
 
 		 return _obj;	
 
@@ -767,6 +769,7 @@ public static void PutCarIntoPool(GameObject obj)
 	// No duplicate check. Returning the same object twice lists it twice, and it can then be
 	// handed out twice.
 	poolCar.Add(obj);
+	currentCars--;
 	try{obj.SetActive(false);}catch{}	 //Desativa
 
 }
@@ -776,6 +779,7 @@ public static void PutPeopleIntoPool(GameObject obj)
 {
 	
 	poolPeople.Add(obj);
+	currentPeds--;
 	try{obj.SetActive(false);}catch{}	 //Desativa
 	
 }

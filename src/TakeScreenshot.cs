@@ -9,11 +9,12 @@ public class TakeScreenshot : MonoBehaviour {
 
 			
 			string filename;
-			// Skips numbers already on disk, so earlier captures aren't overwritten.
+			// Skips numbers already on disk, so earlier captures aren't overwritten. A relative name
+			// is written under the persistent data path, so that is where it is looked for.
 			do {
 				screenshotCount++;
 				filename = "screenshot" + screenshotCount + ".png";
-			} while (File.Exists(filename));
+			} while (File.Exists(Path.Combine(Application.persistentDataPath, filename)));
 			ScreenCapture.CaptureScreenshot (filename);
 		}
 	}

@@ -354,13 +354,7 @@ public class TrocaItinerario : MonoBehaviour
     public void TrocaItinerarioAutomatico()
     {
         idLetreiroSalvoAnterior = idLetreiroSalvo;
-
-        // Destroys the old textures only when the previous id is 1 or more; id 0 is not destroyed
-        // here.
-        if(idLetreiroSalvoAnterior >= 1)
-        {
-            DestroyLetreiros();
-        }
+        Texture[] texturasAnteriores = TexturasDoLetreiro();
 
         idLetreiroSalvo = PlayerPrefs.GetInt("letreiro", -1);
 
@@ -372,6 +366,28 @@ public class TrocaItinerario : MonoBehaviour
         {
             ConfiguraLetreiroPersonalizado();
         }
+
+        // Destroys the old textures only when the previous id is 1 or more; id 0 is not destroyed
+        // here. It runs once the new ones are in, and spares any old texture still shown because
+        // its new one failed to load.
+        if(idLetreiroSalvoAnterior >= 1)
+        {
+            foreach (Texture textura in texturasAnteriores)
+            {
+                if (System.Array.IndexOf(TexturasDoLetreiro(), textura) < 0)
+                    Destroy(textura);
+            }
+        }
+    }
+
+    Texture[] TexturasDoLetreiro()
+    {
+        return new Texture[] { letreiroDigitalFase1, letreiroDigitalFase2, letreiroDigitalFase3, letreiroLonaUnificado, letreiroLonaSoLinha, letreiroLonaSoDestino, capelinhaDigital, capelinhaPVC };
+    }
+
+    void Start()
+    {
+        TrocaItinerarioAutomatico();
     }
 
     void Update()

@@ -132,5 +132,9 @@ public class CenarioTests : Cena
         camera.position = new Vector3(0, 0, 900);
         Host.Step(400);
         Assert.Null(prop.transform.Find("estatua(Clone)"));
+
+        camera.position = Vector3.zero;
+        Host.Step(400);
+        Assert.NotNull(prop.transform.Find("estatua(Clone)"));
     }
 }

@@ -50,21 +50,29 @@ public class FerramentasTests : Cena
         {
             Text fps = null, info = null;
             CYVEVIAControlesBus onibus = null;
+            PlayerPrefs.SetInt("maxCars", 2);
+            PlayerPrefs.SetInt("maxPeds", 0);
+            PlayerPrefs.SetInt("maxBuses", 0);
+            TrafegoTests.RegistraVeiculos();
             Host.Build(() =>
             {
-                var camera = CameraPrincipal();
+                var camera = CameraPrincipal(typeof(MEPAI_Traffic_System_Controller));
                 camera.AddComponent<FloatingOrigin>();
+                TrafegoTests.Caminho(new Vector3(0, 0, 10), new Vector3(0, 0, 20), 2);
                 onibus = new GameObject("onibus").AddComponent<CYVEVIAControlesBus>();
                 onibus.enabled = false;
                 fps = new GameObject("fps", typeof(Text), typeof(FPSDisplay)).GetComponent<Text>();
                 info = new GameObject("info", typeof(Text), typeof(InfoDisplay)).GetComponent<Text>();
             });
             onibus.speedkmh = 42.7f;
-            MEPAI_Traffic_System_Controller.currentCars = 7;
+            Host.Step();
+            MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 10), Quaternion.identity, GameObject.Find("wp1").transform);
             Host.Step(60);
             Assert.Contains("ms 50fps", fps.text);
             Assert.Contains("42 km/h", fps.text);
-            Assert.Contains("Total de carros: 7/", info.text);
+            Assert.Contains("Total de carros: 1/2", info.text);
+            Host.Step(300);
+            Assert.Contains("Total de carros: 0/2", info.text);
             MEPCONTROL.mostrarInfo = false;
             Host.Step();
             Assert.False(info.enabled);
@@ -72,7 +80,6 @@ public class FerramentasTests : Cena
         finally
         {
             MEPCONTROL.mostrarInfo = false;
-            MEPAI_Traffic_System_Controller.currentCars = 0;
         }
     }
 
@@ -94,6 +101,13 @@ public class FerramentasTests : Cena
         var imagem = new Texture2D(1, 1);
         imagem.LoadImage(File.ReadAllBytes(Path.Combine(pasta, "screenshot1.png")));
         Assert.Equal(Screen.width, imagem.width);
+
+        Object.Destroy(GameObject.Find("screenshots"));
+        Host.Build(() => new GameObject("outraSessao", typeof(TakeScreenshot)));
+        Host.Step();
+        Host.SetKey(KeyCode.F9, true);
+        Host.Step();
+        Assert.True(File.Exists(Path.Combine(pasta, "screenshot2.png")));
     }
 
     [Fact]

@@ -32,7 +32,6 @@ public class LetreiroTests : Cena
         var lona = new Texture2D(8, 8);
         Host.RegisterResource("imgsLetreiros/Aricanduva/Terminal/lona", lona);
         var onibus = Onibus();
-        onibus.TrocaItinerarioAutomatico();
         Assert.Same(lona, onibus.meshsLetreirosLonasInteiros[0].material.mainTexture);
         Host.Step(120);
         Assert.Same(fases[1], onibus.meshsLetreiros[0].material.mainTexture);
@@ -45,6 +44,13 @@ public class LetreiroTests : Cena
         Assert.Equal(200, onibus.meshsLetreirosLonasInteiros[0].material.mainTexture.width);
         Host.Step(120);
         Assert.Equal(103, onibus.meshsLetreiros[0].material.mainTexture.width);
+
+        PlayerPrefs.SetInt("letreiro", 5);
+        onibus.TrocaItinerarioAutomatico();
+        Host.Step(120);
+        Assert.True(onibus.meshsLetreiros[0].material.mainTexture);
+        Assert.InRange(onibus.meshsLetreiros[0].material.mainTexture.width, 101, 103);
+        Assert.True(onibus.meshsLetreirosLonasInteiros[0].material.mainTexture);
     }
 
     [Fact]

@@ -22,14 +22,14 @@ public class TrafegoTests : Cena
         return veiculo;
     });
 
-    protected static void RegistraVeiculos()
+    internal static void RegistraVeiculos()
     {
         var carro = Veiculo("carro", false);
         foreach (var nome in carros) Host.RegisterResource("carrosAI/" + nome, carro);
         Host.RegisterResource("busAI/PBCAI", Veiculo("onibusAI", true));
     }
 
-    static WaiPointCYVEVIA[] Caminho(Vector3 inicio, Vector3 passo, int pontos)
+    internal static WaiPointCYVEVIA[] Caminho(Vector3 inicio, Vector3 passo, int pontos)
     {
         var caminho = new WaiPointCYVEVIA[pontos];
         for (int i = pontos - 1; i >= 0; i--)

@@ -28,6 +28,7 @@ namespace UnityEngine
             PlayerLoop.invokes.Clear();
             PlayerLoop.errors.Clear();
             Resources.assets.Clear();
+            PlayerLoop.prefabs.Clear();
             SceneManager.builders.Clear();
             Input.held.Clear(); Input.axes.Clear(); Input.EndFrame();
             Time.time = 0; Time.frameCount = 0; Time.timeScale = 1;
@@ -51,7 +52,7 @@ namespace UnityEngine
         public static GameObject Prefab(Func<GameObject> build)
         {
             PlayerLoop.assetDepth++;
-            try { return build(); }
+            try { var prefab = build(); PlayerLoop.prefabs.Add(prefab); return prefab; }
             finally { PlayerLoop.assetDepth--; }
         }
 

@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static int deferDepth;
         internal static int assetDepth;
+        internal static readonly HashSet<Object> prefabs = new HashSet<Object>();
         internal static readonly List<Exception> errors = new List<Exception>();
 
         internal sealed class Invocation { internal MonoBehaviour owner; internal string method; internal float due, rate; internal int frame; }
@@ -223,6 +224,11 @@ namespace UnityEngine
         internal static void Destroy(Object obj, float t)
         {
             if (obj is null) return;
+            if (prefabs.Contains(obj) || Resources.assets.ContainsValue(obj))
+            {
+                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+                return;
+            }
             doomed.Add((obj, Time.time + t));
         }
 
