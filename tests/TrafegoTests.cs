@@ -69,13 +69,17 @@ public class TrafegoTests : Cena
         Assert.Equal("TESTE", onibus.destinoLetreiro);
         var carro = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => !c.GetComponent<MEPAI_Bus>());
         bool voltou = false, onibusVoltou = false;
+        float zDoCarro = carro.transform.position.z, xDoOnibus = onibus.transform.position.x;
         void Passos(int quantos)
         {
             for (int f = 0; f < quantos; f++)
             {
                 Host.Step();
-                voltou |= MEPAI_Traffic_System_Controller.poolCar.Contains(carro.gameObject) && !carro.gameObject.activeSelf;
-                onibusVoltou |= MEPAI_Traffic_System_Controller.poolBuses.Contains(onibus.gameObject) && !onibus.gameObject.activeSelf;
+                // Each drives one way along its path, so a step back means it went to the pool: parked
+                // at the origin, or already out again at a spawner in the same frame.
+                voltou |= carro.transform.position.z < zDoCarro;
+                onibusVoltou |= onibus.transform.position.x > xDoOnibus;
+                (zDoCarro, xDoOnibus) = (carro.transform.position.z, onibus.transform.position.x);
             }
         }
 
