@@ -382,7 +382,8 @@ public class TrocaItinerario : MonoBehaviour
 
     Texture[] TexturasDoLetreiro()
     {
-        return new Texture[] { letreiroDigitalFase1, letreiroDigitalFase2, letreiroDigitalFase3, letreiroLonaUnificado, letreiroLonaSoLinha, letreiroLonaSoDestino, capelinhaDigital, capelinhaPVC };
+        return new Texture[] { letreiroDigitalFase1, letreiroDigitalFase2, letreiroDigitalFase3, letreiroLonaUnificado,
+            letreiroLonaSoLinha, letreiroLonaSoDestino, capelinhaDigital, capelinhaPVC };
     }
 
     void Start()
