@@ -372,9 +372,10 @@ public class TrocaItinerario : MonoBehaviour
         // its new one failed to load.
         if(idLetreiroSalvoAnterior >= 1)
         {
+            Texture[] texturasNovas = TexturasDoLetreiro();
             foreach (Texture textura in texturasAnteriores)
             {
-                if (System.Array.IndexOf(TexturasDoLetreiro(), textura) < 0)
+                if (System.Array.IndexOf(texturasNovas, textura) < 0)
                     Destroy(textura);
             }
         }
