@@ -18,16 +18,10 @@ public class CyveviaCanvasCarregaBusEMapa : MonoBehaviour
 	public static string entrypoint = string.Empty;
 
 	/// <summary>
-	/// Loads selection from PlayerPrefs, then saves what the lists show, as if each shown option
-	/// had been picked.
+	/// Saves what the lists show, as if each shown option had been picked.
 	/// </summary>
 	private void Start()
 	{
-		bus = PlayerPrefs.GetString("bus", "pbc");
-		pastaBusSkin = PlayerPrefs.GetString("pastaBusSkin", "onibus/pbc/skins/");
-		arquivoSkin = pastaBusSkin + "himalaia.png";
-		mapa = PlayerPrefs.GetString("mapa", "CORREDORSP1");
-		entrypoint = PlayerPrefs.GetString("entrypoint", string.Empty);
 		TrocaBus();
 		TrocaSkin();
 		TrocaMapa();
