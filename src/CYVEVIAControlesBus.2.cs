@@ -17,6 +17,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 	private int layerMaskBotoesClicaveis = (1 << 13); // layer = 13
 	Vector3 m_velocity = Vector3.zero;
 	Vector3 m_angularVelocity = Vector3.zero;
+	Vector3 m_velocityT1, m_angularVelocityT1, m_velocityT2, m_angularVelocityT2;
 
 	private float grausGirarBracoExtEsq = -80;
 	private float grausGirarBracoIntEsq = -80;
@@ -333,8 +334,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		// -- luzes de dentro do veiculo  --
 		// ------------------------
 		try{ texObjLuzInterna1 = GameObject.Find("meshCompleto/model/lights_int_internal1"); 
-			// This path ends in "T", unlike the "T1" suffix used by the other T1 lookups.
-			texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T");
+			texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T1");
 		} catch{}
 		try{ texObjLuzInterna2 = GameObject.Find("meshCompleto/model/lights_int_internal2"); 
 			texObjLuzInterna2T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal2T1");

@@ -7,9 +7,9 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
     /// left by the previous one.
     /// </summary>
     private void ConfiguraPecasComNomesNovos() {
-        // GetComponentsInChildren includes the root itself and, with the default argument, only
-        // active objects, so inactive descendants keep their old layer.
-        foreach (UnityEngine.Transform peca in meshRootPrasCamadas.GetComponentsInChildren<UnityEngine.Transform>()) {
+        // GetComponentsInChildren includes the root itself and, with true, inactive parts too, so
+        // lamps that start switched off also take the root's layer.
+        foreach (UnityEngine.Transform peca in meshRootPrasCamadas.GetComponentsInChildren<UnityEngine.Transform>(true)) {
             peca.gameObject.layer = meshRootPrasCamadas.layer;
         }
         // These lists are local; each one is copied into a field with ToArray, so the fields never
@@ -47,8 +47,8 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
         // The scan starts at this component's transform, not at meshRootPrasCamadas, so parts
         // outside the layer root are still matched. Order is depth-first through the hierarchy,
         // and for every single-object field below the last match in that order wins. Inactive
-        // parts are skipped.
-        foreach (UnityEngine.Transform filho in base.transform.GetComponentsInChildren<UnityEngine.Transform>()) {
+        // parts, such as lamps that are off, are matched too.
+        foreach (UnityEngine.Transform filho in base.transform.GetComponentsInChildren<UnityEngine.Transform>(true)) {
             // Every check is independent: a name carrying several codes lands in each matching
             // list or field, e.g. a name containing both "AGB1" and "AGBN" goes into both gear
             // lists. GetComponent yields null when there is no MeshRenderer, and adding null does

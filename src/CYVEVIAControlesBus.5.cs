@@ -596,7 +596,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 
         try
         {
-            if (somBotoesFaroisESetas != null)
+            if (somBotoesFaroisESetas != null && !ASsomBotoesFaroisESetas)
             {
                 GameObject newAudio = new GameObject();
                 newAudio.transform.parent = transform;
@@ -606,7 +606,6 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
-                temSomArCondicionado1 = true;
             }
         }
         catch { }
@@ -629,7 +628,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
                 ASsomArCondicionado1.minDistance = 0.3f;
                 ASsomArCondicionado1.volume = 0.5f;
                 ASsomArCondicionado1.priority = 250;
-                temSomArCondicionado2 = true;
+                temSomArCondicionado1 = true;
             }
         }
         catch { }
@@ -652,7 +651,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
                 ASsomArCondicionado2.minDistance = 1f;
                 ASsomArCondicionado2.volume = 0.8f;
                 ASsomArCondicionado2.priority = 250;
-
+                temSomArCondicionado2 = true;
             }
         }
         catch { }

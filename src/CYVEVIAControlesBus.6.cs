@@ -160,6 +160,11 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 				LigaDesligaMotorEVP5();
 			}
 			DesligaTodasAsLuzes();
+			estadoArCondicionado = 0;
+			ehPraTocarArCondicionado1 = false;
+			ehPraTocarArCondicionado2 = false;
+			StopAudio(ASsomArCondicionado1);
+			StopAudio(ASsomArCondicionado2);
 		}
 		ProcessaMaterialIluminado(MAtexObjetosAcesosBusaoLigado, onibusLigado, corBranco, imgInteriorAceso);
 		ProcessaMaterialIluminado(MAtexObjetosAcesosBusaoLigadoT1, onibusLigado, corBranco, imgInteriorAceso);
@@ -201,12 +206,13 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 
 	}
 
-	public void TocaValidador(){if (!ASsomValidador.isPlaying){TocaSom(ASsomValidador);}}
+	public void TocaValidador(){if (!ASsomValidador || !ASsomValidador.isPlaying){TocaSom(ASsomValidador);}}
 	/// <summary>
-	/// Each sound is ignored while it is already playing, so rapid triggers do not restart it. The
-	/// turnstile animation stops after tempoResetCatracaATU1 seconds through ParaCatracaATU1.
+	/// Each sound is ignored while it is already playing, so rapid triggers do not restart it; with
+	/// the sound turned off there is no source, and the turnstile still turns. The turnstile
+	/// animation stops after tempoResetCatracaATU1 seconds through ParaCatracaATU1.
 	/// </summary>
-	public void TocaCatraca(){if (!ASsomCatraca.isPlaying){
+	public void TocaCatraca(){if (!ASsomCatraca || !ASsomCatraca.isPlaying){
 		TocaSom(ASsomCatraca);
 		if (animarCatracaATU1){
 			podeAnimarCatracaATU1 = true;
@@ -270,10 +276,10 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		catch
 		{
 		}
-		// The exhaust smoke is destroyed outright when particles are off, so fumacaEscapamento is
-		// gone for the rest of this bus's life.
+		// The exhaust smoke, where the bus has one, is destroyed outright when particles are off, so
+		// fumacaEscapamento is gone for the rest of this bus's life.
 		usarParticulas = (PlayerPrefs.GetInt("particulasJogador",0)==1);
-		if (!usarParticulas){Destroy(fumacaEscapamento.gameObject);}
+		if (!usarParticulas && fumacaEscapamento){Destroy(fumacaEscapamento.gameObject);}
 		usarEspelhoEsq = (PlayerPrefs.GetInt("retrovisorEsq",0)==1);
 		usarEspelhoDir = (PlayerPrefs.GetInt("retrovisorDir",0)==1);
 		usarEspelhoMeio = (PlayerPrefs.GetInt("retrovisorMeio",0)==1);

@@ -959,24 +959,22 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 			
 			corpoRigidoT1.isKinematic = isKinematic;
 			if (isKinematic) {
-				// The trailer branches also read and write the main body's velocity rather than
-				// their own.
-				m_velocity = corpoRigido.velocity;
-				m_angularVelocity = corpoRigido.angularVelocity;
+				m_velocityT1 = corpoRigidoT1.velocity;
+				m_angularVelocityT1 = corpoRigidoT1.angularVelocity;
 			} else {
-				corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-				corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+				corpoRigidoT1.AddForce(m_velocityT1, ForceMode.VelocityChange);
+				corpoRigidoT1.AddTorque(m_angularVelocityT1, ForceMode.VelocityChange);
 			}
 		}
 		if (corpoRigidoT2 != null) {
 			
 			corpoRigidoT2.isKinematic = isKinematic;
 			if (isKinematic) {
-				m_velocity = corpoRigido.velocity;
-				m_angularVelocity = corpoRigido.angularVelocity;
+				m_velocityT2 = corpoRigidoT2.velocity;
+				m_angularVelocityT2 = corpoRigidoT2.angularVelocity;
 			} else {
-				corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-				corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+				corpoRigidoT2.AddForce(m_velocityT2, ForceMode.VelocityChange);
+				corpoRigidoT2.AddTorque(m_angularVelocityT2, ForceMode.VelocityChange);
 			}
 		}
 	}

@@ -325,7 +325,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         //INT LIGHTS
         try {
             texObjLuzInterna1 = GameObject.Find("meshCompleto/model/lights_int_internal1");
-            texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T");
+            texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T1");
         } catch {
         }
         try {
@@ -597,7 +597,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     private void ConfiguraPecasComNomesNovos() {
         // Pieces found by name code inside the bus hierarchy override the scene-wide lookups
         // above. If several names match, the last one found wins.
-        Transform[] transforms = transform.GetComponentsInChildren<Transform>();
+        Transform[] transforms = transform.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < transforms.Length; i++) {
             Transform target = transforms[i];
             //VOLANTE
@@ -1155,7 +1155,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
         //SOM PORTA 3 ABRE (SEMPRE PORTA DA TRASEIRA)
         try {
-            if (somPorta2Abre != null) {
+            if (somPorta3Abre != null) {
                 GameObject objDeSom = new GameObject();
                 objDeSom.transform.parent = transform;
                 objDeSom.transform.localPosition = new Vector3(0, 0, 0);
@@ -1170,7 +1170,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
         //SOM PORTA 3 FECHA (SEMPRE PORTA DA TRASEIRA)
         try {
-            if (somPorta2Fecha != null) {
+            if (somPorta3Fecha != null) {
                 GameObject objDeSom = new GameObject();
                 objDeSom.transform.parent = transform;
                 objDeSom.transform.localPosition = new Vector3(0, 0, 0);
@@ -1299,7 +1299,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
         //SOM BOTOES FAROIS E SETAS
         try {
-            if (somBotoesFaroisESetas != null) {
+            if (somBotoesFaroisESetas != null && !ASsomBotoesFaroisESetas) {
                 GameObject objDeSom = new GameObject();
                 objDeSom.transform.parent = transform;
                 objDeSom.transform.localPosition = new Vector3(0, 0, 0);
@@ -1308,7 +1308,6 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
-                temSomArCondicionado1 = true;
             }
         } catch {
         }
@@ -1325,7 +1324,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
                 ASsomArCondicionado1.clip = somArCondicionado1;
                 ASsomArCondicionado1.loop = true;
                 ASsomArCondicionado1.maxDistance = 5f; ASsomArCondicionado1.minDistance = 0.3f; ASsomArCondicionado1.volume = 0.5f; ASsomArCondicionado1.priority = 250;
-                temSomArCondicionado2 = true;
+                temSomArCondicionado1 = true;
             }
         } catch {
         }
@@ -1340,6 +1339,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
                 ASsomArCondicionado2.clip = somArCondicionado2;
                 ASsomArCondicionado2.loop = true;
                 ASsomArCondicionado2.maxDistance = 5f; ASsomArCondicionado2.minDistance = 1f; ASsomArCondicionado2.volume = 0.8f; ASsomArCondicionado2.priority = 250;
+                temSomArCondicionado2 = true;
             }
         } catch {
         }
@@ -1607,6 +1607,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         luzInterna1Ativada = false;
         luzInterna2Ativada = false;
         luzInterna3Ativada = false;
+        LigaDesligaFarolAlto();
+        LigaDesligaFarolBaixo();
+        LigaDesligaLuzInterna(1);
+        LigaDesligaLuzInterna(2);
+        LigaDesligaLuzInterna(3);
     }
 
     private void LigaDesligaOnibus() {
@@ -1622,9 +1627,14 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
                 LigaDesligaMotorEVP5();
             }
-            // Switching off also clears every light flag, so nothing comes back on at the next
-            // start.
+            // Switching off also puts out every light and the air conditioning, so nothing comes
+            // back on at the next start.
             DesligaTodasAsLuzes();
+            estadoArCondicionado = 0;
+            ehPraTocarArCondicionado1 = false;
+            ehPraTocarArCondicionado2 = false;
+            StopAudio(ASsomArCondicionado1);
+            StopAudio(ASsomArCondicionado2);
         }
         // The interior parts that show the electrics are on follow the master switch on every body
         // section.
@@ -1677,13 +1687,13 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     }
 
     public void TocaValidador() {
-        if (!ASsomValidador.isPlaying) {
+        if (!ASsomValidador || !ASsomValidador.isPlaying) {
             TocaSom(ASsomValidador);
         }
     }
 
     public void TocaCatraca() {
-        if (!ASsomCatraca.isPlaying) {
+        if (!ASsomCatraca || !ASsomCatraca.isPlaying) {
             TocaSom(ASsomCatraca);
         }
     }
@@ -1786,10 +1796,10 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         } catch {
         }
 
-        // Exhaust smoke is destroyed unless particles are enabled. ProcessaAnimacoesLentas checks
-        // both the setting and the object.
+        // Exhaust smoke, where the bus has one, is destroyed unless particles are enabled.
+        // ProcessaAnimacoesLentas checks both the setting and the object.
         usarParticulas = PlayerPrefs.GetInt("particulasJogador", 0) == 1;
-        if (!usarParticulas) {
+        if (!usarParticulas && fumacaEscapamento) {
             Destroy(fumacaEscapamento.gameObject);
         }
 
@@ -2299,7 +2309,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
                 posicaoEspelhoMeioViewport = cameraAtual.WorldToViewportPoint(camEspMeio.transform.position);
                 if (Mathf.Clamp01(posicaoEspelhoMeioViewport.x) == posicaoEspelhoMeioViewport.x &&
                     Mathf.Clamp01(posicaoEspelhoMeioViewport.y) == posicaoEspelhoMeioViewport.y) {
-                    camEspMeio.SetActive(usarEspelhoDir);
+                    camEspMeio.SetActive(usarEspelhoMeio);
                 } else {
                     camEspMeio.SetActive(false);
                 }
@@ -2459,6 +2469,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
     Vector3 m_velocity = Vector3.zero;
     Vector3 m_angularVelocity = Vector3.zero;
+    Vector3 m_velocityT1, m_angularVelocityT1, m_velocityT2, m_angularVelocityT2;
     public void AcertaUltimaPosicao() {
         ultimaPosicao = transform.position;
     }
@@ -2479,21 +2490,21 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         if (corpoRigidoT1 != null) {
             corpoRigidoT1.isKinematic = isKinematic;
             if (isKinematic) {// Save velocity
-                m_velocity = corpoRigido.velocity;
-                m_angularVelocity = corpoRigido.angularVelocity;
+                m_velocityT1 = corpoRigidoT1.velocity;
+                m_angularVelocityT1 = corpoRigidoT1.angularVelocity;
             } else {// Restore velocity
-                corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-                corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+                corpoRigidoT1.AddForce(m_velocityT1, ForceMode.VelocityChange);
+                corpoRigidoT1.AddTorque(m_angularVelocityT1, ForceMode.VelocityChange);
             }
         }
         if (corpoRigidoT2 != null) {
             corpoRigidoT2.isKinematic = isKinematic;
             if (isKinematic) {// Save velocity
-                m_velocity = corpoRigido.velocity;
-                m_angularVelocity = corpoRigido.angularVelocity;
+                m_velocityT2 = corpoRigidoT2.velocity;
+                m_angularVelocityT2 = corpoRigidoT2.angularVelocity;
             } else {// Restore velocity
-                corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-                corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+                corpoRigidoT2.AddForce(m_velocityT2, ForceMode.VelocityChange);
+                corpoRigidoT2.AddTorque(m_angularVelocityT2, ForceMode.VelocityChange);
             }
         }
     }

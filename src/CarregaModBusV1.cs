@@ -131,15 +131,15 @@ public class CarregaModBusV1 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// No try here: a parse failure propagates to the caller. The defaults of 230 are far above
-	/// Unity's 0–1 color range, so an absent color gives an overbright light.
+	/// No try here: a parse failure propagates to the caller. The file gives each component from 0
+	/// to 255, 230 when absent; Unity's color takes 0 to 1.
 	/// </summary>
 	public Color LeCorRGB(ref INIParser ini, String secao)
 	{
 		return new Color (
-			(float)ini.ReadValue (secao, "colorR", 230),
-			(float)ini.ReadValue (secao, "colorG", 230),
-			(float)ini.ReadValue (secao, "colorB", 230)
+			(float)ini.ReadValue (secao, "colorR", 230) / 255f,
+			(float)ini.ReadValue (secao, "colorG", 230) / 255f,
+			(float)ini.ReadValue (secao, "colorB", 230) / 255f
 		);
 	}
 
@@ -392,9 +392,7 @@ public class CarregaModBusV1 : MonoBehaviour
 			light.range = (float)ini.ReadValue (secao, "range", 5);
 			light.intensity = (float)ini.ReadValue (secao, "intensity", 1.0);
 			light.shadows = LightShadows.None;
-			// cullingMask is set to a layer index, not a bit mask, so the lights affect whichever
-			// layers match that number's bits.
-			light.cullingMask = LayerMask.NameToLayer ("IluminacaoBusao");
+			light.cullingMask = 1 << LayerMask.NameToLayer ("IluminacaoBusao");
 			light.color = this.LeCorRGB (ref ini, secao);
 		}
 		catch
@@ -750,8 +748,7 @@ public class CarregaModBusV1 : MonoBehaviour
 					if (rootchild == null)
 					{
 						Debug.LogError ("Nao carregou o modelo!");
-						// A failed 3DS import aborts the whole load with null, leaving the base
-						// prefab already created in the scene.
+						Destroy (BusModelo);
 						return null;
 					}
 					//
@@ -815,6 +812,7 @@ public class CarregaModBusV1 : MonoBehaviour
 					if (rootchild == null)
 					{
 						Debug.LogError ("Nao carregou o modelo!");
+						Destroy (BusModelo);
 						return null;
 					}
 

@@ -173,6 +173,25 @@ public class DirigirTests : CenaDoOnibus
     }
 
     [Fact]
+    public void ArCondicionadoSoComOsSeusSonsEApagaComAEletrica()
+    {
+        PlayerPrefs.SetInt("tipoControleIdSalvo", 4);
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5, () =>
+        {
+            bus.somArCondicionado1 = AudioClip.Create("ar1", 22050, 1, 22050, false);
+            bus.somArCondicionado2 = AudioClip.Create("ar2", 22050, 1, 22050, false);
+            bus.fumacaEscapamento = null;
+        });
+        bool tocando(AudioClip som) => System.Array.Exists(Object.FindObjectsOfType<AudioSource>(), a => a.clip == som && a.isPlaying);
+        Aperta(CyveviaInputConstants.strAirConditioning);
+        Assert.True(tocando(bus.somArCondicionado1));
+
+        Aperta(CyveviaInputConstants.strTurnOnElectric);
+        Assert.False(tocando(bus.somArCondicionado1) || tocando(bus.somArCondicionado2));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void CambioManualDeixaSoAFisicaVPP()
     {
         MEPCONTROL.usarBusManual = true;

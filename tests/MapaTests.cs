@@ -138,4 +138,27 @@ public class MapaTests : Cena
         Assert.Equal(900, origem.distanciaDaOrigem);
         Assert.Equal(new Vector3(0, 0, 900), origem.transform.position);
     }
+
+    [Fact]
+    public void CadaParteDoOnibusArticuladoSegueComASuaVelocidadeQuandoAOrigemAnda()
+    {
+        CYVEVIAControlesBus onibus = null;
+        FloatingOrigin origem = null;
+        Host.Build(() =>
+        {
+            onibus = new GameObject("onibus", typeof(Rigidbody)).AddComponent<CYVEVIAControlesBus>();
+            onibus.enabled = false;
+            onibus.podeMoverOrigin = true;
+            onibus.corpoRigido = onibus.GetComponent<Rigidbody>();
+            onibus.corpoRigidoT1 = new GameObject("reboque", typeof(Rigidbody)).GetComponent<Rigidbody>();
+            origem = new GameObject("Main Camera").AddComponent<FloatingOrigin>();
+            origem.scriptJogador = onibus;
+        });
+        onibus.corpoRigido.velocity = new Vector3(0, 0, 10);
+        onibus.corpoRigidoT1.velocity = new Vector3(0, 0, 9);
+        origem.transform.position = new Vector3(600, 0, 0);
+        Host.Step(2);
+        Assert.Equal(new Vector3(0, 0, 10), onibus.corpoRigido.velocity);
+        Assert.Equal(new Vector3(0, 0, 9), onibus.corpoRigidoT1.velocity);
+    }
 }

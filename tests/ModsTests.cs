@@ -111,11 +111,12 @@ public class ModsTests : CenaDoOnibus
     [Fact]
     public void OnibusDeModV1ComRodasSomECambio()
     {
-        Escreve("buses/meubus", "[config]\nbaseDir=meubus_arquivos\nmodels1=modelos.ini\nwheels1=rodas.ini\nsounds1=sons.ini\nengine1auto=cambio.ini\n[mod]\nname=Meu Bus\n[data]\nnumAxles1=2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n");
+        Escreve("buses/meubus", "[config]\nbaseDir=meubus_arquivos\nmodels1=modelos.ini\nwheels1=rodas.ini\nsounds1=sons.ini\nengine1auto=cambio.ini\nlights1=luzes.ini\n[mod]\nname=Meu Bus\n[data]\nnumAxles1=2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n");
         Escreve("buses/meubus_arquivos/modelos.ini", "[part1_3ds]\nmodel1=casco.3ds\nmodel1_posY=1\n");
         Escreve("buses/meubus_arquivos/casco.3ds", "3ds");
         Escreve("buses/meubus_arquivos/rodas.ini", "[leftwheel1]\nposX=-2\nposY=1\nposZ=3\nmass=80\nradius=0.55\n");
         Escreve("buses/meubus_arquivos/sons.ini", "[sounds]\nuse_multiple_sounds=0\n[engine_unique]\nfile=motor.wav\nmax_distance=90\n");
+        Escreve("buses/meubus_arquivos/luzes.ini", "[interior_light_1]\ncolorR=255\ncolorG=102\ncolorB=0\n");
         Escreve("buses/meubus_arquivos/cambio.ini", "[engine]\nmax_rpm=2800\n[automatic_gearbox]\nnum_forward_ratios=3\nfwd_ratio_1=3.5\nfwd_ratio_2=2\nfwd_ratio_3=1\n");
         using (var wav = new WaveFileWriter(Path.Combine(pasta, "buses/meubus_arquivos/motor.wav"), new WaveFormat(8000, 16, 1)))
             wav.WriteSamples(new short[800], 0, 800);
@@ -147,6 +148,9 @@ public class ModsTests : CenaDoOnibus
         Assert.Equal(new[] { 3.5f, 2f, 1f }, controlador.gearbox.forwardGearRatios);
         Assert.Equal(2800, controlador.engine.maxRpm);
         Assert.True(onibus.GetComponent<CYVEVIAControlesBus>().ehMod);
+        var luz = onibus.GetComponent<SetupModsCyveviaBus>().parentLuzInterna1.GetComponentInChildren<Light>();
+        Assert.Equal(1 << LayerMask.NameToLayer("IluminacaoBusao"), luz.cullingMask);
+        Assert.Equal((1f, 0.4f, 0f), (luz.color.r, luz.color.g, luz.color.b));
 
         Aperta(CyveviaInputConstants.strTurnOnElectric);
         ToqueAgeNoNovo(onibus, () => Assert.Equal(10000, controlador.data.Get(VehiclePhysics.Channel.Input, VehiclePhysics.InputData.Throttle)));

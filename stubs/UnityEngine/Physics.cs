@@ -130,7 +130,9 @@ namespace UnityEngine
         public float mass { get; set; } = 1;
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
-        public bool isKinematic { get; set; }
+        bool kinematic;
+        /// <summary>A body made dynamic again starts at rest: its script puts back the velocity it kept.</summary>
+        public bool isKinematic { get => kinematic; set { if (kinematic && !value) { velocity = Vector3.zero; angularVelocity = Vector3.zero; } kinematic = value; } }
         public bool useGravity { get; set; } = true;
         public Vector3 centerOfMass { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
