@@ -1671,7 +1671,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         // optimisation is on. The default of 300 gives 210 or 150.
         float distanciaVisivel = PlayerPrefs.GetInt("distanciaVisivel", 300);
         float distanciaVisivelEspelho = distanciaVisivel * 0.7f;
-        bool otimizarEspelhos = PlayerPrefs.GetInt("otimizarEspelhos", 0) == 1;
+        bool otimizarEspelhos = PlayerPrefs.GetInt("otimizarEspelhos", 1) == 1;
         if (otimizarEspelhos) {
             distanciaVisivelEspelho = distanciaVisivel * 0.5f;
         }

@@ -234,8 +234,8 @@ public class CyveviaCanvasPC : MonoBehaviour
 		}
 		try
 		{
-			// If the wheel script could not stay enabled, fall back to keyboard input.
-			if (scriptControleVolante != null && !scriptControleVolante.enabled)
+			// With no wheel script, or one that could not stay enabled, fall back to keyboard input.
+			if (scriptControleVolante == null || !scriptControleVolante.enabled)
 			{
 				TentaDesativarScriptVolanteEAtivarTecladoVPP();
 			}

@@ -1672,6 +1672,9 @@ public class CyveviaMobileControls : MonoBehaviour
 
     public static float inputAcelerador = 0;
 
+    // Kept from frame to frame, so the tilt steering eases toward the device's angle.
+    float m_SteerValue = 0.0f;
+
     void AplicaControleVolanteTilt()
     {
         float accelInput = 0.0f;
@@ -1679,7 +1682,6 @@ public class CyveviaMobileControls : MonoBehaviour
         float m_DeadZone = sldDeadZone.value;
         float m_SmoothPow = 3.0f;
         float m_SteerLerpSpeed = sldLerpSpeed.value;
-        float m_SteerValue = 0.0f;
         float m_TargetSteerAngle = sldMaxTargetAngle.value; //por padrao, 20 deveria ser o valor maximo conforme o volante de script. Mas temos uma variavel agora. Ela é ajustável.
         // Tilt steering reads only the x part of the normalized accelerometer vector, so the value
         // lies in -1..1 before it is clamped to the max tilt slider, which defaults to 0.9.
@@ -2005,27 +2007,25 @@ public class CyveviaMobileControls : MonoBehaviour
 
                         if (Input.GetKey(KeyCode.Keypad4))
                         {
-                            // This uses fixedDeltaTime inside Update, so the steering speed per
-                            // frame does not depend on the frame rate. At the default 0.02 fixed
-                            // step the wheel moves 0.02 per rendered frame.
-                            inputVolante -= 1f * Time.fixedDeltaTime;
+                            // The wheel turns 1 a second, whatever the frame rate.
+                            inputVolante -= 1f * Time.deltaTime;
                             inputVolante = Mathf.Clamp(inputVolante, -1f, 1f);
 
                         }
                         else if (Input.GetKey(KeyCode.Keypad6))
                         {
-                            inputVolante += 1f * Time.fixedDeltaTime;
+                            inputVolante += 1f * Time.deltaTime;
                             inputVolante = Mathf.Clamp(inputVolante, -1f, 1f);
                         }
                         else if (Input.GetKey(KeyCode.Keypad5))
                         {
                             if (inputVolante > 0)
                             {
-                                inputVolante -= 1f * Time.fixedDeltaTime;
+                                inputVolante -= 1f * Time.deltaTime;
                             }
                             else if (inputVolante < 0)
                             {
-                                inputVolante += 1f * Time.fixedDeltaTime;
+                                inputVolante += 1f * Time.deltaTime;
                             }
                             if (inputVolante != 0)
                             {

@@ -8,7 +8,7 @@ public class CyveviaUtils : MonoBehaviour
 {
     public static float LowPassFloat(float input, float output, float sensibilidade)
     {
-        return (output + sensibilidade * (input - output))*Time.deltaTime;
+        return output + sensibilidade * (input - output) * Time.deltaTime;
     }
 
     /// <summary>

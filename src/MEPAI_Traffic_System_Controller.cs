@@ -799,6 +799,8 @@ public static void PutBusIntoPool(GameObject obj)
 //CLEAR POOL
     public static void ClearCarPool()
     {
+		// A max of 0 at Start leaves the pool never created.
+		if (poolCar == null) return;
 
 		// Walks backwards so RemoveAt never shifts an index not yet visited.
 		for (int i = poolCar.Count - 1; i >= 0; --i)
@@ -818,6 +820,7 @@ public static void PutBusIntoPool(GameObject obj)
 
 public static void ClearPeoplePool()
 {
+	if (poolPeople == null) return;
 
 	//Percorre da ultima posição da poll ate a primeira
 	for (int i = poolPeople.Count - 1; i >= 0; --i)
@@ -837,6 +840,7 @@ public static void ClearPeoplePool()
 
 public static void ClearBusesPool()
 {
+	if (poolBuses == null) return;
 	
 	//Percorre da ultima posição da poll ate a primeira
 	for (int i = poolBuses.Count - 1; i >= 0; --i)

@@ -157,7 +157,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 
 	public void MakeTheCollision(){
 
-		if (!hasCrashed) {
+		if (!crashAlreadyConfigured) {
 			hasCrashed = true;
 			crashAlreadyConfigured = true;
 			UpdateCollidersAndWheelColliders (true);
@@ -449,6 +449,8 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 		// The ray direction is scaled by 30, but only the 30 distance argument limits how far the
 		// raycast reaches.
 		forwardRay = posicaoDosRaycast.transform.TransformDirection(Vector3.forward) * 30;
+		// Set when either side ray finds a car close by; the checks after it keep the stop.
+		bool carroDoLado = false;
 
 		if (MEPAI_Traffic_System_Controller.MEPAI_MelhorDetecaoDoPlayer) {
 			thePositionL = posicaoDosRaycast.transform.TransformPoint (-1.3f, 0, 0);
@@ -463,6 +465,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 					if (distanciaDoCarroEsquerda < 7) {
 						mustStop = true;
 						mustSlowDown = false;
+						carroDoLado = true;
 
 						if (aiUsesPhysics)
 							PHYSensors ();
@@ -487,6 +490,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 					if (distanciaDoCarroDireita < 7) {
 						mustStop = true;
 						mustSlowDown = false;
+						carroDoLado = true;
 
 						if (aiUsesPhysics)
 							PHYSensors ();
@@ -497,7 +501,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 					distanciaDoCarroDireita = 100f;
 				}
 			} else {
-				mustStop = false;
+				mustStop = carroDoLado;
 				mustSlowDown = false;
 			}
 
@@ -540,8 +544,8 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 			}
 
 			// With distanceFromCarAhead 3, stop under 3 units, slow under 7.5, brake lights under
-			// 10.
-			mustStop = distanciaDoCarroDaFrente < distanceFromCarAhead;
+			// 10. A car close at the side keeps the stop.
+			mustStop = carroDoLado || distanciaDoCarroDaFrente < distanceFromCarAhead;
 			ativaLuzFreio = distanciaDoCarroDaFrente < 10;
 
 			// At a stop marker the car only stops at the gap, never slows early, so it rolls right
@@ -626,9 +630,8 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 
 			Vector3 relativeVector = transform.InverseTransformPoint (nextWaypointPosition);
 
-			// x over magnitude runs from -1 to 1, used directly as degrees, so steering stays
-			// within about one degree.
-			newSteer = relativeVector.x / relativeVector.magnitude;
+			// x over magnitude runs from -1 to 1, scaled to the wheels' maximum steer angle.
+			newSteer = relativeVector.x / relativeVector.magnitude * PHYmaxSteer;
 		} catch {
 
 		}
@@ -701,11 +704,13 @@ public class NovoAI_SegueWaypoint : MonoBehaviour {
 
 	void SlowDown(){
 		// Adding accel squared and then multiplying by 0.98 settles where the two cancel; with
-		// accel 0.5 that is 12.25, still capped low by minSpeed.
+		// accel 0.5 that is 12.25, so the speed is held between minSpeed and speedLimit.
 		currentSpeed = (currentSpeed + accel * accel) * 0.98f;
 
 		if (currentSpeed < minSpeed)
 			currentSpeed = minSpeed;
+		if (currentSpeed > speedLimit)
+			currentSpeed = speedLimit;
 
 		MakeMovement ();
 	}

@@ -113,7 +113,8 @@ public class PassageirosPool : MonoBehaviour
 
     public static void ClearPassageiroPool()
     {
-
+        // Nothing to clear before the pool is created, or after a clear.
+        if (poolPassageiros == null) return;
 
         // Walks backwards so RemoveAt does not shift the indices still to be visited.
         for (int i = poolPassageiros.Count - 1; i >= 0; i--)

@@ -6,6 +6,9 @@ namespace Randomizer
     public static class RandomizadorDeListas
     {
 
+        // One generator for every call, so shuffles made in quick succession differ.
+        static System.Random rand = new System.Random();
+
         /// <summary>
         /// Fisher–Yates shuffle in place. Each item at i swaps with a random index from i to the
         /// end.
@@ -13,10 +16,6 @@ namespace Randomizer
         public static void Randomize<T>(this T[] items)
         {
 
-
-            // A new unseeded Random per call. Calls made in quick succession can repeat the same
-            // order.
-            System.Random rand = new System.Random();
 
             for (int i = 0; i < items.Length - 1; i++)
             {

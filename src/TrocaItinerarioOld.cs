@@ -23,7 +23,7 @@ public class TrocaItinerarioOld : MonoBehaviour
     public float changeInterval = 2.33f;
 
     private int indiceLetreiro;
-    private int indexAtual;
+    private int indexAtual = -1;
 
     public void TrocaItinerarioAutomatico()
     {
@@ -104,8 +104,8 @@ public class TrocaItinerarioOld : MonoBehaviour
                         letreiro3 = new Texture2D(1, 1, TextureFormat.RGB24, false);
                         letreiro3.LoadImage(texturinha3);
 
-                        // The array is replaced only after all three files load, so a failure
-                        // keeps the previous textures.
+                        // The array is replaced only after all three files load; a failure goes
+                        // on to the built-in sign below.
                         destinosLetreiro[0].texturasLetreiro[0] = null;
                         destinosLetreiro[0].texturasLetreiro[1] = null;
                         destinosLetreiro[0].texturasLetreiro[2] = null;
@@ -117,6 +117,7 @@ public class TrocaItinerarioOld : MonoBehaviour
                     {
                         System.GC.Collect();
                         Resources.UnloadUnusedAssets();
+                        throw;
                     }
                 }
                 catch
@@ -137,10 +138,12 @@ public class TrocaItinerarioOld : MonoBehaviour
         if (Input.GetKeyUp(KeyCode.Home))
         {
             indiceLetreiro++;
+            indexAtual = -1;
         }
         else if (Input.GetKeyUp(KeyCode.End))
         {
             indiceLetreiro--;
+            indexAtual = -1;
         }
 
         // Home/End wrap out-of-range values back to 0, so End from entry 0 goes to 0, not to the

@@ -138,8 +138,8 @@ public class WaiPointCYVEVIA : MonoBehaviour
 
     /// <summary>
     /// Samples a quadratic Bezier through this point, next and next-of-next, with t running 0..1
-    /// over curveInterations steps. With 3 steps, t is 0, 0.5 and 1. The loop index never reaches
-    /// curveInterations, so only index 0 is left out.
+    /// over curveInterations steps. With 3 steps, t is 0, 0.5 and 1. The ends are this point and
+    /// next-of-next, so only the points between them are made.
     /// </summary>
     void CriaWaypointsInterpolados()
     {
@@ -159,7 +159,7 @@ public class WaiPointCYVEVIA : MonoBehaviour
         {
             t = i / (curveInterations - 1f);
             pintermediario = (1 - t) * (1- t) * p0 + 2 * (1-t) * t * p1 + t * t * p2;
-            if (i != 0 && i != curveInterations)
+            if (i != 0 && i != curveInterations - 1)
             {
             intermediarios[i] = new GameObject();
             intermediarios[i].transform.position = pintermediario;

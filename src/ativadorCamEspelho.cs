@@ -15,8 +15,9 @@ void Awake () {
 		Destroy (this);
 	}
 	
-	// The setting defaults to 0, so with no saved preference the mirrors render every frame.
-	if (PlayerPrefs.GetInt("otimizarEspelhos",0) == 0) {
+	// The setting defaults to 1, as on the options screen, so with no saved preference the
+	// mirrors are optimised.
+	if (PlayerPrefs.GetInt("otimizarEspelhos",1) == 0) {
 		Destroy(this);
 	}
 	

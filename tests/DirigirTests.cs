@@ -192,6 +192,33 @@ public class DirigirTests : CenaDoOnibus
     }
 
     [Fact]
+    public void VolanteSalvoSemVolanteNaCenaDeixaOTecladoNoOnibus()
+    {
+        PlayerPrefs.SetInt("tipoControleIdSalvo", (int)CyveviaMobileControls.tdsControles.volanteLogitech);
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.VPPRO, () =>
+        {
+            var canvasPC = new GameObject("CanvasPC").AddComponent<CyveviaCanvasPC>();
+            MenuPrincipal.Liga(canvasPC);
+            canvasPC.tdsMenusAbertos = new[] { canvasPC.menuControles, canvasPC.menuAjustesBusao };
+        });
+        Assert.True(bus.GetComponent<VPStandardInputCyvevia>().enabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void InclinarOAparelhoViraOVolanteAosPoucos()
+    {
+        PlayerPrefs.SetInt("tipoControleIdSalvo", (int)CyveviaMobileControls.tdsControles.tilt1);
+        MontaOnibus(CYVEVIAControlesBus.tipoControleCarro.EVP5, () => controles.sldMaxTargetAngle.maxValue = 90);
+        var veiculo = bus.GetComponent<EVP.VehicleController>();
+        Host.SetAcceleration(new Vector3(0.2f, -0.98f, 0));
+        Host.Step(2);
+        Assert.InRange(veiculo.steerInput, 0.005f, 0.05f);
+        Host.Step(300);
+        Assert.Equal(0.49f, veiculo.steerInput, 2);
+    }
+
+    [Fact]
     public void CambioManualDeixaSoAFisicaVPP()
     {
         MEPCONTROL.usarBusManual = true;

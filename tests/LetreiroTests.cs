@@ -63,13 +63,25 @@ public class LetreiroTests : Cena
         PlayerPrefs.SetInt("letreiro", 0);
         var antigo = Tela<TrocaItinerarioOld>(t => { t.destinosLetreiro = destinos; t.meshsLetreiros = new[] { Peca("letreiro") }; });
         antigo.TrocaItinerarioAutomatico();
-        Host.Step(120);
-        Assert.Equal(12, antigo.meshsLetreiros[0].material.mainTexture.width);
-
         Host.SetKey(KeyCode.Home, true);
         Host.Step();
         Host.SetKey(KeyCode.Home, false);
-        Host.Step(120);
+        Host.Step();
         Assert.Same(destinos[1].texturasLetreiro[0], antigo.meshsLetreiros[0].material.mainTexture);
+        Host.SetKey(KeyCode.End, true);
+        Host.Step();
+        Host.SetKey(KeyCode.End, false);
+        Host.Step(120);
+        Assert.Equal(12, antigo.meshsLetreiros[0].material.mainTexture.width);
+
+        // A sign whose files can't all be read gives way to the line's built-in sign.
+        PlayerPrefs.SetString("mapa", "Aricanduva");
+        PlayerPrefs.SetString("entrypoint", "Terminal");
+        var embutido = new Texture2D(8, 8);
+        Host.RegisterResource("imgsLetreiros/Aricanduva/Terminal/3", embutido);
+        File.Delete(pasta + "/dest/0/3.png");
+        antigo.TrocaItinerarioAutomatico();
+        Assert.Equal(-1, PlayerPrefs.GetInt("letreiro"));
+        Assert.Same(embutido, destinos[0].texturasLetreiro[2]);
     }
 }

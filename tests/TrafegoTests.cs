@@ -155,12 +155,100 @@ public class TrafegoTests : Cena
         MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 10), Quaternion.identity, GameObject.Find("wp1").transform);
         carro = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => c.gameObject.activeSelf);
         Host.Step(300);
-        Assert.InRange(carro.transform.position.z, 25, 31.5f);
+        // The side rays find the bus 7 units ahead and stop the car there.
+        Assert.InRange(carro.transform.position.z, 24.5f, 26);
         Assert.True(carro.ativaLuzFreio);
 
         GameObject.Find("onibus").SetActive(false);
         Host.Step(100);
         Assert.True(carro.transform.position.z > 40);
+    }
+
+    /// <summary>One car from the pool of carros on a straight road north, with the scene's objects from monta.</summary>
+    static NovoAI_SegueWaypoint UmCarro(System.Action monta, int carros = 1)
+    {
+        PlayerPrefs.SetInt("maxCars", carros);
+        RegistraVeiculos();
+        Host.Build(() =>
+        {
+            CameraPrincipal(typeof(MEPAI_Traffic_System_Controller));
+            Caminho(new Vector3(0, 0, 10), new Vector3(0, 0, 400), 2);
+            monta();
+        });
+        Host.Step();
+        MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 10), Quaternion.identity, GameObject.Find("wp1").transform);
+        return System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => c.gameObject.activeSelf);
+    }
+
+    static GameObject Caixa(string nome, string tag, Vector3 tamanho, Vector3 posicao)
+    {
+        var caixa = new GameObject(nome) { tag = tag };
+        caixa.AddComponent<BoxCollider>().size = tamanho;
+        caixa.transform.position = posicao;
+        return caixa;
+    }
+
+    [Fact]
+    public void CarroQueSegueOJogadorDePertoNaoPassaDoSeuLimite()
+    {
+        GameObject jogador = null;
+        var carro = UmCarro(() =>
+        {
+            ((GameObject)Resources.Load("carrosAI/Compact_1A")).GetComponent<NovoAI_SegueWaypoint>().accel = 0.7f;
+            jogador = Caixa("onibus", "Player", new Vector3(2, 3, 12), Vector3.zero);
+        });
+        float maiorPasso = 0;
+        for (int f = 0; f < 300; f++)
+        {
+            // The player drives just ahead, 6 units past the car's sensor: near enough to slow down.
+            jogador.transform.position = carro.transform.position + new Vector3(0, 0, 14.5f);
+            float z = carro.transform.position.z;
+            Host.Step();
+            maiorPasso = Mathf.Max(maiorPasso, carro.transform.position.z - z);
+        }
+        Assert.InRange(maiorPasso, 0.01f, carro.speedLimit * 0.02f + 0.0001f);
+    }
+
+    [Fact]
+    public void CarroParaPeloCarroQueOSensorDoLadoVe()
+    {
+        var carro = UmCarro(() => Caixa("lado", "AIBus", new Vector3(1.4f, 2, 4), new Vector3(-1.8f, 0, 40)));
+        Host.Step(300);
+        float parado = carro.transform.position.z;
+        Assert.InRange(parado, 28.5f, 31);
+        Host.Step(200);
+        Assert.Equal(parado, carro.transform.position.z);
+
+        Host.Build(() => Caixa("muro", "Untagged", new Vector3(1, 5, 1), new Vector3(0, 0, 55)));
+        Host.Step(200);
+        Assert.Equal(parado, carro.transform.position.z);
+    }
+
+    [Fact]
+    public void CarroQueBateNoCarroJaBatidoTambemFicaBatido()
+    {
+        var batido = UmCarro(() => { }, 2);
+        MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 8), Quaternion.identity, GameObject.Find("wp1").transform);
+        var atras = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => c.gameObject.activeSelf && c != batido);
+        batido.MakeTheCollision();
+        Host.Trigger(batido.gameObject, atras.GetComponent<Collider>(), "Stay");
+        Host.Trigger(atras.gameObject, batido.GetComponent<Collider>(), "Stay");
+        Host.Step();
+        Assert.True(atras.crashAlreadyConfigured);
+        Assert.True(atras.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LimparOTrafegoRefazAsPoolsMesmoSemPedestresNemOnibus()
+    {
+        // As in a new game, no pool was made before this map's Start.
+        MEPAI_Traffic_System_Controller.poolPeople = MEPAI_Traffic_System_Controller.poolBuses = null;
+        PlayerPrefs.SetInt("maxPeds", 0);
+        PlayerPrefs.SetInt("maxBuses", 0);
+        UmCarro(() => { });
+        MEPAI_Traffic_System_Controller.MatarTodosCarros();
+        Assert.Single(MEPAI_Traffic_System_Controller.poolCar);
+        Assert.Empty(MEPAI_Traffic_System_Controller.poolPeople);
     }
 
     [Fact]
