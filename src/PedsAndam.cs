@@ -41,9 +41,8 @@ public class PedsAndam : MonoBehaviour
             if (Physics.Raycast(ray, out hit))
             {
                 agent.SetDestination(hit.point);
+                transform.LookAt(hit.point);
             }
-            // Runs even when the raycast misses, in which case hit keeps its default point.
-            transform.LookAt(hit.point);
         }
 
 

@@ -295,7 +295,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
     /// </summary>
     public void AtivaAnimatorAgora()
     {
-        if (anim.enabled)
+        if (anim.enabled && !jaPediuPraDesativarAnimator)
         {
             return;
         }

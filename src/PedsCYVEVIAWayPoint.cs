@@ -108,7 +108,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
                 scriptDoAI = pedQueEntrou.GetComponent<PedsCYVEVIASegueWayPoint>();
                 if (nextWayPoint)
                 {
-                    if (scriptDoAI.waypoint.transform == transform || scriptDoAI.waypoint == false)
+                    if (scriptDoAI.waypoint == false || scriptDoAI.waypoint.transform == transform)
                     {
                         bool aplicaAltPoint = false;
                         if (altWayPoint)

@@ -97,6 +97,8 @@ public class pessoaNaFrente : MonoBehaviour
     {
         if (pulaFrame)
         {
+            // The ped walks on while detection is suspended.
+            scriptMovimento.temGenteNaFrenteAndando = false;
             return;
         }
         if (scriptMovimento.tipoMovimento == 0)

@@ -154,6 +154,39 @@ public class PassageirosTests : CenaDoOnibus
     }
 
     [Fact]
+    public void PassageiroBarradoPorOutroNaFrenteSegueEnquantoADeteccaoPausa()
+    {
+        PedsCYVEVIASegueWayPoint andando = null;
+        Collider outro = null;
+        Host.Build(() =>
+        {
+            CameraPrincipal();
+            andando = Object.Instantiate(Passageiro()).GetComponent<PedsCYVEVIASegueWayPoint>();
+            andando.waypoint = Ponto("destino", null, new Vector3(0, 0, 10));
+            andando.tipoMovimento = 1;
+            var parado = Object.Instantiate(Passageiro(), new Vector3(0, 0, 1), Quaternion.identity);
+            outro = Ponto("corpo", parado.transform, Vector3.zero).gameObject.AddComponent<CapsuleCollider>();
+            outro.tag = "CYVEVIAPeds";
+        });
+        var frente = andando.GetComponent<Passageiros>().scriptTriggerPessoaNaFrente.gameObject;
+        // The engine reports the contact after each physics step.
+        System.Collections.IEnumerator Contato()
+        {
+            while (true)
+            {
+                yield return new WaitForFixedUpdate();
+                Host.Trigger(frente, outro, "Stay");
+            }
+        }
+        andando.StartCoroutine(Contato());
+        Host.Step(10);
+        Assert.True(andando.temGenteNaFrenteAndando);
+        Host.Step(110);
+        Assert.False(andando.temGenteNaFrenteAndando);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void PortasAbremEAnimamPelasTeclas()
     {
         CYVEVIACadaPortaBus dianteira = null, esquerda = null;

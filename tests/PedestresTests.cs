@@ -3,15 +3,21 @@ using Xunit;
 
 public class PedestresTests : Cena
 {
-    [Fact]
-    public void PedestresSurgemAndamOCaminhoESaoTiradosLonge()
+    /// <summary>Only pedestrians in the traffic, up to maxPeds, from the pool's prefabs.</summary>
+    static void SoPedestres(int maxPeds)
     {
         PlayerPrefs.SetInt("maxCars", 0);
-        PlayerPrefs.SetInt("maxPeds", 2);
+        PlayerPrefs.SetInt("maxPeds", maxPeds);
         PlayerPrefs.SetInt("maxBuses", 0);
         var pedestre = PassageirosTests.Passageiro();
         foreach (var nome in new[] { "Civilian_Female01", "Civilian_Male03", "Civilian_Male04", "Security_officer_Male01" })
             Host.RegisterResource("pedsAI/" + nome, pedestre);
+    }
+
+    [Fact]
+    public void PedestresSurgemAndamOCaminhoESaoTiradosLonge()
+    {
+        SoPedestres(2);
         Host.Build(() =>
         {
             var camera = CameraPrincipal();
@@ -49,6 +55,26 @@ public class PedestresTests : Cena
         Assert.NotNull(distante);
         Host.Step(400);
         Assert.False(distante.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void PassageiroSemDestinoQueChegaAUmPontoDoCaminhoSegueProProximo()
+    {
+        SoPedestres(1);
+        Host.Build(() => CameraPrincipal(typeof(MEPAI_Traffic_System_Controller)));
+        Host.Step();
+        PedsCYVEVIAWayPoint ponto = null;
+        PedsCYVEVIASegueWayPoint passageiro = null;
+        Host.Build(() =>
+        {
+            ponto = new GameObject("ponto").AddComponent<PedsCYVEVIAWayPoint>();
+            ponto.nextWayPoint = new GameObject("proximo").transform;
+            passageiro = Object.Instantiate(PassageirosTests.Passageiro()).GetComponent<PedsCYVEVIASegueWayPoint>();
+        });
+        Host.Step();
+        Host.Trigger(ponto.gameObject, passageiro.GetComponent<Collider>());
+        Assert.Same(ponto.nextWayPoint, passageiro.waypoint);
         Assert.Empty(Host.Errors);
     }
 
