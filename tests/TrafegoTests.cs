@@ -139,21 +139,7 @@ public class TrafegoTests : Cena
     [Fact]
     public void CarroParaPeloOnibusDoJogadorNaFrente()
     {
-        PlayerPrefs.SetInt("maxCars", 2);
-        RegistraVeiculos();
-        NovoAI_SegueWaypoint carro = null;
-        Host.Build(() =>
-        {
-            var camera = CameraPrincipal();
-            camera.AddComponent<MEPAI_Traffic_System_Controller>();
-            var caminho = Caminho(new Vector3(0, 0, 10), new Vector3(0, 0, 40), 3);
-            var jogador = new GameObject("onibus") { tag = "Player" };
-            jogador.AddComponent<BoxCollider>().size = new Vector3(3, 3, 12);
-            jogador.transform.position = new Vector3(0, 0, 40);
-        });
-        Host.Step();
-        MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(new Vector3(0, 0, 10), Quaternion.identity, GameObject.Find("wp1").transform);
-        carro = System.Array.Find(Object.FindObjectsOfType<NovoAI_SegueWaypoint>(), c => c.gameObject.activeSelf);
+        var carro = UmCarro(() => Caixa("onibus", "Player", new Vector3(3, 3, 12), new Vector3(0, 0, 40)));
         Host.Step(300);
         // The side rays find the bus 7 units ahead and stop the car there.
         Assert.InRange(carro.transform.position.z, 24.5f, 26);
