@@ -198,11 +198,11 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		try{camEspEsq.SetActive(usarEspelhoEsq);}catch{}
 		try{camEspDir.SetActive(usarEspelhoDir);}catch{}
 		try{camEspMeio.SetActive(usarEspelhoMeio);}catch{}
-		float f = PlayerPrefs.GetInt("distanciaVisivel",300);
-		float n = f*0.7f;
-		if (PlayerPrefs.GetInt("otimizarEspelhos",1)==1){n = f*0.5f;}
-		try{camEspEsq.GetComponent<Camera>().farClipPlane = n;}catch{}
-		try{camEspDir.GetComponent<Camera>().farClipPlane = n;}catch{}
+		float distanciaVisivel = PlayerPrefs.GetInt("distanciaVisivel",300);
+		float distanciaVisivelEspelho = distanciaVisivel*0.7f;
+		if (PlayerPrefs.GetInt("otimizarEspelhos",1)==1){distanciaVisivelEspelho = distanciaVisivel*0.5f;}
+		try{camEspEsq.GetComponent<Camera>().farClipPlane = distanciaVisivelEspelho;}catch{}
+		try{camEspDir.GetComponent<Camera>().farClipPlane = distanciaVisivelEspelho;}catch{}
 
 	}
 
@@ -304,7 +304,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		if (MEPCONTROL.usarReflexos)
 		{
 			refProbe = Instantiate<GameObject>(Resources.Load("refProbeReflexosBus") as GameObject);
-			refProbe.transform.SetParent(base.transform);
+			refProbe.transform.SetParent(transform);
 			refProbe.transform.localPosition = Vector3.zero;
 			refProbe.transform.localRotation = Quaternion.identity;
 		}

@@ -57,8 +57,8 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 	// Para configuração automatica
 	public void ConfigurarLetreiroTemp()
 	{
-		TrocaItinerario x = GetComponent<TrocaItinerario>();
-		if(x == null) return;
+		TrocaItinerario letreiro = GetComponent<TrocaItinerario>();
+		if(letreiro == null) return;
 
 		// LETREIRO DIGITAL DO LATERAL
 		List<MeshRenderer> lstLT = new List<MeshRenderer>();
@@ -76,8 +76,8 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		}
 		// The flag follows whether any part was found, but the array is only replaced when there
 		// are matches, so an empty search leaves the previous array in place.
-		x.usarLetreiroDigital = lstLT.Count > 0;
-		if(x.usarLetreiroDigital) x.meshsLetreiros = lstLT.ToArray();
+		letreiro.usarLetreiroDigital = lstLT.Count > 0;
+		if(letreiro.usarLetreiroDigital) letreiro.meshsLetreiros = lstLT.ToArray();
 
 		// CAPELINHA DIGITAL
 		List<MeshRenderer> lstLV = new List<MeshRenderer>();
@@ -89,8 +89,8 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 				}
 			} catch{}
 		}
-		x.usarCapelinhaDigital = lstLV.Count > 0;
-		if(x.usarCapelinhaDigital) x.meshsCapelinhasDigitais = lstLV.ToArray();
+		letreiro.usarCapelinhaDigital = lstLV.Count > 0;
+		if(letreiro.usarCapelinhaDigital) letreiro.meshsCapelinhasDigitais = lstLV.ToArray();
 
 		// LONA SO LINHA
 		List<MeshRenderer> lstLL = new List<MeshRenderer>();
@@ -102,8 +102,8 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 				}
 			} catch{}
 		}
-		x.usarLetreiroLonaSoLinha = lstLL.Count > 0;
-		if(x.usarLetreiroLonaSoLinha) x.meshsLetreirosLonaSoLinha = lstLL.ToArray();
+		letreiro.usarLetreiroLonaSoLinha = lstLL.Count > 0;
+		if(letreiro.usarLetreiroLonaSoLinha) letreiro.meshsLetreirosLonaSoLinha = lstLL.ToArray();
 
 		// LONA SO DESTINO
 		List<MeshRenderer> lstLD = new List<MeshRenderer>();
@@ -115,15 +115,15 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 				}
 			} catch{}
 		}
-		x.usarLetreiroLonaSoDestino = lstLD.Count > 0;
-		if(x.usarLetreiroLonaSoDestino) 
-			x.meshsLetreirosLonaSoDestinos = lstLD.ToArray();
+		letreiro.usarLetreiroLonaSoDestino = lstLD.Count > 0;
+		if(letreiro.usarLetreiroLonaSoDestino) 
+			letreiro.meshsLetreirosLonaSoDestinos = lstLD.ToArray();
 	}
 
 	public void ConfigurarSkinsTemp()
 	{
-		carregaSkin x = GetComponent<carregaSkin>();
-		if(x == null) return;
+		carregaSkin skin = GetComponent<carregaSkin>();
+		if(skin == null) return;
 
 		List<Renderer> lstMs = new List<Renderer>();
 		foreach (Transform tr in transform.GetComponentsInChildren<Transform>())
@@ -135,7 +135,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 			} catch{}
 		}
 		// With no "SK1" parts the existing skin list is left untouched rather than cleared.
-		if(lstMs.Count > 0) x.pecasPraMudarSkin = lstMs.ToArray();
+		if(lstMs.Count > 0) skin.pecasPraMudarSkin = lstMs.ToArray();
 	}
 
 	public Transform[] RetornaPortasEncontradas(string idDaPorta)
@@ -161,11 +161,11 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 
 	public void ConfigurarPortasTemp()
 	{
-		CYVEVIACtrlPortasPeds x = GetComponent<CYVEVIACtrlPortasPeds>();
+		CYVEVIACtrlPortasPeds portas = GetComponent<CYVEVIACtrlPortasPeds>();
 		// Throws if the bus has no CYVEVIACtrlPortasPeds; ConfiguraBusaoTemp wraps this call in a try,
 		// so doors are silently left unconfigured.
-		int qtdePortasDir = x.PortasDireitas.Length;
-		int qtdePortasEsq = x.PortasEsquerdas.Length;
+		int qtdePortasDir = portas.PortasDireitas.Length;
+		int qtdePortasEsq = portas.PortasEsquerdas.Length;
 
 		// qtde de portas direita
 		if(qtdePortasDir > 0){
@@ -179,20 +179,20 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 						// Each door has two leaves: suffix 1 is the first leaf and suffix 2 the
 						// second, with the leading digit as the door number and R or L as the
 						// side.
-						x.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("1R1");
-						x.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("1R2");
+						portas.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("1R1");
+						portas.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("1R2");
 						break;
 					case 1:
-						x.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("2R1");
-						x.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("2R2");
+						portas.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("2R1");
+						portas.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("2R2");
 						break;
 					case 2:
-						x.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("3R1");
-						x.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("3R2");
+						portas.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("3R1");
+						portas.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("3R2");
 						break;
 					case 3:
-						x.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("4R1");
-						x.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("4R2");
+						portas.PortasDireitas[n].objPortaFolha1 = RetornaPortasEncontradas("4R1");
+						portas.PortasDireitas[n].objPortaFolha2 = RetornaPortasEncontradas("4R2");
 						break;
 				}
 			}
@@ -205,20 +205,20 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 				switch(b)
 				{
 					case 0: 
-						x.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("1L1");
-						x.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("1L2");
+						portas.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("1L1");
+						portas.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("1L2");
 						break;
 					case 1:
-						x.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("2L1");
-						x.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("2L2");
+						portas.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("2L1");
+						portas.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("2L2");
 						break;
 					case 2:
-						x.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("3L1");
-						x.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("3L2");
+						portas.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("3L1");
+						portas.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("3L2");
 						break;
 					case 3:
-						x.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("4L1");
-						x.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("4L2");
+						portas.PortasEsquerdas[b].objPortaFolha1 = RetornaPortasEncontradas("4L1");
+						portas.PortasEsquerdas[b].objPortaFolha2 = RetornaPortasEncontradas("4L2");
 						break;
 				}
 			}

@@ -64,14 +64,13 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 			// keeps its own setup.
 			if (!ehMod)
 			{
-				bool flag = ehCambioManual;
-				// flag2 is always false, so the clutch is a torque converter in both the manual
-				// and automatic branches.
-				bool flag2 = false;
-				if (flag)
+				// ehEmbreagemSeco is always false, so the clutch is a torque converter in both the
+				// manual and automatic branches.
+				bool ehEmbreagemSeco = false;
+				if (ehCambioManual)
 				{
 					scriptDirigivelVP.gearbox.type = Gearbox.Type.Manual; //tipo de câmbio
-					if (flag2)
+					if (ehEmbreagemSeco)
 					{
 						scriptDirigivelVP.clutch.type = Engine.ClutchType.DiskFriction;
 					}
@@ -192,11 +191,11 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		// A flag is true when its stored value is 1, or when nothing is stored yet (default 1).
 		// Because saving stores the inverse, each flag here is the opposite of the state last
 		// saved. The Clicou calls below then run with that value.
-		janelasAWBKabertas = ((PlayerPrefs.GetInt(base.gameObject.name + "_AWBKopen", 1) == 1) ? true : false);
-		janelasAWFRabertas = ((PlayerPrefs.GetInt(base.gameObject.name + "_AWFRopen", 1) == 1) ? true : false);
-		janelasAWDabertas = ((PlayerPrefs.GetInt(base.gameObject.name + "_AWDopen", 1) == 1) ? true : false);
-		tampaoAEM1aberto = ((PlayerPrefs.GetInt(base.gameObject.name + "_AEM1open", 1) == 1) ? true : false);
-		parasolAtivadoASU = ((PlayerPrefs.GetInt(base.gameObject.name + "_ASUopen", 1) == 1) ? true : false);
+		janelasAWBKabertas = PlayerPrefs.GetInt(gameObject.name + "_AWBKopen", 1) == 1;
+		janelasAWFRabertas = PlayerPrefs.GetInt(gameObject.name + "_AWFRopen", 1) == 1;
+		janelasAWDabertas = PlayerPrefs.GetInt(gameObject.name + "_AWDopen", 1) == 1;
+		tampaoAEM1aberto = PlayerPrefs.GetInt(gameObject.name + "_AEM1open", 1) == 1;
+		parasolAtivadoASU = PlayerPrefs.GetInt(gameObject.name + "_ASUopen", 1) == 1;
 		ClicouAbrirJanelasAWBK();
 		ClicouAbrirJanelasAWFR();
 		ClicouAbrirJanelasAWD();
@@ -229,43 +228,43 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		// one as 1.
 		if (janelasAWBKabertas)
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AWBKopen", 0);
+			PlayerPrefs.SetInt(gameObject.name + "_AWBKopen", 0);
 		}
 		else
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AWBKopen", 1);
+			PlayerPrefs.SetInt(gameObject.name + "_AWBKopen", 1);
 		}
 		if (janelasAWFRabertas)
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AWFRopen", 0);
+			PlayerPrefs.SetInt(gameObject.name + "_AWFRopen", 0);
 		}
 		else
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AWFRopen", 1);
+			PlayerPrefs.SetInt(gameObject.name + "_AWFRopen", 1);
 		}
 		if (janelasAWDabertas)
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AWDopen", 0);
+			PlayerPrefs.SetInt(gameObject.name + "_AWDopen", 0);
 		}
 		else
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AWDopen", 1);
+			PlayerPrefs.SetInt(gameObject.name + "_AWDopen", 1);
 		}
 		if (tampaoAEM1aberto)
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AEM1open", 0);
+			PlayerPrefs.SetInt(gameObject.name + "_AEM1open", 0);
 		}
 		else
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_AEM1open", 1);
+			PlayerPrefs.SetInt(gameObject.name + "_AEM1open", 1);
 		}
 		if (parasolAtivadoASU)
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_ASUopen", 0);
+			PlayerPrefs.SetInt(gameObject.name + "_ASUopen", 0);
 		}
 		else
 		{
-			PlayerPrefs.SetInt(base.gameObject.name + "_ASUopen", 1);
+			PlayerPrefs.SetInt(gameObject.name + "_ASUopen", 1);
 		}
 	}
 }

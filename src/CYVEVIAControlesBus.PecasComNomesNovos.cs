@@ -1,4 +1,7 @@
-public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class CYVEVIAControlesBus : MonoBehaviour {
     /// <summary>
     /// Sorts the model's parts by case-sensitive substring codes in their names. Matches go into
     /// lists, shared fields and material slots, and an animation is enabled only for groups whose
@@ -9,65 +12,65 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
     private void ConfiguraPecasComNomesNovos() {
         // GetComponentsInChildren includes the root itself and, with true, inactive parts too, so
         // lamps that start switched off also take the root's layer.
-        foreach (UnityEngine.Transform peca in meshRootPrasCamadas.GetComponentsInChildren<UnityEngine.Transform>(true)) {
+        foreach (Transform peca in meshRootPrasCamadas.GetComponentsInChildren<Transform>(true)) {
             peca.gameObject.layer = meshRootPrasCamadas.layer;
         }
         // These lists are local; each one is copied into a field with ToArray, so the fields never
         // share storage with them.
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaPPSD = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaPRPM = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWIP = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWBKOn = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWBKOff = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWFROn = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWFROff = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWDOn = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAWDOff = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAEM1On = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAEM1Off = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaASUOn = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaASUOff = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaABLKOff = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaABLKOnR = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaABLKOnL = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAKEYOff = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAKEYOn1 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAKEYOn2 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGB1 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGB2 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGB3 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGB4 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGB5 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGB6 = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGBR = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaAGBN = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.Transform> listaATU1 = new System.Collections.Generic.List<UnityEngine.Transform>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaZTWN = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
-        System.Collections.Generic.List<UnityEngine.MeshRenderer> listaZTWC = new System.Collections.Generic.List<UnityEngine.MeshRenderer>();
+        List<MeshRenderer> listaPPSD = new List<MeshRenderer>();
+        List<MeshRenderer> listaPRPM = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWIP = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWBKOn = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWBKOff = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWFROn = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWFROff = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWDOn = new List<MeshRenderer>();
+        List<MeshRenderer> listaAWDOff = new List<MeshRenderer>();
+        List<MeshRenderer> listaAEM1On = new List<MeshRenderer>();
+        List<MeshRenderer> listaAEM1Off = new List<MeshRenderer>();
+        List<MeshRenderer> listaASUOn = new List<MeshRenderer>();
+        List<MeshRenderer> listaASUOff = new List<MeshRenderer>();
+        List<MeshRenderer> listaABLKOff = new List<MeshRenderer>();
+        List<MeshRenderer> listaABLKOnR = new List<MeshRenderer>();
+        List<MeshRenderer> listaABLKOnL = new List<MeshRenderer>();
+        List<MeshRenderer> listaAKEYOff = new List<MeshRenderer>();
+        List<MeshRenderer> listaAKEYOn1 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAKEYOn2 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGB1 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGB2 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGB3 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGB4 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGB5 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGB6 = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGBR = new List<MeshRenderer>();
+        List<MeshRenderer> listaAGBN = new List<MeshRenderer>();
+        List<Transform> listaATU1 = new List<Transform>();
+        List<MeshRenderer> listaZTWN = new List<MeshRenderer>();
+        List<MeshRenderer> listaZTWC = new List<MeshRenderer>();
         // The scan starts at this component's transform, not at meshRootPrasCamadas, so parts
         // outside the layer root are still matched. Order is depth-first through the hierarchy,
         // and for every single-object field below the last match in that order wins. Inactive
         // parts, such as lamps that are off, are matched too.
-        foreach (UnityEngine.Transform filho in base.transform.GetComponentsInChildren<UnityEngine.Transform>(true)) {
+        foreach (Transform filho in transform.GetComponentsInChildren<Transform>(true)) {
             // Every check is independent: a name carrying several codes lands in each matching
             // list or field, e.g. a name containing both "AGB1" and "AGBN" goes into both gear
             // lists. GetComponent yields null when there is no MeshRenderer, and adding null does
             // not throw, so the lists can hold null entries that are later counted as parts.
             try {
                 if (filho.name.Contains("PPSDX")) {
-                    listaPPSD.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaPPSD.Add(filho.GetComponent<MeshRenderer>());
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("PRPMX")) {
-                    listaPRPM.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaPRPM.Add(filho.GetComponent<MeshRenderer>());
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AWIPX")) {
-                    listaAWIP.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWIP.Add(filho.GetComponent<MeshRenderer>());
                 }
             } catch {
             }
@@ -76,57 +79,57 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
             // The empty catch leaves no trace of the cause.
             try {
                 if (filho.name.Contains("AWBKXOFF")) {
-                    listaAWBKOff.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWBKOff.Add(filho.GetComponent<MeshRenderer>());
                     // The window, AEM1 and ASU groups pass true to CriaColliderNoBotao. The key,
                     // hand brake and single-button groups further down pass false.
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
                 if (filho.name.Contains("AWBKXON")) {
-                    listaAWBKOn.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWBKOn.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AWFRXOFF")) {
-                    listaAWFROff.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWFROff.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
                 if (filho.name.Contains("AWFRXON")) {
-                    listaAWFROn.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWFROn.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AWDXOFF")) {
-                    listaAWDOff.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWDOff.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
                 if (filho.name.Contains("AWDXON")) {
-                    listaAWDOn.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAWDOn.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AEM1XON")) {
-                    listaAEM1On.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAEM1On.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
                 if (filho.name.Contains("AEM1XOFF")) {
-                    listaAEM1Off.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAEM1Off.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ASUXON")) {
-                    listaASUOn.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaASUOn.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
                 if (filho.name.Contains("ASUXOFF")) {
-                    listaASUOff.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaASUOff.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, true);
                 }
             } catch {
@@ -134,64 +137,64 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
             // ABLK parts are collected without a collider, unlike the other switch groups.
             try {
                 if (filho.name.Contains("ABLKXOFF")) {
-                    listaABLKOff.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaABLKOff.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("ABLKXONR")) {
-                    listaABLKOnR.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaABLKOnR.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("ABLKXONL")) {
-                    listaABLKOnL.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaABLKOnL.Add(filho.GetComponent<MeshRenderer>());
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AKEYXOFF")) {
-                    listaAKEYOff.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAKEYOff.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AKEYXON1")) {
-                    listaAKEYOn1.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAKEYOn1.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AKEYXON2")) {
-                    listaAKEYOn2.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAKEYOn2.Add(filho.GetComponent<MeshRenderer>());
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AGB1")) {
-                    listaAGB1.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGB1.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGB2")) {
-                    listaAGB2.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGB2.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGB3")) {
-                    listaAGB3.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGB3.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGB4")) {
-                    listaAGB4.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGB4.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGB5")) {
-                    listaAGB5.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGB5.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGB6")) {
-                    listaAGB6.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGB6.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGBR")) {
-                    listaAGBR.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGBR.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("AGBN")) {
-                    listaAGBN.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaAGBN.Add(filho.GetComponent<MeshRenderer>());
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ZTWN")) {
-                    listaZTWN.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaZTWN.Add(filho.GetComponent<MeshRenderer>());
                 }
                 if (filho.name.Contains("ZTWC")) {
-                    listaZTWC.Add(filho.GetComponent<UnityEngine.MeshRenderer>());
+                    listaZTWC.Add(filho.GetComponent<MeshRenderer>());
                 }
             } catch {
             }
@@ -208,19 +211,19 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
             // renderer, with no per-renderer copy.
             try {
                 if (filho.name.Contains("MIR1")) {
-                    filho.GetComponent<UnityEngine.MeshRenderer>().sharedMaterial = matEspelhoEsq;
+                    filho.GetComponent<MeshRenderer>().sharedMaterial = matEspelhoEsq;
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("MIR2")) {
-                    filho.GetComponent<UnityEngine.MeshRenderer>().sharedMaterial = matEspelhoDir;
+                    filho.GetComponent<MeshRenderer>().sharedMaterial = matEspelhoDir;
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("MIR3")) {
-                    filho.GetComponent<UnityEngine.MeshRenderer>().sharedMaterial = matEspelhoMeio;
+                    filho.GetComponent<MeshRenderer>().sharedMaterial = matEspelhoMeio;
                 }
             } catch {
             }
@@ -377,176 +380,176 @@ public partial class CYVEVIAControlesBus : UnityEngine.MonoBehaviour {
                 // Single fields, not lists: with several matching parts only the last one is kept,
                 // and only that one's renderer is stored, though every match gets a collider.
                 if (filho.name.Contains("AHBKXON")) {
-                    freioAHBKOn = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    freioAHBKOn = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AHBKXOFF")) {
-                    freioAHBKOff = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    freioAHBKOff = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AWB1XON")) {
-                    btLimpadorAWB1On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btLimpadorAWB1On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AWB1XOFF")) {
-                    btLimpadorAWB1Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btLimpadorAWB1Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AWBF1XON")) {
-                    btLimpadorAWBF1On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btLimpadorAWBF1On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AWBF1XOFF")) {
-                    btLimpadorAWBF1Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btLimpadorAWBF1Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ABL1XON")) {
-                    btABL1On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABL1On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("ABL1XOFF")) {
-                    btABL1Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABL1Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ABL2XON")) {
-                    btABL2On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABL2On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("ABL2XOFF")) {
-                    btABL2Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABL2Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ABL3XON")) {
-                    btABL3On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABL3On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("ABL3XOFF")) {
-                    btABL3Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABL3Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ABLBXON")) {
-                    btABLBOn = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABLBOn = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("ABLBXOFF")) {
-                    btABLBOff = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABLBOff = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("ABHBXON")) {
-                    btABHBOn = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABHBOn = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("ABHBXOFF")) {
-                    btABHBOff = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btABHBOff = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AR1XON")) {
-                    btPortaAR1On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR1On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AR1XOFF")) {
-                    btPortaAR1Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR1Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AR2XON")) {
-                    btPortaAR2On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR2On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AR2XOFF")) {
-                    btPortaAR2Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR2Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AR3XON")) {
-                    btPortaAR3On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR3On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AR3XOFF")) {
-                    btPortaAR3Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR3Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AR4XON")) {
-                    btPortaAR4On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR4On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AR4XOFF")) {
-                    btPortaAR4Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAR4Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AL1XON")) {
-                    btPortaAL1On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL1On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AL1XOFF")) {
-                    btPortaAL1Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL1Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AL2XON")) {
-                    btPortaAL2On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL2On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AL2XOFF")) {
-                    btPortaAL2Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL2Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AL3XON")) {
-                    btPortaAL3On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL3On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AL3XOFF")) {
-                    btPortaAL3Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL3Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {
             }
             try {
                 if (filho.name.Contains("AL4XON")) {
-                    btPortaAL4On = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL4On = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
                 if (filho.name.Contains("AL4XOFF")) {
-                    btPortaAL4Off = filho.GetComponent<UnityEngine.MeshRenderer>();
+                    btPortaAL4Off = filho.GetComponent<MeshRenderer>();
                     CriaColliderNoBotao(filho.gameObject, false);
                 }
             } catch {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using NAudio.Wave;
+using VehiclePhysics;
 public partial class CYVEVIAControlesBus : MonoBehaviour {
 	
 	void ProcessaCameraInterna()
@@ -110,21 +111,21 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 			// Non-EVP5 input arrives as scaled integers. Speed and engine speed are divided by
 			// 1000, and pedals and steering by 10000. For example, a raw speed of 12500 gives 12.5
 			// m/s, which is 45 km/h.
-			speedAbsoluta = Mathf.Abs(vpBase.data.Get(1, 0)/1000f);
+			speedAbsoluta = Mathf.Abs(vpBase.data.Get(Channel.Vehicle, VehicleData.Speed)/1000f);
 			speedkmh = Mathf.Abs(speedAbsoluta * 3.6f);
-			busRPM = vpBase.data.Get(1, 1)/1000f;
+			busRPM = vpBase.data.Get(Channel.Vehicle, VehicleData.EngineRpm)/1000f;
 			busMaxRPM = 4000;
-			busSteer = vpBase.data.Get(0, 0)/10000f;
-			busAcelerador = vpBase.data.Get(0, 1)/10000f;
-			busFreio = vpBase.data.Get(0, 2)/10000f;
-			busFreioDeMao = vpBase.data.Get(0, 3)/10000f;
-			busMarchaAutomatica = vpBase.data.Get(0, 6);
-			busMarchaManual = vpBase.data.Get(0, 5);
+			busSteer = vpBase.data.Get(Channel.Input, InputData.Steer)/10000f;
+			busAcelerador = vpBase.data.Get(Channel.Input, InputData.Throttle)/10000f;
+			busFreio = vpBase.data.Get(Channel.Input, InputData.Brake)/10000f;
+			busFreioDeMao = vpBase.data.Get(Channel.Input, InputData.Handbrake)/10000f;
+			busMarchaAutomatica = vpBase.data.Get(Channel.Input, InputData.AutomaticGear);
+			busMarchaManual = vpBase.data.Get(Channel.Input, InputData.ManualGear);
 
 			// The previous state is saved before reading the new one so that only the on/off edge
 			// plays the start or stop sound and refreshes the key. A steady state does nothing.
 			motorTavaLigado = motorLigado;
-			motorLigado = (vpBase.data.Get(1, 3) == 1);
+			motorLigado = (vpBase.data.Get(Channel.Vehicle, VehicleData.EngineWorking) == 1);
 			if((motorTavaLigado == true)&&(motorLigado == false))
 			{
 				TocaSom(ASsomDesligandoMotor);

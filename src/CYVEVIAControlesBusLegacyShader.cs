@@ -533,7 +533,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         }
 
         //Ajusta as rodas do carro novo
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             // On EVP5 the wheel visuals are rebound to the meshes of the full model.
             try {
                 scriptDirigivel = GetComponent<EVP.VehicleController>();
@@ -584,9 +584,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         } catch {
         }
         try {
-            GameObject tempGO = GameObject.Find("meshCompleto/model/pos_exhaust");
-            if (tempGO) {
-                GameObject.Find("fumacaEscapamento").transform.position = tempGO.transform.position;
+            GameObject tubo = GameObject.Find("meshCompleto/model/pos_exhaust");
+            if (tubo) {
+                GameObject.Find("fumacaEscapamento").transform.position = tubo.transform.position;
             }
         } catch {
         }
@@ -787,7 +787,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         CriaOsAudioSources();
 
         try {
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
                 scriptMobileControls.DesativaBotoesLigaDesligaMotor();
                 if (MEPCONTROL.iniciarComBusLigadoEngatado) {
                     // Starting already on and in drive requires the electrics, the engine and
@@ -1617,13 +1617,13 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     private void LigaDesligaOnibus() {
         if (onibusLigado) {
             TocaSom(ASsomLigandoEletrica);
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
 
                 LigaDesligaMotorEVP5();
             }
         } else {
             TocaSom(ASsomDesligandoEletrica);
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
 
                 LigaDesligaMotorEVP5();
             }
@@ -1644,7 +1644,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     }
 
     private void LigaDesligaMotorEVP5() {
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             if (onibusLigado) {
                 TocaSom(ASsomLigandoMotor);
             } else {
@@ -1725,7 +1725,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         shaderLegacyNormal = Shader.Find("Diffuse");
         shaderLegacyAceso = Shader.Find("Self-Illumin/Diffuse");
 
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             try {
                 scriptDirigivel = GetComponent<EVP.VehicleController>();
             } catch {
@@ -1740,7 +1740,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
             }
         }
 
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.VPPRO) {
+        if (scriptCarroTipo == tipoControleCarro.VPPRO) {
             try {
                 scriptDirigivelVP = GetComponent<VPVehicleController>();
             } catch {
@@ -1760,9 +1760,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
             // Mod buses keep their own VPP gearbox setup. Otherwise the gearbox follows
             // ehCambioManual, and the automatic always uses a torque converter.
             if (!ehMod) {
-                bool cambioManual = ehCambioManual;
                 bool ehEmbreagemSeco = false;
-                if (cambioManual) {
+                if (ehCambioManual) {
                     scriptDirigivelVP.gearbox.type = VehiclePhysics.Gearbox.Type.Manual;
                     if (ehEmbreagemSeco) {
                         scriptDirigivelVP.clutch.type = VehiclePhysics.Engine.ClutchType.DiskFriction;
@@ -2156,7 +2155,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
             }
         } else {
             //VOLANTE ANIMADO
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
                 volanteRotacionadoEulerAngles.z = scriptDirigivel.steerInput * 720;
             } else {
                 volanteRotacionadoEulerAngles.z = busSteer * 720;
@@ -2173,7 +2172,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
         //VELOCIMETRO ANIMADO
         try {
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
                 speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
             } else {
                 // The VPP needle scale assumes 120 km/h full scale. At 90 km/h the factor is 0.75,
@@ -2209,7 +2208,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
         //VELOCIMETRO ANIMADO F1
         try {
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
                 speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
             } else {
                 speedFactor = speedkmh / 120;
@@ -2266,7 +2265,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
         } else if (Input.GetButtonUp(CyveviaInputConstants.strAirConditioning)) {
             ClicouArCondicionado();
         }
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticNeutral)) {
                 ClicouMarchaN();
             } else if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticDrive)) {
@@ -2322,7 +2321,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     }
 
     void FixedUpdate() {
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             // EVP5 speed never settles at exactly zero, so a 0.01 m/s tolerance is used. The VPP
             // speed value is integer-based, so it can be compared with zero exactly.
             tahParado = speedAbsoluta <= 0.01f;
@@ -2334,7 +2333,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     }
 
     void Update() {
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             // EVP5 branch: speed comes from the rigidbody in m/s, and 3.6 converts it to km/h (20
             // m/s gives 72 km/h).
             speedAbsoluta = Mathf.Abs(corpoRigido.velocity.magnitude);
@@ -2546,7 +2545,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     private void ProcessaLuzesLentas() { //Luzes que ligam e desligam, mas que não piscam
         try {
             //LANTERNAS DE FREIO
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
                 // Brake lamps light for pedal, handbrake input or the handbrake button.
                 luzDeFreioMaisForteAtivada = scriptDirigivel.brakeInput > 0 || freioDeMaoAtivado || scriptDirigivel.handbrakeInput > 0;
             } else {
@@ -2580,7 +2579,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
             }
 
             //LANTERNAS DE RE
-            if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+            if (scriptCarroTipo == tipoControleCarro.EVP5) {
                 // Reverse detection differs by physics backend: NDR 2 on EVP5, gear -1 on a manual
                 // VPP box, and automatic gear 2 otherwise.
                 luzDeReAtivada = NDR == 2;
@@ -2914,14 +2913,14 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
     public void ClicouLigaDesligaOnibus() {
         onibusLigado = !onibusLigado;
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             motorLigado = onibusLigado;
         }
         LigaDesligaOnibus();
     }
 
     public void ClicouMarchaN() {
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             if (onibusLigado) {
                 NDR = 0;
                 TocaSom(ASsomLigaBotaoDeMarcha);
@@ -2969,7 +2968,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     }
 
     public void ClicouMarchaD() {
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             if (onibusLigado) {
                 NDR = 1;
                 TocaSom(ASsomLigaBotaoDeMarcha);
@@ -2982,7 +2981,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
     }
 
     public void ClicouMarchaR() {
-        if (scriptCarroTipo == CYVEVIAControlesBusLegacyShader.tipoControleCarro.EVP5) {
+        if (scriptCarroTipo == tipoControleCarro.EVP5) {
             if (onibusLigado) {
                 NDR = 2;
                 TocaSom(ASsomLigaBotaoDeMarcha);
@@ -3341,13 +3340,13 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
             }
         } else {
             if (speed < minSpeed) {
-                float i = Mathf.InverseLerp(cutoutSpeed, minSpeed, speed);
-                audio.pitch = Mathf.Lerp(cutoutPitch, minPitch, i);
-                audio.volume = Mathf.Lerp(0, minVolume, i);
+                float ratio = Mathf.InverseLerp(cutoutSpeed, minSpeed, speed);
+                audio.pitch = Mathf.Lerp(cutoutPitch, minPitch, ratio);
+                audio.volume = Mathf.Lerp(0, minVolume, ratio);
             } else {
-                float i = Mathf.InverseLerp(minSpeed, maxSpeed, speed);
-                audio.pitch = Mathf.Lerp(minPitch, maxPitch, i);
-                audio.volume = Mathf.Lerp(minVolume, maxVolume, i);
+                float ratio = Mathf.InverseLerp(minSpeed, maxSpeed, speed);
+                audio.pitch = Mathf.Lerp(minPitch, maxPitch, ratio);
+                audio.volume = Mathf.Lerp(minVolume, maxVolume, ratio);
             }
             if (!audio.isPlaying) {
                 audio.Play();
@@ -3406,7 +3405,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour {
 
     public void SetBancoAjusteFOV(int sentido) {
         try {
-            MEPCONTROL.tempFOVinterior = (MEPCONTROL.tempFOVinterior + (sentido));
+            MEPCONTROL.tempFOVinterior += sentido;
             scriptMobileControls.SetFovInterno();
         } catch {
             MEPCONTROL.tempFOVinterior = MEPCONTROL.defaultFOVinterior;
