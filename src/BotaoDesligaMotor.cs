@@ -8,12 +8,12 @@ using UnityEngine.UI;
 /// </summary>
 public class BotaoDesligaMotor : MonoBehaviour
 {
-    Graphic accelerator;
+    Graphic botao;
     public static bool botaoDesligaMotorTahApertado = false;
 
     void Start()
     {
-        accelerator = GetComponent<Image>();
+        botao = GetComponent<Image>();
         InitEventsSystem();
     }
     /// <summary>
@@ -22,12 +22,12 @@ public class BotaoDesligaMotor : MonoBehaviour
     void InitEventsSystem() //THESE ARE THE CALLBACKS FOR THE TOUCH EVENTS, WITH THIS YOU DONT NEED TO USE THE SCRIPT EVENT HANDLERS
     {
         // Get event System trigger component
-       EventTrigger trigger = accelerator.gameObject.GetComponent<EventTrigger>();
+       EventTrigger trigger = botao.gameObject.GetComponent<EventTrigger>();
 
        // If component is null then create it
        if (trigger == null)
        {
-          trigger = accelerator.gameObject.AddComponent<EventTrigger>();
+          trigger = botao.gameObject.AddComponent<EventTrigger>();
        }
 
        // If there is no triggers list then create it

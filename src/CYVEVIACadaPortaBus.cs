@@ -66,7 +66,7 @@ public class CYVEVIACadaPortaBus : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.green;
-		Gizmos.DrawCube(base.transform.position, new Vector3(0.3f, 0.3f, 0.3f));
+		Gizmos.DrawCube(transform.position, new Vector3(0.3f, 0.3f, 0.3f));
 	}
 
 	private void Start()

@@ -48,7 +48,7 @@ public class CarregaModBusV1 : MonoBehaviour
 	private String FiletxInternalOn;
 	private String FiletxStopRequestOn;
 	private String FiletxPassengerOn;
-	private String zzz = "zzz";
+	private String semValor = "zzz";
 
 	private String sEmissionShader = "_EMISSION";
 
@@ -84,7 +84,7 @@ public class CarregaModBusV1 : MonoBehaviour
 		}
 	}
 
-	private void ConfiguraRoda(ref VPWheelCollider w, ref INIParser i, String key)
+	private void ConfiguraRoda(ref VPWheelCollider w, ref INIParser ini, String key)
 	{
 		try
 		{
@@ -92,37 +92,37 @@ public class CarregaModBusV1 : MonoBehaviour
 			V3 = Vector3.zero;
 			// Each wheel key falls back to these defaults, and any exception leaves the remaining
 			// fields at their prefab values.
-			V3.x = (float)i.ReadValue (key, "posX", -1);
-			V3.y = (float)i.ReadValue (key, "posY", 3);
-			V3.z = (float)i.ReadValue (key, "posZ", 0.5);
+			V3.x = (float)ini.ReadValue (key, "posX", -1);
+			V3.y = (float)ini.ReadValue (key, "posY", 3);
+			V3.z = (float)ini.ReadValue (key, "posZ", 0.5);
 			w.transform.localPosition = V3;
-			w.mass = (float)i.ReadValue (key, "mass", 20);
-			w.radius = (float)i.ReadValue (key, "radius", 0.5);
+			w.mass = (float)ini.ReadValue (key, "mass", 20);
+			w.radius = (float)ini.ReadValue (key, "radius", 0.5);
 			V3 = Vector3.zero;
 			// Only the x of the collider center is configurable; y and z stay 0.
-			V3.x = (float)i.ReadValue (key, "wcenterx", -0.107);
+			V3.x = (float)ini.ReadValue (key, "wcenterx", -0.107);
 			w.center = V3;
-			w.suspensionDistance = (float)i.ReadValue (key, "suspensionDistance", 0.20f);
-			w.suspensionAnchor = (float)i.ReadValue (key, "suspensionAnchor", 1);
-			w.springRate = (float)i.ReadValue (key, "springRate", 9250);
-			w.damperRate = (float)i.ReadValue (key, "damperRate", 925);
-			w.groundPenetration = (float)i.ReadValue (key, "groundPenetration", 0.02f);
+			w.suspensionDistance = (float)ini.ReadValue (key, "suspensionDistance", 0.20f);
+			w.suspensionAnchor = (float)ini.ReadValue (key, "suspensionAnchor", 1);
+			w.springRate = (float)ini.ReadValue (key, "springRate", 9250);
+			w.damperRate = (float)ini.ReadValue (key, "damperRate", 925);
+			w.groundPenetration = (float)ini.ReadValue (key, "groundPenetration", 0.02f);
 		}
 		catch {
 		}
 	}
 
-	public Vector3 LeTamanhoVector3(ref INIParser i, String section)
+	public Vector3 LeTamanhoVector3(ref INIParser ini, String section)
 	{
-		Vector3 kk;
+		Vector3 tamanho;
 		try
 		{
-			kk = new Vector3(
-				(float)i.ReadValue (section, "sizeX", 0.0),
-				(float)i.ReadValue (section, "sizeY", 0.0),
-				(float)i.ReadValue (section, "sizeZ", 0.0)
+			tamanho = new Vector3(
+				(float)ini.ReadValue (section, "sizeX", 0.0),
+				(float)ini.ReadValue (section, "sizeY", 0.0),
+				(float)ini.ReadValue (section, "sizeZ", 0.0)
 			);
-			return kk;
+			return tamanho;
 		}
 		catch
 		{
@@ -143,17 +143,17 @@ public class CarregaModBusV1 : MonoBehaviour
 		);
 	}
 
-	public Vector3 LePosicaoVector3(ref INIParser i, String section)
+	public Vector3 LePosicaoVector3(ref INIParser ini, String section)
 	{		
-		Vector3 kk;
+		Vector3 posicao;
 		try
 		{			
-			kk = new Vector3(
-				(float)i.ReadValue (section, "posX", 0.0),
-				(float)i.ReadValue (section, "posY", 0.0),
-				(float)i.ReadValue (section, "posZ", 0.0)
+			posicao = new Vector3(
+				(float)ini.ReadValue (section, "posX", 0.0),
+				(float)ini.ReadValue (section, "posY", 0.0),
+				(float)ini.ReadValue (section, "posZ", 0.0)
 			);
-			return kk;
+			return posicao;
 		}
 		catch
 		{
@@ -161,17 +161,17 @@ public class CarregaModBusV1 : MonoBehaviour
 		}
 	}
 
-	public Vector3 LeRotacaoVector3(ref INIParser i, String section)
+	public Vector3 LeRotacaoVector3(ref INIParser ini, String section)
 	{		
-		Vector3 kk = new Vector3();
+		Vector3 rotacao = new Vector3();
 		try
 		{
-			kk = new Vector3(
-				(float)i.ReadValue (section, "rotX", 0.0),
-				(float)i.ReadValue (section, "rotY", 0.0),
-				(float)i.ReadValue (section, "rotZ", 0.0)
+			rotacao = new Vector3(
+				(float)ini.ReadValue (section, "rotX", 0.0),
+				(float)ini.ReadValue (section, "rotY", 0.0),
+				(float)ini.ReadValue (section, "rotZ", 0.0)
 			);
-			return kk;
+			return rotacao;
 		}
 		catch
 		{
@@ -183,17 +183,17 @@ public class CarregaModBusV1 : MonoBehaviour
 	/// On failure this gives a zero scale, which makes the object invisible, not the default scale
 	/// of 1.
 	/// </summary>
-	public Vector3 LeScaleVector3(ref INIParser i, String section)
+	public Vector3 LeScaleVector3(ref INIParser ini, String section)
 	{		
-		Vector3 kk;
+		Vector3 escala;
 		try
 		{
-			kk = new Vector3(
-				(float)i.ReadValue (section, "scaleX", 1.0),
-				(float)i.ReadValue (section, "scaleY", 1.0),
-				(float)i.ReadValue (section, "scaleZ", 1.0)
+			escala = new Vector3(
+				(float)ini.ReadValue (section, "scaleX", 1.0),
+				(float)ini.ReadValue (section, "scaleY", 1.0),
+				(float)ini.ReadValue (section, "scaleZ", 1.0)
 			);
-			return kk;
+			return escala;
 		}
 		catch
 		{
@@ -205,18 +205,18 @@ public class CarregaModBusV1 : MonoBehaviour
 	/// The ini rotation values become the quaternion x, y, z directly, with w taken from
 	/// startQuaternion; they are not euler angles.
 	/// </summary>
-	public Quaternion LeQuaternion(ref INIParser i, String section, Quaternion startQuaternion)
+	public Quaternion LeQuaternion(ref INIParser ini, String section, Quaternion startQuaternion)
 	{
-		Quaternion kk;
+		Quaternion rotacao;
 		try
 		{
-			kk = new Quaternion (
-				(float)i.ReadValue (section, "rotX", 0.0),
-				(float)i.ReadValue (section, "rotY", 0.0),
-				(float)i.ReadValue (section, "rotZ", 0.0),
+			rotacao = new Quaternion (
+				(float)ini.ReadValue (section, "rotX", 0.0),
+				(float)ini.ReadValue (section, "rotY", 0.0),
+				(float)ini.ReadValue (section, "rotZ", 0.0),
 				startQuaternion.w
 			);
-			return kk;
+			return rotacao;
 		}
 		catch
 		{
@@ -388,7 +388,7 @@ public class CarregaModBusV1 : MonoBehaviour
 			go.transform.SetParent (parentesco);
 			go.transform.localPosition = this.LePosicaoVector3 (ref ini, secao);
 			//
-			Light light = go.AddComponent<Light> () as Light;
+			Light light = go.AddComponent<Light> ();
 			light.range = (float)ini.ReadValue (secao, "range", 5);
 			light.intensity = (float)ini.ReadValue (secao, "intensity", 1.0);
 			light.shadows = LightShadows.None;
@@ -426,10 +426,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			int j = 1;
 			while (continua)
 			{
-				String kkk = nome + j.ToString ();
+				String secao = nome + j.ToString ();
 				try
 				{
-					if (ini.IsSectionExists (kkk))
+					if (ini.IsSectionExists (secao))
 					{
 						GameObject luz = UnityEngine.Object.Instantiate ((Resources.Load ("acessoriosRT/QuadLuzes") as GameObject));
 						try
@@ -455,12 +455,12 @@ public class CarregaModBusV1 : MonoBehaviour
 									luz.transform.SetParent (this.scriptSetupMods.parentFreio);
 									break;
 							}
-							luz.transform.localPosition = this.LePosicaoVector3 (ref ini, kkk);
-							luz.transform.localEulerAngles = this.LeRotacaoVector3 (ref ini, kkk);
-							luz.transform.localScale = this.LeScaleVector3 (ref ini, kkk);
+							luz.transform.localPosition = this.LePosicaoVector3 (ref ini, secao);
+							luz.transform.localEulerAngles = this.LeRotacaoVector3 (ref ini, secao);
+							luz.transform.localScale = this.LeScaleVector3 (ref ini, secao);
 							// The picture path must exist as a file, otherwise the quad keeps the
 							// prefab texture.
-							String filePic = this.filestexturesFolder + ini.ReadValue (kkk, "picture", this.zzz);
+							String filePic = this.filestexturesFolder + ini.ReadValue (secao, "picture", this.semValor);
 							if (System.IO.File.Exists (filePic))
 							{
 								luz.GetComponent<MeshRenderer> ().material.mainTexture = this.CarregaOuUsaImagemDaRAM (filePic);
@@ -555,34 +555,34 @@ public class CarregaModBusV1 : MonoBehaviour
 
 		// Every mod file path is built from baseDir under the persistent data "buses" folder; a
 		// missing key falls back to "zzz", and the File.Exists checks below then skip that part.
-		filesBaseFolder = Application.persistentDataPath + "/buses/" + ini.ReadValue ("config", "baseDir", this.zzz) + "/";
-		nomeDoMod = ini.ReadValue ("mod", "name", this.zzz);
+		filesBaseFolder = Application.persistentDataPath + "/buses/" + ini.ReadValue ("config", "baseDir", this.semValor) + "/";
+		nomeDoMod = ini.ReadValue ("mod", "name", this.semValor);
 
-		fileTrans1_Auto = filesBaseFolder + ini.ReadValue ("config", "engine1auto", this.zzz);
-		fileTrans1_Manu = filesBaseFolder + ini.ReadValue ("config", "engine1manual", this.zzz);
-		fileLights1 = filesBaseFolder + ini.ReadValue ("config", "lights1", this.zzz);
-		fileWheels1 = filesBaseFolder + ini.ReadValue ("config", "wheels1", this.zzz);
-		fileWheels2 = filesBaseFolder + ini.ReadValue ("config", "wheels2", this.zzz);
-		fileWheels3 = filesBaseFolder + ini.ReadValue ("config", "wheels3", this.zzz);
-		fileSounds1 = filesBaseFolder + ini.ReadValue ("config", "sounds1", this.zzz);
-		fileSounds2 = filesBaseFolder + ini.ReadValue ("config", "sounds2", this.zzz);
-		fileSounds3 = filesBaseFolder + ini.ReadValue ("config", "sounds3", this.zzz);
-		fileModels1 = filesBaseFolder + ini.ReadValue ("config", "models1", this.zzz);
-		fileModels2 = filesBaseFolder + ini.ReadValue ("config", "models2", this.zzz);
-		fileModels3 = filesBaseFolder + ini.ReadValue ("config", "models3", this.zzz);
-		fileSeats1 = filesBaseFolder + ini.ReadValue ("config", "seats1", this.zzz);
-		fileSeats2 = filesBaseFolder + ini.ReadValue ("config", "seats2", this.zzz);
+		fileTrans1_Auto = filesBaseFolder + ini.ReadValue ("config", "engine1auto", this.semValor);
+		fileTrans1_Manu = filesBaseFolder + ini.ReadValue ("config", "engine1manual", this.semValor);
+		fileLights1 = filesBaseFolder + ini.ReadValue ("config", "lights1", this.semValor);
+		fileWheels1 = filesBaseFolder + ini.ReadValue ("config", "wheels1", this.semValor);
+		fileWheels2 = filesBaseFolder + ini.ReadValue ("config", "wheels2", this.semValor);
+		fileWheels3 = filesBaseFolder + ini.ReadValue ("config", "wheels3", this.semValor);
+		fileSounds1 = filesBaseFolder + ini.ReadValue ("config", "sounds1", this.semValor);
+		fileSounds2 = filesBaseFolder + ini.ReadValue ("config", "sounds2", this.semValor);
+		fileSounds3 = filesBaseFolder + ini.ReadValue ("config", "sounds3", this.semValor);
+		fileModels1 = filesBaseFolder + ini.ReadValue ("config", "models1", this.semValor);
+		fileModels2 = filesBaseFolder + ini.ReadValue ("config", "models2", this.semValor);
+		fileModels3 = filesBaseFolder + ini.ReadValue ("config", "models3", this.semValor);
+		fileSeats1 = filesBaseFolder + ini.ReadValue ("config", "seats1", this.semValor);
+		fileSeats2 = filesBaseFolder + ini.ReadValue ("config", "seats2", this.semValor);
 		// The third seats path is read from the key "seats3s", unlike "seats1" and "seats2".
-		fileSeats3 = filesBaseFolder + ini.ReadValue ("config", "seats3s", this.zzz);
+		fileSeats3 = filesBaseFolder + ini.ReadValue ("config", "seats3s", this.semValor);
 		fileSkins = filesBaseFolder + ini.ReadValue("folders", "skins", "skins") + "/";
 		fileskindopai = fileSkins + arqSkinDaPasta;
 		filestexturesFolder = filesBaseFolder + ini.ReadValue ("folders", "textures", "textures") + "/";
-		fileRD1 = filesBaseFolder + ini.ReadValue ("doors", "rightdoor1", this.zzz);
-		fileRD2 = filesBaseFolder + ini.ReadValue ("doors", "rightdoor2", this.zzz);
-		fileRD3 = filesBaseFolder + ini.ReadValue ("doors", "rightdoor3", this.zzz);
-		fileLD1 = filesBaseFolder + ini.ReadValue ("doors", "leftdoor1", this.zzz);
-		fileLD2 = filesBaseFolder + ini.ReadValue ("doors", "leftdoor2", this.zzz);
-		fileLD3 = filesBaseFolder + ini.ReadValue ("doors", "leftdoor3", this.zzz);
+		fileRD1 = filesBaseFolder + ini.ReadValue ("doors", "rightdoor1", this.semValor);
+		fileRD2 = filesBaseFolder + ini.ReadValue ("doors", "rightdoor2", this.semValor);
+		fileRD3 = filesBaseFolder + ini.ReadValue ("doors", "rightdoor3", this.semValor);
+		fileLD1 = filesBaseFolder + ini.ReadValue ("doors", "leftdoor1", this.semValor);
+		fileLD2 = filesBaseFolder + ini.ReadValue ("doors", "leftdoor2", this.semValor);
+		fileLD3 = filesBaseFolder + ini.ReadValue ("doors", "leftdoor3", this.semValor);
 
 		// Axle count and mass are read after the defaults above, so the ini defaults (mass 14500)
 		// replace the earlier 13500.
@@ -605,12 +605,12 @@ public class CarregaModBusV1 : MonoBehaviour
 		posColisor = this.LePosicaoVector3 (ref ini, "collision1");
 		tamColisor = this.LeTamanhoVector3 (ref ini, "collision1");
 
-		FiletxCockpitOn = filestexturesFolder + ini.ReadValue ("specialTextures", "cockpitLightsOn", this.zzz);
-		FiletxPointersOn = filestexturesFolder + ini.ReadValue ("specialTextures", "pointersLightsOn", this.zzz);
-		FiletxExternalOn = filestexturesFolder + ini.ReadValue ("specialTextures", "externalLightsOn", this.zzz);
-		FiletxInternalOn = filestexturesFolder + ini.ReadValue ("specialTextures", "internalLightsOn", this.zzz);
-		FiletxStopRequestOn = filestexturesFolder + ini.ReadValue ("specialTextures", "stopRequestLightsOn", this.zzz);
-		FiletxPassengerOn = filestexturesFolder + ini.ReadValue ("specialTextures", "passengerLightsOn", this.zzz);
+		FiletxCockpitOn = filestexturesFolder + ini.ReadValue ("specialTextures", "cockpitLightsOn", this.semValor);
+		FiletxPointersOn = filestexturesFolder + ini.ReadValue ("specialTextures", "pointersLightsOn", this.semValor);
+		FiletxExternalOn = filestexturesFolder + ini.ReadValue ("specialTextures", "externalLightsOn", this.semValor);
+		FiletxInternalOn = filestexturesFolder + ini.ReadValue ("specialTextures", "internalLightsOn", this.semValor);
+		FiletxStopRequestOn = filestexturesFolder + ini.ReadValue ("specialTextures", "stopRequestLightsOn", this.semValor);
+		FiletxPassengerOn = filestexturesFolder + ini.ReadValue ("specialTextures", "passengerLightsOn", this.semValor);
 
 		// The same INIParser object is reused for every later file; each Open must be paired with
 		// a Close before the next file is opened.
@@ -658,52 +658,52 @@ public class CarregaModBusV1 : MonoBehaviour
 				ini.Open (fileskindopai);
 
 				String OndeEu;
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK1", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK1", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk1, ref this.temSk1, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK2", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK2", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk2, ref this.temSk2, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK3", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK3", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk3, ref this.temSk3, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK4", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK4", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk4, ref this.temSk4, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK5", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK5", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk5, ref this.temSk5, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK6", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK6", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk6, ref this.temSk6, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK7", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK7", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk7, ref this.temSk7, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK8", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK8", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk8, ref this.temSk8, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK9", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK9", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk9, ref this.temSk9, OndeEu);
 				}
-				OndeEu = fileSkins + ini.ReadValue ("skin", "SK0", zzz);
+				OndeEu = fileSkins + ini.ReadValue ("skin", "SK0", semValor);
 				if (File.Exists (OndeEu))
 				{
 					this.CarregaSkinAgora (ref this.sk0, ref this.temSk0, OndeEu);
@@ -740,7 +740,7 @@ public class CarregaModBusV1 : MonoBehaviour
 			while (daNext)
 			{
 				string nextKey = "model" + (j).ToString ();
-				string part1_3ds = filesBaseFolder + ini.ReadValue ("part1_3ds", nextKey, this.zzz);
+				string part1_3ds = filesBaseFolder + ini.ReadValue ("part1_3ds", nextKey, this.semValor);
 				Debug.Log ("Carregar 3ds: " + part1_3ds);
 				if (File.Exists (part1_3ds))
 				{
@@ -765,7 +765,7 @@ public class CarregaModBusV1 : MonoBehaviour
 					this.AjeitaSkin (ref rootchild);
 					//proximo modelo (pode ter mais do que um)
 					j++;
-					string modelcheck = filesBaseFolder + ini.ReadValue ("part1_3ds", "model" + (j).ToString (), this.zzz);
+					string modelcheck = filesBaseFolder + ini.ReadValue ("part1_3ds", "model" + (j).ToString (), this.semValor);
 					if (!File.Exists (modelcheck))
 					{
 						daNext = false;
@@ -788,7 +788,7 @@ public class CarregaModBusV1 : MonoBehaviour
 			while (daNexf)
 			{
 				string nextKey = "model" + (mk).ToString ();
-				string part1_fbx = ini.ReadValue ("part1_fbx", nextKey, this.zzz);
+				string part1_fbx = ini.ReadValue ("part1_fbx", nextKey, this.semValor);
 				string check__fbx = filesBaseFolder + part1_fbx + ".fbx";
 				Debug.Log ("Carregar FBX full: " + check__fbx);
 				Debug.Log ("Carregar FBX: " + part1_fbx);
@@ -831,7 +831,7 @@ public class CarregaModBusV1 : MonoBehaviour
 
 					//proximo fb
 					mk++;
-					string check_next = filesBaseFolder + ini.ReadValue ("part1_fbx", "model" + (mk).ToString (), zzz) + ".fbx";
+					string check_next = filesBaseFolder + ini.ReadValue ("part1_fbx", "model" + (mk).ToString (), semValor) + ".fbx";
 					if (!File.Exists (check_next))
 					{
 						daNexf = false;
@@ -1133,7 +1133,7 @@ public class CarregaModBusV1 : MonoBehaviour
 			scriptSom.engine.useManySounds = ini.ReadValue("sounds", "use_multiple_sounds", 1 ) == 1;
 			if (scriptSom.engine.useManySounds)
 			{
-				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_1", "file", this.zzz);
+				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_1", "file", this.semValor);
 				Debug.Log("Vai carregar o audio: " + nomeArquivoEncontrado);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
@@ -1153,7 +1153,7 @@ public class CarregaModBusV1 : MonoBehaviour
                     );
                 }
 
-				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_2", "file", this.zzz);
+				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_2", "file", this.semValor);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
 					distMin = (float)ini.ReadValue("engine_2", "min_distance", 1);
@@ -1171,7 +1171,7 @@ public class CarregaModBusV1 : MonoBehaviour
                     );
                 }
 
-                nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_3", "file", this.zzz);
+                nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_3", "file", this.semValor);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
 					distMin = (float)ini.ReadValue("engine_3", "min_distance", 1);
@@ -1187,7 +1187,7 @@ public class CarregaModBusV1 : MonoBehaviour
                     );
                 }
 
-				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_4", "file", this.zzz);
+				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_4", "file", this.semValor);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
 					distMin = (float)ini.ReadValue("engine_4", "min_distance", 1);
@@ -1204,7 +1204,7 @@ public class CarregaModBusV1 : MonoBehaviour
                     );
                 }
 
-				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_5", "file", this.zzz);
+				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_5", "file", this.semValor);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
 					distMin = (float)ini.ReadValue("engine_5", "min_distance", 1);
@@ -1221,7 +1221,7 @@ public class CarregaModBusV1 : MonoBehaviour
                     );
                 }
 
-				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_6", "file", this.zzz);
+				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_6", "file", this.semValor);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
 
@@ -1241,7 +1241,7 @@ public class CarregaModBusV1 : MonoBehaviour
 			}
 			else
 			{
-				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_unique", "file", this.zzz);
+				nomeArquivoEncontrado = filesBaseFolder + ini.ReadValue("engine_unique", "file", this.semValor);
 				if (File.Exists(nomeArquivoEncontrado))
 				{
 
@@ -1268,24 +1268,24 @@ public class CarregaModBusV1 : MonoBehaviour
 		//
 
 		//
-		foreach (Transform kkk in BusModelo.GetComponentsInChildren<Transform> ())
+		foreach (Transform peca in BusModelo.GetComponentsInChildren<Transform> ())
 		{			
 			try
 			{
 				// Each tag check has its own try so a missing parent, renderer or camera on one
 				// transform skips only that tag, not the rest of the scan.
-				if (kkk.name.Contains ("WL1"))
+				if (peca.name.Contains ("WL1"))
 				{
-					kkk.SetParent (scriptSetupMods.parentLeftWheel1);
+					peca.SetParent (scriptSetupMods.parentLeftWheel1);
 					// Layer 0 takes wheel meshes off the "IluminacaoBusao" layer that the bus root
 					// was given, so the interior point lights, culled to that layer, do not light
 					// them.
-					kkk.gameObject.layer = 0;
+					peca.gameObject.layer = 0;
 				}
-				if (kkk.name.Contains ("wheel_fl"))
+				if (peca.name.Contains ("wheel_fl"))
 				{
-					kkk.SetParent (scriptSetupMods.parentLeftWheel1);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentLeftWheel1);
+					peca.gameObject.layer = 0;
 				}
 			}
 			catch
@@ -1294,15 +1294,15 @@ public class CarregaModBusV1 : MonoBehaviour
 			//parentLeftWheel2
 			try
 			{
-				if (kkk.name.Contains ("WL2"))
+				if (peca.name.Contains ("WL2"))
 				{
-					kkk.SetParent (scriptSetupMods.parentLeftWheel2);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentLeftWheel2);
+					peca.gameObject.layer = 0;
 				}
-				if (kkk.name.Contains ("wheel_rl"))
+				if (peca.name.Contains ("wheel_rl"))
 				{
-					kkk.SetParent (scriptSetupMods.parentLeftWheel2);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentLeftWheel2);
+					peca.gameObject.layer = 0;
 				}
 			}
 			catch
@@ -1311,18 +1311,18 @@ public class CarregaModBusV1 : MonoBehaviour
 			//parentLeftWheel3
 			try
 			{
-				if (kkk.name.Contains ("WL3"))
+				if (peca.name.Contains ("WL3"))
 				{
-					kkk.SetParent (scriptSetupMods.parentLeftWheel3);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentLeftWheel3);
+					peca.gameObject.layer = 0;
 				}
 				// "wheel_rl2" also contains "wheel_rl", so such a transform is first parented to
 				// the second left wheel and then moved to the third; this block must stay after
 				// the "wheel_rl" block.
-				if (kkk.name.Contains ("wheel_rl2"))
+				if (peca.name.Contains ("wheel_rl2"))
 				{
-					kkk.SetParent (scriptSetupMods.parentLeftWheel3);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentLeftWheel3);
+					peca.gameObject.layer = 0;
 				}
 			}
 			catch
@@ -1331,15 +1331,15 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("WR1"))
+				if (peca.name.Contains ("WR1"))
 				{
-					kkk.SetParent (scriptSetupMods.parentRightWheel1);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentRightWheel1);
+					peca.gameObject.layer = 0;
 				}
-				if (kkk.name.Contains ("wheel_fr"))
+				if (peca.name.Contains ("wheel_fr"))
 				{
-					kkk.SetParent (scriptSetupMods.parentRightWheel1);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentRightWheel1);
+					peca.gameObject.layer = 0;
 				}
 			}
 			catch
@@ -1348,15 +1348,15 @@ public class CarregaModBusV1 : MonoBehaviour
 			//parentRightWheel2
 			try
 			{
-				if (kkk.name.Contains ("WR2"))
+				if (peca.name.Contains ("WR2"))
 				{
-					kkk.SetParent (scriptSetupMods.parentRightWheel2);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentRightWheel2);
+					peca.gameObject.layer = 0;
 				}
-				if (kkk.name.Contains ("wheel_rr"))
+				if (peca.name.Contains ("wheel_rr"))
 				{
-					kkk.SetParent (scriptSetupMods.parentRightWheel2);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentRightWheel2);
+					peca.gameObject.layer = 0;
 				}
 			}
 			catch
@@ -1365,17 +1365,17 @@ public class CarregaModBusV1 : MonoBehaviour
 			//parentRightWheel3
 			try
 			{
-				if (kkk.name.Contains ("WR3"))
+				if (peca.name.Contains ("WR3"))
 				{
-					kkk.SetParent (scriptSetupMods.parentRightWheel3);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentRightWheel3);
+					peca.gameObject.layer = 0;
 				}
 				// "wheel_rr2" also contains "wheel_rr", so the earlier block parents it to the
 				// second right wheel first and this one moves it on; keep this order.
-				if (kkk.name.Contains ("wheel_rr2"))
+				if (peca.name.Contains ("wheel_rr2"))
 				{
-					kkk.SetParent (scriptSetupMods.parentRightWheel3);
-					kkk.gameObject.layer = 0;
+					peca.SetParent (scriptSetupMods.parentRightWheel3);
+					peca.gameObject.layer = 0;
 				}
 			}
 			catch
@@ -1384,10 +1384,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			//mirrors
 			try
 			{
-				if (kkk.name.Contains ("MIR1"))
+				if (peca.name.Contains ("MIR1"))
 				{
 					RenderTexture materialCam = Resources.Load ("espelhoEsqRender") as RenderTexture;
-					kkk.GetComponent<MeshRenderer> ().material.mainTexture = materialCam;
+					peca.GetComponent<MeshRenderer> ().material.mainTexture = materialCam;
 					scriptSetupMods.camLeftMirror.GetComponent<Camera> ().targetTexture = materialCam;
 				}
 			}
@@ -1396,10 +1396,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			}
 			try
 			{
-				if (kkk.name.Contains ("MIR2"))
+				if (peca.name.Contains ("MIR2"))
 				{
 					RenderTexture materialCam = Resources.Load ("espelhoDirRender") as RenderTexture;
-					kkk.GetComponent<MeshRenderer> ().material.mainTexture = materialCam;
+					peca.GetComponent<MeshRenderer> ().material.mainTexture = materialCam;
 					scriptSetupMods.camRightMirror.GetComponent<Camera> ().targetTexture = materialCam;
 				}
 			}
@@ -1408,10 +1408,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			}
 			try
 			{
-				if (kkk.name.Contains ("MIR3"))
+				if (peca.name.Contains ("MIR3"))
 				{
 					RenderTexture materialCam = Resources.Load ("espelhoMeioRender") as RenderTexture;
-					kkk.GetComponent<MeshRenderer> ().material.mainTexture = materialCam;
+					peca.GetComponent<MeshRenderer> ().material.mainTexture = materialCam;
 					scriptSetupMods.camMiddleMirror.GetComponent<Camera> ().targetTexture = materialCam;
 				}
 			}
@@ -1425,7 +1425,7 @@ public class CarregaModBusV1 : MonoBehaviour
 				// The steering wheel mesh is wrapped in a new parent placed at the configured
 				// pivot; the mesh is zeroed inside it so it turns about that pivot, not about its
 				// own model origin.
-				if (kkk.name.Contains ("ASTH"))
+				if (peca.name.Contains ("ASTH"))
 				{
 					GameObject meuPai = new GameObject ();
 					meuPai.transform.SetParent (BusModelo.transform);
@@ -1438,11 +1438,11 @@ public class CarregaModBusV1 : MonoBehaviour
 					controlesDoBus.rotateSteeringWheelOnX = rotacionaBussolaEmX;
 					controlesDoBus.rotateSteeringWheelOnY = rotacionaBussolaEmY;
 					controlesDoBus.rotateSteeringWheelOnZ = rotacionaBussolaEmZ;
-					kkk.SetParent (meuPai.transform);
-					kkk.localPosition = Vector3.zero;
-					kkk.localRotation = Quaternion.identity;
-					controlesDoBus.pecaVolante = kkk.gameObject;
-					controlesDoBus.transformVolante = kkk;
+					peca.SetParent (meuPai.transform);
+					peca.localPosition = Vector3.zero;
+					peca.localRotation = Quaternion.identity;
+					controlesDoBus.pecaVolante = peca.gameObject;
+					controlesDoBus.transformVolante = peca;
 				}
 			}
 			catch
@@ -1451,9 +1451,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//para emissao de painel
 			try
 			{
-				if (kkk.name.Contains ("CLP"))
+				if (peca.name.Contains ("CLP"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					// Each tagged panel or lamp material is switched to Standard with the emission
 					// keyword on, so the controls script can light it later by changing emission;
 					// .material gives a per-renderer instance, so other objects sharing the
@@ -1469,9 +1469,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CBC"))
+				if (peca.name.Contains ("CBC"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiSetas = m;
@@ -1483,9 +1483,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CBR"))
+				if (peca.name.Contains ("CBR"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiSetasD = m;
@@ -1497,9 +1497,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CBL"))
+				if (peca.name.Contains ("CBL"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiSetasE = m;
@@ -1511,9 +1511,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CBA"))
+				if (peca.name.Contains ("CBA"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiBateria = m;
@@ -1525,9 +1525,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CHK"))
+				if (peca.name.Contains ("CHK"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiFreioMaoLuz = m;
@@ -1539,9 +1539,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CLB"))
+				if (peca.name.Contains ("CLB"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiFarolBaixo = m;
@@ -1553,9 +1553,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CHB"))
+				if (peca.name.Contains ("CHB"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					// Substring matching runs in sequence on every transform, so a name holding
 					// several tags (e.g. "CHB" and "LEH") is bound to every matching slot, and a
@@ -1570,9 +1570,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CSR"))
+				if (peca.name.Contains ("CSR"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiParadaSolicitada = m;
@@ -1584,9 +1584,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("CBK"))
+				if (peca.name.Contains ("CBK"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexPaiFreio = m;
@@ -1598,9 +1598,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LEC"))
+				if (peca.name.Contains ("LEC"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexLanternasAcesas = m;
@@ -1612,9 +1612,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LIC"))
+				if (peca.name.Contains ("LIC"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjetosAcesosBusaoLigado = m;
@@ -1626,9 +1626,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LEH"))
+				if (peca.name.Contains ("LEH"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjLuzFarolAlto = m;
@@ -1640,9 +1640,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LEL"))
+				if (peca.name.Contains ("LEL"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjLuzFarolBaixo = m;
@@ -1654,9 +1654,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LRB"))
+				if (peca.name.Contains ("LRB"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjSetasD = m;
@@ -1668,9 +1668,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LLB"))
+				if (peca.name.Contains ("LLB"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjSetasE = m;
@@ -1682,9 +1682,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LRE"))
+				if (peca.name.Contains ("LRE"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjSetasRe = m;
@@ -1696,9 +1696,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LBR"))
+				if (peca.name.Contains ("LBR"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjSetasFreio = m;
@@ -1710,9 +1710,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LB2"))
+				if (peca.name.Contains ("LB2"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjSetasFreio2 = m;
@@ -1724,9 +1724,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LI1"))
+				if (peca.name.Contains ("LI1"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjLuzInterna1 = m;
@@ -1738,9 +1738,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LI2"))
+				if (peca.name.Contains ("LI2"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjLuzInterna2 = m;
@@ -1752,9 +1752,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LI3"))
+				if (peca.name.Contains ("LI3"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjLuzInterna3 = m;
@@ -1766,9 +1766,9 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("LSR"))
+				if (peca.name.Contains ("LSR"))
 				{
-					Material m = kkk.GetComponent<Renderer> ().material;
+					Material m = peca.GetComponent<Renderer> ().material;
 					m.shader = this.shaderStandard;
 					m.EnableKeyword (this.sEmissionShader);
 					controlesDoBus.MAtexObjParadaSolicitada = m;
@@ -1781,12 +1781,12 @@ public class CarregaModBusV1 : MonoBehaviour
 			//letreiro
 			try
 			{
-				if (kkk.name.Contains ("TDE1"))
+				if (peca.name.Contains ("TDE1"))
 				{
 					// Each destination sign slot holds one renderer; if several transforms carry
 					// the same tag, the last one visited replaces the earlier ones.
 					controlTrocaIt.meshsLetreiros = new Renderer[1] {
-					kkk.GetComponent<Renderer> ()
+					peca.GetComponent<Renderer> ()
 				};
 					controlTrocaIt.usarLetreiroDigital = true;
 				}
@@ -1797,10 +1797,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("TDE2"))
+				if (peca.name.Contains ("TDE2"))
 				{
 					controlTrocaIt.meshsCapelinhasDigitais = new Renderer[1] {
-						kkk.GetComponent<Renderer> ()
+						peca.GetComponent<Renderer> ()
 					};
 					controlTrocaIt.usarCapelinhaDigital = true;
 				}
@@ -1811,10 +1811,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("TDL1"))
+				if (peca.name.Contains ("TDL1"))
 				{
 					controlTrocaIt.meshsLetreirosLonaSoLinha = new Renderer[1] {
-						kkk.GetComponent<Renderer> ()
+						peca.GetComponent<Renderer> ()
 					};
 					controlTrocaIt.usarLetreiroLonaSoLinha = true;
 				}
@@ -1825,10 +1825,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("TDL2"))
+				if (peca.name.Contains ("TDL2"))
 				{
 					controlTrocaIt.meshsLetreirosLonaSoDestinos = new Renderer[1] {
-						kkk.GetComponent<Renderer> ()
+						peca.GetComponent<Renderer> ()
 					};
 					controlTrocaIt.usarLetreiroLonaSoDestino = true;
 				}
@@ -1839,10 +1839,10 @@ public class CarregaModBusV1 : MonoBehaviour
 			//
 			try
 			{
-				if (kkk.name.Contains ("TDPVC"))
+				if (peca.name.Contains ("TDPVC"))
 				{
 					controlTrocaIt.meshsCapelinhasPVC = new Renderer[1] {
-						kkk.GetComponent<Renderer> ()
+						peca.GetComponent<Renderer> ()
 					};
 					controlTrocaIt.usarCapelinhaPVC = true;
 				}
@@ -1852,7 +1852,6 @@ public class CarregaModBusV1 : MonoBehaviour
 			}
 		}
 
-		GameObject retorno = BusModelo;
-		return retorno;
+		return BusModelo;
 	}
 }

@@ -11,9 +11,9 @@ public class CyveviaVPPInvertWheelRotation : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        foreach (var i in wheelColliders)
+        foreach (var wheelCollider in wheelColliders)
         {
-            i.invertedRotation = invertRotation;
+            wheelCollider.invertedRotation = invertRotation;
         }
     }
 
