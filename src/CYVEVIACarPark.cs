@@ -23,11 +23,11 @@ public class CYVEVIACarPark : MonoBehaviour
 		// porcentagemParkedCars.
 		if (CYVEVIACarParkPool.maxParkedCars == 0)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		else if (Random.Range(0.01f, 1f) > CYVEVIACarParkPool.porcentagemParkedCars)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
@@ -43,11 +43,11 @@ public class CYVEVIACarPark : MonoBehaviour
 
 	private void CheckDistFromCamera()
 	{
-		if (Vector3.Distance(CYVEVIACarParkPool.curCamera.position, base.transform.position) < CYVEVIACarParkPool.maxDistFromCameraParkedCar)
+		if (Vector3.Distance(CYVEVIACarParkPool.curCamera.position, transform.position) < CYVEVIACarParkPool.maxDistFromCameraParkedCar)
 		{
 			// Cars appear only beyond the minimum distance so they don't pop in view, except on
 			// the first check or after the bus was repositioned.
-			if (Vector3.Distance(CYVEVIACarParkPool.curCamera.position, base.transform.position) > CYVEVIACarParkPool.minDistFromCameraParkedCar || podeSpawnarNoInicio || CYVEVIACarParkPool.podeSpawnarPertoPqReposicionouOBus)
+			if (Vector3.Distance(CYVEVIACarParkPool.curCamera.position, transform.position) > CYVEVIACarParkPool.minDistFromCameraParkedCar || podeSpawnarNoInicio || CYVEVIACarParkPool.podeSpawnarPertoPqReposicionouOBus)
 			{
 				MostraCarro();
 			}
@@ -66,28 +66,28 @@ public class CYVEVIACarPark : MonoBehaviour
 	/// </summary>
 	private void ProcuraORoot()
 	{
-		cenaPai = base.transform.parent;
+		cenaPai = transform.parent;
 		scriptCyveviaTileCenaPai = cenaPai.GetComponent<CYVEVIATile>();
 		if (scriptCyveviaTileCenaPai != null)
 		{
 			jaProcurouORoot = true;
 			return;
 		}
-		cenaPai = base.transform.parent.parent;
+		cenaPai = transform.parent.parent;
 		scriptCyveviaTileCenaPai = cenaPai.GetComponent<CYVEVIATile>();
 		if (scriptCyveviaTileCenaPai != null)
 		{
 			jaProcurouORoot = true;
 			return;
 		}
-		cenaPai = base.transform.parent.parent.parent;
+		cenaPai = transform.parent.parent.parent;
 		scriptCyveviaTileCenaPai = cenaPai.GetComponent<CYVEVIATile>();
 		if (scriptCyveviaTileCenaPai != null)
 		{
 			jaProcurouORoot = true;
 			return;
 		}
-		cenaPai = base.transform.parent.parent.parent.parent;
+		cenaPai = transform.parent.parent.parent.parent;
 		scriptCyveviaTileCenaPai = cenaPai.GetComponent<CYVEVIATile>();
 		if (scriptCyveviaTileCenaPai != null)
 		{
@@ -126,11 +126,11 @@ public class CYVEVIACarPark : MonoBehaviour
 			}
 		}
 		carObj = CYVEVIACarParkPool.GetParkedCarFromPool();
-		if ((bool)carObj)
+		if (carObj)
 		{
-			carObj.transform.position = base.transform.position;
-			carObj.transform.rotation = base.transform.rotation;
-			carObj.SetActive(value: true);
+			carObj.transform.position = transform.position;
+			carObj.transform.rotation = transform.rotation;
+			carObj.SetActive(true);
 			hasInstantiated = true;
 			if (podeSpawnarNoInicio || CYVEVIACarParkPool.podeSpawnarPertoPqReposicionouOBus)
 			{
@@ -149,7 +149,7 @@ public class CYVEVIACarPark : MonoBehaviour
 	private void EscondeCarro()
 	{
 		// Returns the car to the pool on hide or disable so others can reuse it.
-		if (hasInstantiated && (bool)carObj)
+		if (hasInstantiated && carObj)
 		{
 			CYVEVIACarParkPool.RemoveParkedCar(carObj);
 			carObj = null;

@@ -150,11 +150,11 @@ public class CYVEVIACarParkPool : MonoBehaviour {
 		}
 	}
 
-	public static void RemoveParkedCar(GameObject ped){
+	public static void RemoveParkedCar(GameObject carro){
 		if (CYVEVIACarParkPool.maxParkedCars == 0) {
 			return;
 		}
-		CYVEVIACarParkPool.PutParkedCarIntoPool (ped);
+		CYVEVIACarParkPool.PutParkedCarIntoPool (carro);
 	}
 
 }

@@ -17,7 +17,7 @@ public class CYVEVIASpawnBusAUTOMATICO : MonoBehaviour {
 	public void SpawnAgora(){
 	
 	//Spawna Carro gerado
-	GameObject CarroGerado=Instantiate(carrosPraSpawn,transform.position,transform.rotation) as GameObject;
+	Instantiate(carrosPraSpawn,transform.position,transform.rotation);
 
 	
 	}

@@ -257,7 +257,7 @@ public static   List<GameObject>poolBuses;
 
 	public static void RemovePed(GameObject ped){PutPeopleIntoPool(ped);}
 
-	public static void RemoveBus(GameObject ped){PutBusIntoPool(ped);}
+	public static void RemoveBus(GameObject busao){PutBusIntoPool(busao);}
 	
 	//Limpa Tudo
 	public static void MatarTodosCarros(){
@@ -709,7 +709,7 @@ public static GameObject GetCarFromPool()
 			
 			 // Takes from the front while Put adds to the back, so a returned object is reused
 			 // only after all older pooled ones. RemoveAt(0) shifts the whole list on each take.
-			 GameObject _obj = (GameObject)poolCar[0]; //Obtenho o Carro na posicao 0
+			 GameObject _obj = poolCar[0]; //Obtenho o Carro na posicao 0
 			 poolCar.RemoveAt(0); //Remove da pool
 			 currentCars++;
 
@@ -727,7 +727,7 @@ public static GameObject GetPeopleFromPool()
 		if (poolPeople.Count > 0)
 		{
 			
-			 GameObject _obj = (GameObject)poolPeople[0]; //Obtenho o Pedestre na posicao 0
+			 GameObject _obj = poolPeople[0]; //Obtenho o Pedestre na posicao 0
 			 poolPeople.RemoveAt(0); //Remove da pool
 			 currentPeds++;
 
@@ -745,7 +745,7 @@ public static GameObject GetBusFromPool()
 		if (poolBuses.Count > 0)
 		{
 			
-			 GameObject _obj = (GameObject)poolBuses[0]; //Obtenho o Onibus na posicao 0
+			 GameObject _obj = poolBuses[0]; //Obtenho o Onibus na posicao 0
 			 poolBuses.RemoveAt(0); //Remove da pool
 
 		 return _obj;	
@@ -805,7 +805,7 @@ public static void PutBusIntoPool(GameObject obj)
 		// Walks backwards so RemoveAt never shifts an index not yet visited.
 		for (int i = poolCar.Count - 1; i >= 0; --i)
 		     { 
-			GameObject activeObj = (GameObject)poolCar[i];
+			GameObject activeObj = poolCar[i];
 			poolCar.RemoveAt(i);
 			Object.Destroy(activeObj);
 		     }
@@ -826,7 +826,7 @@ public static void ClearPeoplePool()
 	for (int i = poolPeople.Count - 1; i >= 0; --i)
 	{ 
 		//Pusha obj
-		GameObject activeObj = (GameObject)poolPeople[i];
+		GameObject activeObj = poolPeople[i];
 		poolPeople.RemoveAt(i);
 		Object.Destroy(activeObj);
 	}
@@ -846,7 +846,7 @@ public static void ClearBusesPool()
 	for (int i = poolBuses.Count - 1; i >= 0; --i)
 	{ 
 		//Pusha obj
-		GameObject activeObj = (GameObject)poolBuses[i];
+		GameObject activeObj = poolBuses[i];
 		poolBuses.RemoveAt(i);
 		Object.Destroy(activeObj);
 	}
