@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xefier.Threading.Asynchronous;
 
@@ -56,8 +55,8 @@ public class CYVEVIABusStop : MonoBehaviour
 		{
 			if (c.CompareTag("CYVEVIAPeds"))
 			{
-				Passageiros component = c.GetComponent<Passageiros>();
-				component.meuPonto = this;
+				Passageiros passageiro = c.GetComponent<Passageiros>();
+				passageiro.meuPonto = this;
 			}
 		}
 		catch
@@ -85,17 +84,16 @@ public class CYVEVIABusStop : MonoBehaviour
 		try
 		{
 			// Distance is measured to the traffic system's camera transform, not to the bus.
-			float num = Vector3.Distance(base.transform.position, MEPAI_Traffic_System_Controller.transformCamera.position);
-			bool flag = num < distanciaPraChecar;
+			bool cameraPerto = Vector3.Distance(transform.position, MEPAI_Traffic_System_Controller.transformCamera.position) < distanciaPraChecar;
 			// jaSpawnou latches so a stop spawns once per approach; it resets only after the
 			// camera leaves the 250 range.
-			if (flag && !jaSpawnou)
+			if (cameraPerto && !jaSpawnou)
 			{
 				jaSpawnou = true;
 				// Spawning runs through Async.Run rather than inline in the invoke callback.
-				Async.Run(new Action(SpawnPedsAgora));
+				Async.Run(SpawnPedsAgora);
 			}
-			else if (!flag)
+			else if (!cameraPerto)
 			{
 				jaSpawnou = false;
 			}
@@ -126,9 +124,9 @@ public class CYVEVIABusStop : MonoBehaviour
 			passageirosFromPool.transform.rotation = rotacao;
 			try
 			{
-				Passageiros component = passageirosFromPool.GetComponent<Passageiros>();
-				component.meuPonto = this;
-				component.vaiDescerNaEsquerda = ehEsquerda;
+				Passageiros passageiro = passageirosFromPool.GetComponent<Passageiros>();
+				passageiro.meuPonto = this;
+				passageiro.vaiDescerNaEsquerda = ehEsquerda;
 				if (ehParado)
 				{
 					passageirosFromPool.GetComponent<PedsCYVEVIASegueWayPoint>().tipoMovimento = 0;
@@ -149,18 +147,18 @@ public class CYVEVIABusStop : MonoBehaviour
 
 	private void SpawnPedsAgora()
 	{
-		int num = 0;
-		int num2 = 0;
+		int qtdeEmPe = 0;
+		int qtdeSentados = 0;
 		// Same cap for standing and seated slots, e.g. 90 * 1.0 * 0.5 = 45 per group.
-		int num3 = (int)Mathf.Round((float)qtdePedsEntrando * UnityEngine.Random.Range(0.7f, 1.3f) * MEPCONTROL.porcentagemPassageiros);
+		int qtdeMaxima = (int)Mathf.Round(qtdePedsEntrando * UnityEngine.Random.Range(0.7f, 1.3f) * MEPCONTROL.porcentagemPassageiros);
 		try
 		{
 			foreach (Transform posicaoEmPe in posicoesEmPe)
 			{
-				if (num < num3)
+				if (qtdeEmPe < qtdeMaxima)
 				{
 					SpawnClonePedestreAleatorio(posicaoEmPe.position, posicaoEmPe.rotation, true, false, posicaoEmPe);
-					num++;
+					qtdeEmPe++;
 					continue;
 				}
 				break;
@@ -173,10 +171,10 @@ public class CYVEVIABusStop : MonoBehaviour
 		{
 			foreach (Transform posicoesSentado in posicoesSentados)
 			{
-				if (num2 < num3)
+				if (qtdeSentados < qtdeMaxima)
 				{
 					SpawnClonePedestreAleatorio(posicoesSentado.position, posicoesSentado.rotation, true, true, posicoesSentado);
-					num2++;
+					qtdeSentados++;
 					continue;
 				}
 				break;
@@ -194,7 +192,7 @@ public class CYVEVIABusStop : MonoBehaviour
 		InvokeRepeating("VeSePodeCriarPeds", 1f, UnityEngine.Random.Range(0.5f, 2f));
 		// A kinematic, gravity-free Rigidbody lets the trigger fire against colliders without
 		// moving the stop.
-		Rigidbody rigidbody = base.gameObject.AddComponent<Rigidbody>();
+		Rigidbody rigidbody = gameObject.AddComponent<Rigidbody>();
 		rigidbody.isKinematic = true;
 		rigidbody.useGravity = false;
 	}

@@ -42,14 +42,14 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
 	/// </summary>
 	void LiberaLugaresOcupadosSemNinguem()
 	{
-		foreach (Transform item in pedsSentados)
+		foreach (Transform assento in pedsSentados)
 		{
             try
             {
-                lugarNoBusao lugarNoBusao = item.GetComponent<lugarNoBusao>();
-                if (lugarNoBusao.temGenteMesmo == false)
+                lugarNoBusao lugar = assento.GetComponent<lugarNoBusao>();
+                if (lugar.temGenteMesmo == false)
                 {
-                    lugarNoBusao.tahOcupado = false;
+                    lugar.tahOcupado = false;
                 }
                 else
                 {
@@ -62,12 +62,12 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
             }
 		}
 
-		foreach (Transform item2 in pedsEmPe)
+		foreach (Transform posicaoEmPe in pedsEmPe)
 		{
-			lugarNoBusao lugarNoBusao2 = item2.GetComponent<lugarNoBusao>();
-			if (lugarNoBusao2.temGenteMesmo == false)
+			lugarNoBusao lugar = posicaoEmPe.GetComponent<lugarNoBusao>();
+			if (lugar.temGenteMesmo == false)
 			{
-				lugarNoBusao2.tahOcupado = false;
+				lugar.tahOcupado = false;
 			}
 			else
 			{
@@ -177,29 +177,29 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
         PortasSaidasEsquerdas.Clear();
 
 
-        foreach (CYVEVIACadaPortaBus HistoriaFamosa in PortasDireitas)
+        foreach (CYVEVIACadaPortaBus porta in PortasDireitas)
         {
-            if (HistoriaFamosa.ehEntrada)
+            if (porta.ehEntrada)
             {
-                PortasEntradasDireitas.Add(HistoriaFamosa);
+                PortasEntradasDireitas.Add(porta);
             }
 
 
-            if (HistoriaFamosa.ehSaida)
+            if (porta.ehSaida)
             {
-                PortasSaidasDireitas.Add(HistoriaFamosa);
+                PortasSaidasDireitas.Add(porta);
             }
         }
-        foreach (CYVEVIACadaPortaBus HistoriaFamosa2 in PortasEsquerdas)
+        foreach (CYVEVIACadaPortaBus porta in PortasEsquerdas)
         {
-            if (HistoriaFamosa2.ehEntrada)
+            if (porta.ehEntrada)
             {
-                PortasEntradasEsquerdas.Add(HistoriaFamosa2);
+                PortasEntradasEsquerdas.Add(porta);
             }
 
-            if (HistoriaFamosa2.ehSaida)
+            if (porta.ehSaida)
             {
-                PortasSaidasEsquerdas.Add(HistoriaFamosa2);
+                PortasSaidasEsquerdas.Add(porta);
             }
         }
     }
@@ -575,13 +575,13 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
     /// </summary>
     public bool TemPortaDeSaidaAberta()
     {
-        bool temAberta = false, temAbertaDireita = false;
+        bool temAbertaEsquerda = false, temAbertaDireita = false;
 
         for (int i = 0; i < PortasSaidasEsquerdas.Count; i++)
         {
             if (PortasSaidasEsquerdas[i].tahAberta)
             {
-                temAberta = true;
+                temAbertaEsquerda = true;
             }
         }
 
@@ -594,13 +594,13 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
         }
 
 
-        if (temAbertaDireita || temAberta)
+        if (temAbertaDireita || temAbertaEsquerda)
         {
             scriptControleBus.LigaParadaSolicitada(false);
         }
 
 
-        return temAberta || temAbertaDireita;
+        return temAbertaEsquerda || temAbertaDireita;
     }
 
 

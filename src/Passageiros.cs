@@ -371,7 +371,7 @@ public class Passageiros : MonoBehaviour
         jaSaiuDoPonto = false;
         jaReclamouQueNaoDesceu = false;
 
-        CancelInvoke("DecideSeVaiDescer");
+        CancelInvoke(MEPAI_Traffic_System_Controller.strDecideSeVaiDescer);
 
         
     }
@@ -1093,7 +1093,7 @@ public class Passageiros : MonoBehaviour
             return;
         }
 
-        float distanciaaa = 0.5f;
+        float raioDeBusca = 0.5f;
 
         // Like the exit search, this widens the radius in steps of 0.2 until it finds a sidewalk
         // path. If it passes 50, the passenger is removed.
@@ -1103,7 +1103,7 @@ public class Passageiros : MonoBehaviour
      
             pathsSaida = null;  
             pathSaidaAtual = 0;
-            Collider[] hitColliders = Physics.OverlapSphere (this.transform.position,distanciaaa);
+            Collider[] hitColliders = Physics.OverlapSphere (this.transform.position,raioDeBusca);
             for(int x = 0 ; x < hitColliders.Length; x++)
                 {
             if(hitColliders[x].gameObject.CompareTag("PathsCalcadaCabouDeDescer")) // achou o path de saida + proximo
@@ -1127,8 +1127,8 @@ public class Passageiros : MonoBehaviour
                     jaTaForaDoBusao = true;
             }
             }
-            distanciaaa += 0.2f;
-                if(distanciaaa > 50f)
+            raioDeBusca += 0.2f;
+                if(raioDeBusca > 50f)
                 {
                     Debug.LogError("Faltou um path com collider adequado NA RUA PRA DESCER!");
                     MataPassageiro();
@@ -1136,8 +1136,8 @@ public class Passageiros : MonoBehaviour
         }
 
             //foi pro primeiro path de descida e pode andar nele agora...
-        float distanciaaaa =Vector3.Distance(transform.position,scriptAndante.waypoint.position);
-        if(distanciaaaa < 0.03f )
+        float distanciaDoWaypoint =Vector3.Distance(transform.position,scriptAndante.waypoint.position);
+        if(distanciaDoWaypoint < 0.03f )
         {
             try
             {

@@ -33,14 +33,14 @@ public class PassageirosPool : MonoBehaviour
             // A value outside 0 to 2 leaves ped null, so nothing is added for that pass.
             switch (MEPCONTROL.tiposPassageirosAUsar)
             {
-                case (0):
-                    ped = (MEPAI_Traffic_System_Controller.ReturnRandomPeople());
+                case 0:
+                    ped = MEPAI_Traffic_System_Controller.ReturnRandomPeople();
                     break;
-                case (1):
-                    ped = (MEPAI_Traffic_System_Controller.ReturnRandomPeopleComplete());
+                case 1:
+                    ped = MEPAI_Traffic_System_Controller.ReturnRandomPeopleComplete();
                     break;
-                case (2):
-                    ped = (MEPAI_Traffic_System_Controller.ReturnRandomPeopleLowPoly());
+                case 2:
+                    ped = MEPAI_Traffic_System_Controller.ReturnRandomPeopleLowPoly();
                     break;
             }
             if (ped != null)
@@ -68,17 +68,17 @@ public class PassageirosPool : MonoBehaviour
     /// </summary>
     public static GameObject GetPassageirosFromPool()
     {
-        GameObject ped = null; ;
+        GameObject ped = null;
         switch (MEPCONTROL.tiposPassageirosAUsar)
         {
-            case (0):
-                ped = (MEPAI_Traffic_System_Controller.ReturnRandomPeople());
+            case 0:
+                ped = MEPAI_Traffic_System_Controller.ReturnRandomPeople();
                 break;
-            case (1):
-                ped = (MEPAI_Traffic_System_Controller.ReturnRandomPeopleComplete());
+            case 1:
+                ped = MEPAI_Traffic_System_Controller.ReturnRandomPeopleComplete();
                 break;
-            case (2):
-                ped = (MEPAI_Traffic_System_Controller.ReturnRandomPeopleLowPoly());
+            case 2:
+                ped = MEPAI_Traffic_System_Controller.ReturnRandomPeopleLowPoly();
                 break;
         }
         // Callers must handle a null return when the type setting is outside 0 to 2.

@@ -25,8 +25,6 @@ public class PedsAndam : MonoBehaviour
 
     void Update()
     {
-        float dist = this.speed;
-
         // Lerp with speed*deltaTime eases toward the target. At speed 0.1 and 60 fps it closes
         // about 0.17% of the gap per frame.
         transform.position = Vector3.Lerp(transform.position, destination, this.speed * Time.deltaTime);

@@ -187,11 +187,11 @@ public class VozesPassageiros : MonoBehaviour
 		{
 		case Sexo.Homem:
 			// The integer Random.Range excludes the max, so the index stays inside the array.
-			int s = Random.Range(0,vozesSaudacoes.qtdeVozesHomem);
-			return vozesSaudacoes.homem[s];
+			int indiceHomem = Random.Range(0,vozesSaudacoes.qtdeVozesHomem);
+			return vozesSaudacoes.homem[indiceHomem];
 		case Sexo.Mulher:
-			int t = Random.Range(0,vozesSaudacoes.qtdeVozesMulher);
-			return vozesSaudacoes.mulher[t];
+			int indiceMulher = Random.Range(0,vozesSaudacoes.qtdeVozesMulher);
+			return vozesSaudacoes.mulher[indiceMulher];
 		// The cooldown has already started even though no clip is returned.
 		default:
 			return null;
@@ -205,11 +205,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int d = Random.Range(0,vozesDespedidas.qtdeVozesHomem);
-			return vozesDespedidas.homem[d];
+			int indiceHomem = Random.Range(0,vozesDespedidas.qtdeVozesHomem);
+			return vozesDespedidas.homem[indiceHomem];
 		case Sexo.Mulher:
-			int e = Random.Range(0,vozesDespedidas.qtdeVozesMulher);
-			return vozesDespedidas.mulher[e];
+			int indiceMulher = Random.Range(0,vozesDespedidas.qtdeVozesMulher);
+			return vozesDespedidas.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -222,11 +222,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int p = Random.Range(0,vozesPassouDoPonto.qtdeVozesHomem);
-			return vozesPassouDoPonto.homem[p];
+			int indiceHomem = Random.Range(0,vozesPassouDoPonto.qtdeVozesHomem);
+			return vozesPassouDoPonto.homem[indiceHomem];
 		case Sexo.Mulher:
-			int q = Random.Range(0,vozesPassouDoPonto.qtdeVozesMulher);
-			return vozesPassouDoPonto.mulher[q];
+			int indiceMulher = Random.Range(0,vozesPassouDoPonto.qtdeVozesMulher);
+			return vozesPassouDoPonto.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -239,11 +239,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int v = Random.Range(0,vozesVelocidadeAlta.qtdeVozesHomem);
-			return vozesVelocidadeAlta.homem[v];
+			int indiceHomem = Random.Range(0,vozesVelocidadeAlta.qtdeVozesHomem);
+			return vozesVelocidadeAlta.homem[indiceHomem];
 		case Sexo.Mulher:
-			int w = Random.Range(0,vozesVelocidadeAlta.qtdeVozesMulher);
-			return vozesVelocidadeAlta.mulher[w];
+			int indiceMulher = Random.Range(0,vozesVelocidadeAlta.qtdeVozesMulher);
+			return vozesVelocidadeAlta.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -256,11 +256,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int b = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesHomem);
-			return vozesVelocidadeBaixa.homem[b];
+			int indiceHomem = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesHomem);
+			return vozesVelocidadeBaixa.homem[indiceHomem];
 		case Sexo.Mulher:
-			int c = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesMulher);
-			return vozesVelocidadeBaixa.mulher[c];
+			int indiceMulher = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesMulher);
+			return vozesVelocidadeBaixa.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -273,11 +273,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int x = Random.Range(0,vozesReclamacoes.qtdeVozesHomem);
-			return vozesReclamacoes.homem[x];
+			int indiceHomem = Random.Range(0,vozesReclamacoes.qtdeVozesHomem);
+			return vozesReclamacoes.homem[indiceHomem];
 		case Sexo.Mulher:
-			int y = Random.Range(0,vozesReclamacoes.qtdeVozesMulher);
-			return vozesReclamacoes.mulher[y];
+			int indiceMulher = Random.Range(0,vozesReclamacoes.qtdeVozesMulher);
+			return vozesReclamacoes.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -290,11 +290,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int f = Random.Range(0,vozesFreadas.qtdeVozesHomem);
-			return vozesFreadas.homem[f];
+			int indiceHomem = Random.Range(0,vozesFreadas.qtdeVozesHomem);
+			return vozesFreadas.homem[indiceHomem];
 		case Sexo.Mulher:
-			int g = Random.Range(0,vozesFreadas.qtdeVozesMulher);
-			return vozesFreadas.mulher[g];
+			int indiceMulher = Random.Range(0,vozesFreadas.qtdeVozesMulher);
+			return vozesFreadas.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -307,11 +307,11 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case Sexo.Homem:
-			int h = Random.Range(0,vozesPodeAbrir.qtdeVozesHomem);
-			return vozesPodeAbrir.homem[h];
+			int indiceHomem = Random.Range(0,vozesPodeAbrir.qtdeVozesHomem);
+			return vozesPodeAbrir.homem[indiceHomem];
 		case Sexo.Mulher:
-			int j = Random.Range(0,vozesPodeAbrir.qtdeVozesMulher);
-			return vozesPodeAbrir.mulher[j];
+			int indiceMulher = Random.Range(0,vozesPodeAbrir.qtdeVozesMulher);
+			return vozesPodeAbrir.mulher[indiceMulher];
 		default:
 			return null;
 		}
@@ -332,11 +332,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesSaudacoes.qtdeVozesHomem);
-				return vozesSaudacoes.homem[a];
+				int indiceHomem = Random.Range(0,vozesSaudacoes.qtdeVozesHomem);
+				return vozesSaudacoes.homem[indiceHomem];
 		case Sexo.Mulher:
-				int b = Random.Range(0,vozesSaudacoes.qtdeVozesMulher);
-				return vozesSaudacoes.mulher[b];
+				int indiceMulher = Random.Range(0,vozesSaudacoes.qtdeVozesMulher);
+				return vozesSaudacoes.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -347,11 +347,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesDespedidas.qtdeVozesHomem);
-				return vozesDespedidas.homem[a];
+				int indiceHomem = Random.Range(0,vozesDespedidas.qtdeVozesHomem);
+				return vozesDespedidas.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesDespedidas.qtdeVozesMulher);
-				return vozesDespedidas.mulher[b];
+				int indiceMulher = Random.Range(0,vozesDespedidas.qtdeVozesMulher);
+				return vozesDespedidas.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -362,11 +362,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesPassouDoPonto.qtdeVozesHomem);
-				return vozesPassouDoPonto.homem[a];
+				int indiceHomem = Random.Range(0,vozesPassouDoPonto.qtdeVozesHomem);
+				return vozesPassouDoPonto.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesPassouDoPonto.qtdeVozesMulher);
-				return vozesPassouDoPonto.mulher[b];
+				int indiceMulher = Random.Range(0,vozesPassouDoPonto.qtdeVozesMulher);
+				return vozesPassouDoPonto.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -377,11 +377,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesVelocidadeAlta.qtdeVozesHomem);
-				return vozesVelocidadeAlta.homem[a];
+				int indiceHomem = Random.Range(0,vozesVelocidadeAlta.qtdeVozesHomem);
+				return vozesVelocidadeAlta.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesVelocidadeAlta.qtdeVozesMulher);
-				return vozesVelocidadeAlta.mulher[b];
+				int indiceMulher = Random.Range(0,vozesVelocidadeAlta.qtdeVozesMulher);
+				return vozesVelocidadeAlta.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -392,11 +392,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesHomem);
-				return vozesVelocidadeBaixa.homem[a];
+				int indiceHomem = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesHomem);
+				return vozesVelocidadeBaixa.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesMulher);
-				return vozesVelocidadeBaixa.mulher[b];
+				int indiceMulher = Random.Range(0,vozesVelocidadeBaixa.qtdeVozesMulher);
+				return vozesVelocidadeBaixa.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -407,11 +407,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesReclamacoes.qtdeVozesHomem);
-				return vozesReclamacoes.homem[a];
+				int indiceHomem = Random.Range(0,vozesReclamacoes.qtdeVozesHomem);
+				return vozesReclamacoes.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesReclamacoes.qtdeVozesMulher);
-				return vozesReclamacoes.mulher[b];
+				int indiceMulher = Random.Range(0,vozesReclamacoes.qtdeVozesMulher);
+				return vozesReclamacoes.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -422,11 +422,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesFreadas.qtdeVozesHomem);
-				return vozesFreadas.homem[a];
+				int indiceHomem = Random.Range(0,vozesFreadas.qtdeVozesHomem);
+				return vozesFreadas.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesFreadas.qtdeVozesMulher);
-				return vozesFreadas.mulher[b];
+				int indiceMulher = Random.Range(0,vozesFreadas.qtdeVozesMulher);
+				return vozesFreadas.mulher[indiceMulher];
 			default:
 				return null;
 			}
@@ -437,11 +437,11 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case Sexo.Homem:
-				int a = Random.Range(0,vozesPodeAbrir.qtdeVozesHomem);
-				return vozesPodeAbrir.homem[a];
+				int indiceHomem = Random.Range(0,vozesPodeAbrir.qtdeVozesHomem);
+				return vozesPodeAbrir.homem[indiceHomem];
 			case Sexo.Mulher:
-				int b = Random.Range(0,vozesPodeAbrir.qtdeVozesMulher);
-				return vozesPodeAbrir.mulher[b];
+				int indiceMulher = Random.Range(0,vozesPodeAbrir.qtdeVozesMulher);
+				return vozesPodeAbrir.mulher[indiceMulher];
 			default:
 				return null;
 			}

@@ -35,7 +35,7 @@ public class pessoaNaFrente : MonoBehaviour
             Debug.LogError("Faltou configurar o script na pessoa " + transform.parent.gameObject.name);
         }
         strTagAtual = "CYVEVIAPeds";
-        objPessoaAtual = (transform.parent);
+        objPessoaAtual = transform.parent;
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ public class pessoaNaFrente : MonoBehaviour
             try
             {
                 Collider c = listaColisores[i];
-                objPessoaNaFrente = (c.transform.parent);
+                objPessoaNaFrente = c.transform.parent;
                 // Ignores inactive peds, non-ped tags and the ped's own colliders.
                 if ((c.gameObject.activeInHierarchy && c.gameObject.CompareTag(strTagAtual)
                     && objPessoaNaFrente != objPessoaAtual))
