@@ -86,10 +86,10 @@ public class CYVEVIACanvasStart : MonoBehaviour
             if (jogarTempoLocal.isOn)
                 jogarANoite.isOn = false;
 
-            int i = PlayerPrefs.GetInt("tipoAmbiente", 0);
+            int tipoAmbiente = PlayerPrefs.GetInt("tipoAmbiente", 0);
             // Environment type 0 hides the local-time toggle and forces it off, so only presets
             // that set tipoAmbiente to 1 can offer it.
-            if(i == 0) {
+            if(tipoAmbiente == 0) {
                 jogarTempoLocal.isOn = false;
                 jogarTempoLocal.gameObject.SetActive(false);
             }

@@ -36,6 +36,6 @@ public class CYVEVIAIni
 	public float Get(string chave, float padrao)
 	{
 		float numero;
-		return float.TryParse(Get(chave, (string)null), NumberStyles.Float, CultureInfo.InvariantCulture, out numero) ? numero : padrao;
+		return float.TryParse(Get(chave, null), NumberStyles.Float, CultureInfo.InvariantCulture, out numero) ? numero : padrao;
 	}
 }

@@ -42,18 +42,18 @@ public class CyveviaCanvasPC : MonoBehaviour
 		{
 			if (!MEPCONTROL.apertandoAlt)
 			{
-				canvasPCGeral.SetActive(value: false);
+				canvasPCGeral.SetActive(false);
 				ResetaMenus();
 			}
 		}
 		else if (MEPCONTROL.apertandoAlt)
 		{
-			canvasPCGeral.SetActive(value: true);
+			canvasPCGeral.SetActive(true);
 		}
 		// Keeps the console hidden if something else activated it while consoleAtivo is false.
 		if (!consoleAtivo && objConsole.activeInHierarchy)
 		{
-			objConsole.SetActive(value: false);
+			objConsole.SetActive(false);
 		}
 	}
 
@@ -62,12 +62,11 @@ public class CyveviaCanvasPC : MonoBehaviour
 	/// </summary>
 	private void ResetaMenus(GameObject menosEsse = null)
 	{
-		GameObject[] array = tdsMenusAbertos;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject menu in tdsMenusAbertos)
 		{
-			if (gameObject != menosEsse)
+			if (menu != menosEsse)
 			{
-				gameObject.SetActive(value: false);
+				menu.SetActive(false);
 			}
 		}
 	}

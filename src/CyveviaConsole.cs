@@ -69,7 +69,7 @@ public class CyveviaConsole : MonoBehaviour {
 	}
 	void Update(){
 		// Input is ignored while the console is inactive.
-		if (CyveviaCanvasPC.consoleAtivo is false) {
+		if (!CyveviaCanvasPC.consoleAtivo) {
 			return;
 		}
 		if (Input.GetKeyUp (KeyCode.Return) || Input.GetKeyUp (KeyCode.KeypadEnter)) {

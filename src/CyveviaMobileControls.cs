@@ -135,18 +135,18 @@ public class CyveviaMobileControls : MonoBehaviour
         sliderAngulo.value = PlayerPrefs.GetFloat("ctrlVolanteMaxSteeringAngle", 360f);
         veloVolta.value = PlayerPrefs.GetFloat("ctrlVolanteWheelReleaseSpeed", 200f);
         sensibilidadeSetas.value = PlayerPrefs.GetFloat("sensibilidadeSetas", 10f);
-        toggleDesativarSensibilidadeSetas.isOn = PlayerPrefs.GetInt("desativarSensibilidadeSetas", 0) == 1 ? true : false;
+        toggleDesativarSensibilidadeSetas.isOn = PlayerPrefs.GetInt("desativarSensibilidadeSetas", 0) == 1;
         sensibilidadeTeclado.value = PlayerPrefs.GetFloat("sensibilidadeTeclado", 0.25f);
         sensibilidadeTecladoCenter.value = PlayerPrefs.GetFloat("sensibilidadeTecladoCenter", 0.25f);
-        toggleDesativarSensibilidadeTeclado.isOn = PlayerPrefs.GetInt("desativarSensibilidadeTeclado", 0) == 1 ? true : false;
+        toggleDesativarSensibilidadeTeclado.isOn = PlayerPrefs.GetInt("desativarSensibilidadeTeclado", 0) == 1;
         objSliderRotSol.value = PlayerPrefs.GetFloat(stringRotSol, 90f);
         objSliderIluminacao.value = PlayerPrefs.GetFloat(stringIntencidadeluminacao, 0.5f);
-        tgPodeMoverOBusao.isOn = PlayerPrefs.GetInt("reposicionarOnibus", 1) == 1 ? true : false;
+        tgPodeMoverOBusao.isOn = PlayerPrefs.GetInt("reposicionarOnibus", 1) == 1;
 
         // The progressive pedal flags are only read here and have no setter in this class, so a
         // change needs a reload of this component to take effect.
-        usarAceleradorProgressivo = PlayerPrefs.GetInt("usarAceleradorProgressivo", 0) == 1 ? true : false;
-        usarFreioProgressivo = PlayerPrefs.GetInt("usarFreioProgressivo", 0) == 1 ? true : false;
+        usarAceleradorProgressivo = PlayerPrefs.GetInt("usarAceleradorProgressivo", 0) == 1;
+        usarFreioProgressivo = PlayerPrefs.GetInt("usarFreioProgressivo", 0) == 1;
 
         EscolhaControlesAlterou(PlayerPrefs.GetInt("tipoControleIdSalvo", 0));
     }

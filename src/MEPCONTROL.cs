@@ -287,8 +287,8 @@ public class MEPCONTROL : MonoBehaviour
 		// after 65; both are skipped while GerenciaTiles reports scenes still loading.
 		InvokeRepeating("RodaLimpeza", 1, 2);
 		InvokeRepeating("RodaLimpeza2", 65, 30);
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on while driving.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on while driving.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		if(UsarEnviro())
 			InvokeRepeating("VeSeTaChovendoEnviro", 0, 10f);

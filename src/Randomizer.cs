@@ -21,9 +21,9 @@ namespace Randomizer
             {
                 int rnd = rand.Next(i, items.Length);
 
-                T tempGO = items[rnd];
+                T temp = items[rnd];
                 items[rnd] = items[i];
-                items[i] = tempGO;
+                items[i] = temp;
             }
         }
     }
