@@ -9,10 +9,10 @@ public int soFicaSeForMenorQue=100;
 // Use this for initialization
 void Awake () {
 
-	int n = Random.Range(0,numeroMaximo);
-	Debug.Log(gameObject.name + " sorteio: "+n);
+	int sorteio = Random.Range(0,numeroMaximo);
+	Debug.Log(gameObject.name + " sorteio: "+sorteio);
 	// With the defaults, draws from 0 to 9999 survive only when 100 or less, about 1 percent.
-	if( soFicaSeForMenorQue < n){
+	if( soFicaSeForMenorQue < sorteio){
 		Destroy(gameObject);
 	}
 		

@@ -9,9 +9,9 @@ public class AtivaDesativaObjetoLonge : MonoBehaviour {
 public GameObject objPraDesativar;
 public MeshRenderer[] listaDeRenderers;
 public float distanciaPraChecar;
-const string strfuncaoDeAtivar = "at";
+const string strfuncaoDeAtivar = "AtivaOuDesativa";
 
-void at(){
+void AtivaOuDesativa(){
     bool mudarEnabled = Vector3.Distance(transform.position,Camera.main.transform.position)<distanciaPraChecar;
     int i;
     for(i = 0; i < listaDeRenderers.Length; i++){
@@ -32,7 +32,7 @@ void Start () {
 IEnumerator ProcessaAtivacao () {
     //Eu sei q eh feio, mas assim evita q funcaoDeAtivar fique open()
     for(;;){
-        at();
+        AtivaOuDesativa();
         yield return new WaitForSeconds(Random.Range(0.5f,2.0f));
     }
 }

@@ -35,7 +35,7 @@ public class CYVEVIACameraTrocaVeiculo : MonoBehaviour
 	private void TrocaVeiculo(bool incrementar = true)
 	{
 		// Unparent first so the camera survives deactivating its current bus.
-		base.transform.parent = null;
+		transform.parent = null;
 		try
 		{
 			ListaDeOnibus[veicAtual].transform.GetComponent<CYVEVIAControlesBus>().enabled = false;
@@ -44,25 +44,23 @@ public class CYVEVIACameraTrocaVeiculo : MonoBehaviour
 		catch
 		{
 		}
-		GameObject[] listaDeOnibus = ListaDeOnibus;
-		foreach (GameObject gameObject in listaDeOnibus)
+		foreach (GameObject onibus in ListaDeOnibus)
 		{
 			try
 			{
-				gameObject.SetActive(false);
+				onibus.SetActive(false);
 			}
 			catch
 			{
 			}
 		}
-		GameObject[] listaDePartesExtras = ListaDePartesExtras;
-		foreach (GameObject gameObject2 in listaDePartesExtras)
+		foreach (GameObject parteExtra in ListaDePartesExtras)
 		{
 			try
 			{
-				if (gameObject2 != null)
+				if (parteExtra != null)
 				{
-					gameObject2.SetActive(false);
+					parteExtra.SetActive(false);
 				}
 			}
 			catch
@@ -82,7 +80,7 @@ public class CYVEVIACameraTrocaVeiculo : MonoBehaviour
 		// Each bus must have the child path CamPos/CabecaMotorista/Motorista, otherwise this
 		// throws.
 		scriptCam.PosicaoCamF1 = ListaDeOnibus[veicAtual].transform.Find("CamPos/CabecaMotorista/Motorista").transform;
-		base.transform.parent = scriptCam.PosicaoCamF1.transform;
+		transform.parent = scriptCam.PosicaoCamF1.transform;
 		try
 		{
 			ListaDeOnibus[veicAtual].transform.GetComponent<EVP.VehicleStandardInputCyvevia>().enabled = true;

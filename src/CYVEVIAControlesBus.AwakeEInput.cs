@@ -968,7 +968,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		// Dashboard clicks are only read while the general modifier key is held or while the
 		// panel-buttons camera is active. This keeps ordinary left clicks from pressing cockpit
 		// buttons.
-		if (MEPCONTROL.apertandoTeclaModificadoraGeral() || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camBotoesPainel)
+		if (MEPCONTROL.apertandoTeclaModificadoraGeral() || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.TipoCamera.camBotoesPainel)
 		{
 			if (Input.GetMouseButtonDown(0))
 			{

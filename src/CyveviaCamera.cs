@@ -10,12 +10,12 @@ public class CyveviaCamera : MonoBehaviour
 	{
 		if (target != null)
 		{
-			base.transform.LookAt(target.transform);
+			transform.LookAt(target.transform);
 			if (orbitY)
 			{
 				// Rotates one degree per second around the target, since the angle is
 				// Time.deltaTime.
-				base.transform.RotateAround(target.transform.position, Vector3.up, Time.deltaTime);
+				transform.RotateAround(target.transform.position, Vector3.up, Time.deltaTime);
 			}
 		}
 	}

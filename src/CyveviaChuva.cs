@@ -29,47 +29,47 @@ public class CyveviaChuva : MonoBehaviour {
 			switch (MEPCONTROL.TipoChuva) {
 			case 1:
 				// Checks state first so SetActive is only called on an actual change.
-				if (chuvaLeve.activeInHierarchy is false) {
+				if (!chuvaLeve.activeInHierarchy) {
 					chuvaLeve.SetActive (true);
 				}
-				if (chuvaMedia.activeInHierarchy is true) {
+				if (chuvaMedia.activeInHierarchy) {
 					chuvaMedia.SetActive (false);
 				}
-				if (chuvaPesada.activeInHierarchy is true) {
+				if (chuvaPesada.activeInHierarchy) {
 					chuvaPesada.SetActive (false);
 				}
 				break;
 			case 2:
-				if (chuvaLeve.activeInHierarchy is true) {
+				if (chuvaLeve.activeInHierarchy) {
 					chuvaLeve.SetActive (false);
 				}
-				if (chuvaMedia.activeInHierarchy is false) {
+				if (!chuvaMedia.activeInHierarchy) {
 					chuvaMedia.SetActive (true);
 				}
-				if (chuvaPesada.activeInHierarchy is true) {
+				if (chuvaPesada.activeInHierarchy) {
 					chuvaPesada.SetActive (false);
 				}
 				break;
 			case 3:
-				if (chuvaLeve.activeInHierarchy is true) {
+				if (chuvaLeve.activeInHierarchy) {
 					chuvaLeve.SetActive (false);
 				}
-				if (chuvaMedia.activeInHierarchy is true) {
+				if (chuvaMedia.activeInHierarchy) {
 					chuvaMedia.SetActive (false);
 				}
-				if (chuvaPesada.activeInHierarchy is false) {
+				if (!chuvaPesada.activeInHierarchy) {
 					chuvaPesada.SetActive (true);
 				}
 				break;
 			}
 		}else{
-			if (chuvaLeve.activeInHierarchy is true) {
+			if (chuvaLeve.activeInHierarchy) {
 				chuvaLeve.SetActive (false);
 			}
-			if (chuvaMedia.activeInHierarchy is true) {
+			if (chuvaMedia.activeInHierarchy) {
 				chuvaMedia.SetActive (false);
 			}
-			if (chuvaPesada.activeInHierarchy is true) {
+			if (chuvaPesada.activeInHierarchy) {
 				chuvaPesada.SetActive (false);
 			}
 		}

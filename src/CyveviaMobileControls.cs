@@ -1410,7 +1410,7 @@ public class CyveviaMobileControls : MonoBehaviour
     /// </summary>
     public void ResetCameraInternaAgora()
     {
-        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camBotoesPainel)
+        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.TipoCamera.camInterna || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.TipoCamera.camBotoesPainel)
         {
             scriptMouseOrbit.CameraF1();
         }
@@ -1421,11 +1421,11 @@ public class CyveviaMobileControls : MonoBehaviour
     /// </summary>
     public void TrocaCameras()
     {
-        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna)
+        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.TipoCamera.camInterna)
         {
             scriptMouseOrbit.CameraF2();
         }
-        else if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camSalao)
+        else if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.TipoCamera.camSalao)
         {
             scriptMouseOrbit.CameraF3();
         }

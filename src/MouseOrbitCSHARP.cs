@@ -8,14 +8,14 @@ using UnityEngine;
 /// </summary>
 public class MouseOrbitCSHARP : MonoBehaviour
 {
-	public enum ZipoCamera
+	public enum TipoCamera
 	{
 		camInterna,
 		camBotoesPainel,
 		camSalao,
 		camExterna
 	}
-	public static ZipoCamera CYVEVIA_SelCamera = ZipoCamera.camInterna;
+	public static TipoCamera CYVEVIA_SelCamera = TipoCamera.camInterna;
 
 	public Transform Target;
 	public Transform PosicaoCamF1;
@@ -46,19 +46,19 @@ public class MouseOrbitCSHARP : MonoBehaviour
 		Quaternion giro = Quaternion.Euler(giroY, giroX, 0f);
 		switch (CYVEVIA_SelCamera)
 		{
-			case ZipoCamera.camInterna:
-			case ZipoCamera.camBotoesPainel:
+			case TipoCamera.camInterna:
+			case TipoCamera.camBotoesPainel:
 				if (PosicaoCamF1 != null)
 				{
 					transform.position = PosicaoCamF1.position;
 					transform.rotation = PosicaoCamF1.rotation * giro;
 				}
 				break;
-			case ZipoCamera.camSalao:
+			case TipoCamera.camSalao:
 				transform.position = Target.TransformPoint(posicaoCamSalao);
 				transform.rotation = Target.rotation * giro;
 				break;
-			case ZipoCamera.camExterna:
+			case TipoCamera.camExterna:
 				Quaternion rotacao = Target.rotation * giro;
 				transform.position = Target.position + rotacao * new Vector3(0f, alturaExterna, -distanciaExterna);
 				transform.LookAt(Target.position + Vector3.up * alturaExterna);
@@ -66,10 +66,10 @@ public class MouseOrbitCSHARP : MonoBehaviour
 		}
 	}
 
-	void Seleciona(ZipoCamera camera, float anguloInicialY)
+	void Seleciona(TipoCamera camera, float anguloInicialY)
 	{
 		CYVEVIA_SelCamera = camera;
-		MEPCONTROL.ehCameraInterna = camera != ZipoCamera.camExterna;
+		MEPCONTROL.ehCameraInterna = camera != TipoCamera.camExterna;
 		giroX = 0f;
 		giroY = anguloInicialY;
 		Camera cam = GetComponent<Camera>();
@@ -79,17 +79,17 @@ public class MouseOrbitCSHARP : MonoBehaviour
 
 	public void CameraF1()
 	{
-		Seleciona(ZipoCamera.camInterna, 0f);
+		Seleciona(TipoCamera.camInterna, 0f);
 	}
 
 	public void CameraF2()
 	{
-		Seleciona(ZipoCamera.camSalao, 0f);
+		Seleciona(TipoCamera.camSalao, 0f);
 	}
 
 	public void CameraF3()
 	{
-		Seleciona(ZipoCamera.camExterna, 10f);
+		Seleciona(TipoCamera.camExterna, 10f);
 	}
 
 	/// <summary>
@@ -97,10 +97,10 @@ public class MouseOrbitCSHARP : MonoBehaviour
 	/// </summary>
 	public void CamerasBotoesPainelAlterna()
 	{
-		if (CYVEVIA_SelCamera == ZipoCamera.camBotoesPainel)
+		if (CYVEVIA_SelCamera == TipoCamera.camBotoesPainel)
 			CameraF1();
 		else
-			Seleciona(ZipoCamera.camBotoesPainel, anguloPainel);
+			Seleciona(TipoCamera.camBotoesPainel, anguloPainel);
 	}
 
 	public void RotacionaPraEsquerda()

@@ -35,7 +35,6 @@ public class RandoBaseCenario : MonoBehaviour
         if (!jaSpawnou)
         {
             jaSpawnou = true;
-            Vector3 posicaoPraSpawn = pontoFinal.position;
             pecaPraSpawn = RandoControladora.ProximaPecaPraSpawn();
             // The new piece is placed at pontoFinal. Each piece's pontoInicio should therefore sit
             // at its own origin for segments to join.

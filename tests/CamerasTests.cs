@@ -10,7 +10,7 @@ public class CamerasTests : CenaDoOnibus
         var camera = Camera.main;
         bus.posicaoCamF1.localPosition = new Vector3(-1, 2, 5);
         Host.Step();
-        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camInterna, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.Equal(MouseOrbitCSHARP.TipoCamera.camInterna, MouseOrbitCSHARP.CYVEVIA_SelCamera);
         Assert.Equal(bus.posicaoCamF1.position, camera.transform.position);
         Assert.True(MEPCONTROL.ehCameraInterna);
         bus.transform.position = new Vector3(40, 0, 30);
@@ -20,7 +20,7 @@ public class CamerasTests : CenaDoOnibus
         bus.transform.rotation = Quaternion.identity;
 
         Aperta(CyveviaInputConstants.strCamera1);
-        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camSalao, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.Equal(MouseOrbitCSHARP.TipoCamera.camSalao, MouseOrbitCSHARP.CYVEVIA_SelCamera);
         Assert.Equal(bus.transform.TransformPoint(new Vector3(0, 2.3f, -1)), camera.transform.position);
 
         Aperta(CyveviaInputConstants.strCamera1);
@@ -37,7 +37,7 @@ public class CamerasTests : CenaDoOnibus
         Aperta(CyveviaInputConstants.strCamera1);
         Assert.Equal(bus.posicaoCamF1.position, camera.transform.position);
         controles.ClicouCiclarCamerasBotoes();
-        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camBotoesPainel, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.Equal(MouseOrbitCSHARP.TipoCamera.camBotoesPainel, MouseOrbitCSHARP.CYVEVIA_SelCamera);
         Host.Step();
         Assert.True(camera.transform.forward.y < 0);
         Assert.Empty(Host.Errors);
