@@ -178,10 +178,10 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 				{
 					contadorTahDevagar = 0;
 				}
-				float tdMax = 15;
+				float segundosParaFalarDevagar = 15;
 				// After 15 s of slow driving, a 30 m ray is cast forward from the bus origin. A
 				// bus or forced-stop object ahead excuses the slow speed.
-				if(contadorTahDevagar > tdMax)
+				if(contadorTahDevagar > segundosParaFalarDevagar)
 				{
 					posicaoCentroRaioBus = transform.TransformPoint(0, 0, 0);
 					forwardRay = transform.TransformDirection(Vector3.forward);
@@ -213,7 +213,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour {
 				}
 				else
 				{
-					tahDevagar = (contadorTahDevagar >= tdMax);
+					tahDevagar = (contadorTahDevagar >= segundosParaFalarDevagar);
 				}
 				//**********VEICULO PARADO MUITO TEMPO************
 				//********** MUITO RÁPIDO *************

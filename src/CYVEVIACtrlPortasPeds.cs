@@ -610,8 +610,6 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
     /// </summary>
     public bool TemAlgumaPortaAberta()
     {
-        bool temAberta = false;
-
         for (int i = 0; i < PortasEntradasDireitas.Count; i++)
         {
             if (PortasEntradasDireitas[i].tahAberta)

@@ -1306,12 +1306,11 @@ public class CyveviaMobileControls : MonoBehaviour
     public MeshRenderer[] objsOcultarCamF1;
     public void MostraPartesExternas(bool ehPraMostrar)
     {
-        bool mostrarOuNao = ehPraMostrar;
         foreach (MeshRenderer objOcultarCamF1 in objsOcultarCamF1)
         {
             try
             {
-                objOcultarCamF1.enabled = mostrarOuNao;
+                objOcultarCamF1.enabled = ehPraMostrar;
             }
             catch
             {
